@@ -1,0 +1,13 @@
+using DiskCardGame;
+using UnityEngine;
+
+namespace GALROVIA.CardTraits
+{
+    /// <summary>
+    /// Holds only the trait id; its behaviour is not defined in this class.
+    /// </summary>
+    public class BloodDevourerTrait : PelreVexBehaviour
+    {
+        public const string Trait = "GALROVIA_BLOOD_DEVOURER";
+    }
+}

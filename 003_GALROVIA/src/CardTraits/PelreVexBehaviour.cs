@@ -1,0 +1,24 @@
+using DiskCardGame;
+using UnityEngine;
+
+namespace GALROVIA.CardTraits
+{
+/// <summary>
+/// GALROVIA 卡牌特性用的行为基类。
+/// </summary>
+public class PelreVexBehaviour : SpecialCardBehaviour
+{
+    /// <summary>
+    /// Checks the card's PelreVexs property, not its components.
+    /// </summary>
+    protected bool HasTrait(string trait)
+    {
+        return PlayableCard.HasPelreVex(trait);
+    }
+
+    protected void TriggerTraitDialogue()
+    {
+        base.StartCoroutine(CardTraitDialogueManager.TryTrigger(PlayableCard));
+    }
+}
+}
