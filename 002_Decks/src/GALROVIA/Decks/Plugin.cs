@@ -1,6 +1,5 @@
 using BepInEx;
 using UnityEngine;
-using BepInEx.Configuration;
 
 namespace GALROVIA.Decks;
 

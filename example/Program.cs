@@ -1,0 +1,27 @@
+// The host's part and no more: points the plugin folder at this program's output folder, loads
+// every plugin through the chainloader, lets the game load its data, runs the frames, and prints
+// what each plugin registered.
+using System;
+using System.Linq;
+using BepInEx;
+using BepInEx.Bootstrap;
+using DiskCardGame;
+using InscryptionAPI.Ascension;
+using InscryptionAPI.Card;
+using UnityEngine;
+
+Paths.PluginPath = AppContext.BaseDirectory;
+Chainloader.Start();
+LoadingScreenManager.LoadGameData();
+Frames.RunUntilIdle();
+
+Console.WriteLine();
+foreach (PluginInfo plugin in Chainloader.PluginInfos.Values)
+{
+    Console.WriteLine($"{plugin.Metadata.GUID} ({plugin.Metadata.Name})");
+    var assembly = plugin.PluginType.Assembly;
+    foreach (var ability in AbilityManager.NewAbilities.Where(a => a.AbilityBehavior?.Assembly == assembly))
+        Console.WriteLine($"  sigil: {ability.Info.rulebookName}");
+}
+Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDecks.Select(d => d.Info.title))}");
+Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");

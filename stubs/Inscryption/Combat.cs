@@ -1,0 +1,217 @@
+// Stand-in for the card game's combat and turns: each card attacks the slots across from it,
+// damage into an empty slot goes on the scale when the phase ends, the opponent queues cards.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace DiskCardGame
+{
+    public abstract class CombatPhaseManager : Singleton<CombatPhaseManager>
+    {
+        public int DamageDealtThisPhase { get; set; }
+
+        /// <summary>Every card of the attacking side attacks, slot by slot; then the damage goes on the scale.</summary>
+        public virtual IEnumerator DoCombatPhase(bool playerIsAttacker, SpecialBattleSequencer specialSequencer = null)
+        {
+            DamageDealtThisPhase = 0;
+            BoardManager board = Singleton<BoardManager>.Instance;
+            foreach (CardSlot slot in board.GetSlots(playerIsAttacker))
+            {
+                if (slot.Card != null && slot.Card.Attack > 0 && !slot.Card.Dead)
+                    yield return SlotAttackSequence(slot);
+            }
+            if (DamageDealtThisPhase > 0)
+                yield return Singleton<LifeManager>.Instance.ShowDamageSequence(DamageDealtThisPhase, DamageDealtThisPhase, !playerIsAttacker);
+            DamageDealtThisPhase = 0;
+        }
+
+        /// <summary>The card in the slot attacks each of its opposing slots.</summary>
+        public virtual IEnumerator SlotAttackSequence(CardSlot slot)
+        {
+            foreach (CardSlot opposing in slot.Card.GetOpposingSlots())
+            {
+                if (slot.Card == null || slot.Card.Dead) yield break;
+                yield return SlotAttackSlot(slot, opposing, 0f);
+            }
+            if (slot.Card != null && slot.Card.TriggerHandler.RespondsToTrigger(Trigger.AttackEnded))
+                yield return slot.Card.TriggerHandler.OnTrigger(Trigger.AttackEnded);
+        }
+
+        /// <summary>Deals the attacker's power to the opposing card, or to the scale when the slot is empty.</summary>
+        public virtual IEnumerator SlotAttackSlot(CardSlot attackingSlot, CardSlot opposingSlot, float waitAfter = 0f)
+        {
+            PlayableCard attacker = attackingSlot.Card;
+            if (attacker == null) yield break;
+            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.SlotTargetedForAttack, false, opposingSlot, attacker);
+            if (attacker == null || attacker.Dead || attacker.Attack <= 0) yield break;
+            attacker.Anim.PlayAttackAnimation(attacker.OpponentCard, opposingSlot);
+            int damage = attacker.Attack;
+            PlayableCard target = opposingSlot.Card;
+            if (target == null || (attacker.HasAbility(Ability.Flying) && !target.HasAbility(Ability.Reach)))
+            {
+                DamageDealtThisPhase += damage;
+            }
+            else if (target.HasShield())
+            {
+                yield return target.TakeDamage(damage, attacker);
+                yield return ShowCardBlocked(target);
+            }
+            else
+            {
+                if (target.TriggerHandler.RespondsToTrigger(Trigger.CardGettingAttacked, attacker))
+                    yield return target.TriggerHandler.OnTrigger(Trigger.CardGettingAttacked, attacker);
+                int overkill = damage - target.Health;
+                yield return target.TakeDamage(damage, attacker);
+                if (overkill > 0 && (target == null || target.Dead))
+                    yield return DealOverkillDamage(overkill, attackingSlot, opposingSlot);
+            }
+            yield return new WaitForSeconds(waitAfter);
+        }
+
+        /// <summary>Damage past a killed card's health hits the card queued behind it.</summary>
+        protected virtual IEnumerator DealOverkillDamage(int damage, CardSlot attackingSlot, CardSlot opposingSlot)
+        {
+            PlayableCard queued = Singleton<BoardManager>.Instance.GetCardQueuedForSlot(opposingSlot);
+            if (queued == null) yield break;
+            yield return PreOverkillDamage(queued);
+            yield return queued.TakeDamage(damage, attackingSlot.Card);
+            yield return PostOverkillDamage(queued);
+        }
+
+        private IEnumerator PreOverkillDamage(PlayableCard queuedCard)
+        {
+            queuedCard.Anim.PlayHitAnimation();
+            yield return new WaitForSeconds(0.1f);
+        }
+
+        private IEnumerator PostOverkillDamage(PlayableCard queuedCard)
+        {
+            yield return new WaitForSeconds(0.1f);
+        }
+
+        private IEnumerator ShowCardBlocked(PlayableCard card)
+        {
+            card.Anim.NegationEffect(true);
+            yield return new WaitForSeconds(0.1f);
+        }
+
+        public IEnumerator VisualizeExcessLethalDamage(int excessDamage, SpecialBattleSequencer specialSequencer)
+        {
+            yield return new WaitForSeconds(0.1f);
+        }
+    }
+
+    public class CombatPhaseManager3D : CombatPhaseManager
+    {
+        private List<Transform> damageWeights = new List<Transform>();
+    }
+
+    public class SpecialBattleSequencer : MonoBehaviour { }
+
+    /// <summary>The scale: damage to the player lowers the balance, to the opponent raises it.</summary>
+    public class LifeManager : Singleton<LifeManager>
+    {
+        public int PlayerDamage { get; set; }
+        public int OpponentDamage { get; set; }
+        public int Balance => OpponentDamage - PlayerDamage;
+        public Scales3D Scales3D { get; } = new Scales3D();
+
+        public IEnumerator ShowDamageSequence(int damage, int numWeights, bool toPlayer, float waitAfter = 0.125f, GameObject alternateWeightPrefab = null, float waitBeforeCalcDamage = 0f, bool changeView = true)
+        {
+            if (toPlayer) PlayerDamage += damage;
+            else OpponentDamage += damage;
+            yield return new WaitForSeconds(waitAfter);
+        }
+    }
+
+    public class Scales3D
+    {
+        public Transform PlayerSide { get; } = new GameObject("PlayerSide").transform;
+        public Transform OpponentSide { get; } = new GameObject("OpponentSide").transform;
+    }
+
+    public abstract class Opponent : MonoBehaviour
+    {
+        public enum Type { Default, ProspectorBoss, AnglerBoss, TrapperTraderBoss, LeshyBoss, RoyalBoss }
+
+        private readonly List<PlayableCard> queue = new List<PlayableCard>();
+
+        public List<PlayableCard> Queue => queue.Where(c => c).ToList();
+        public List<CardSlot> QueuedSlots => Queue.Select(c => c.QueuedSlot).ToList();
+        public int NumTurnsTaken { get; set; }
+
+        /// <summary>Spawns the card into the queue behind the slot.</summary>
+        public IEnumerator QueueCard(CardInfo cardInfo, CardSlot slot, bool doTween = true, bool changeView = true, bool setStartPosition = true)
+        {
+            PlayableCard card = CardSpawner.SpawnPlayableCard(cardInfo);
+            card.OpponentCard = true;
+            card.QueuedSlot = slot;
+            queue.Add(card);
+            yield return new WaitForSeconds(0.1f);
+        }
+
+        /// <summary>Queued cards move onto their slots where those are free.</summary>
+        public IEnumerator PlayCardsInQueue(float tweenLength = 0.1f)
+        {
+            foreach (PlayableCard card in Queue)
+            {
+                if (card.QueuedSlot != null && card.QueuedSlot.Card == null)
+                {
+                    queue.Remove(card);
+                    CardSlot slot = card.QueuedSlot;
+                    card.QueuedSlot = null;
+                    yield return Singleton<BoardManager>.Instance.ResolveCardOnBoard(card, slot, tweenLength);
+                }
+            }
+        }
+
+        public void RemoveFromQueue(PlayableCard card) => queue.Remove(card);
+    }
+
+    public class Part1Opponent : Opponent { }
+
+    public class TurnManager : Singleton<TurnManager>
+    {
+        public Opponent Opponent { get; set; }
+        public bool IsPlayerTurn { get; private set; }
+        public int TurnNumber { get; private set; }
+        public bool GameEnding { get; set; }
+
+        protected override void Awake()
+        {
+            base.Awake();
+            Opponent = gameObject.AddComponent<Part1Opponent>();
+        }
+
+        public IEnumerator DoUpkeepPhase(bool playerUpkeep)
+        {
+            IsPlayerTurn = playerUpkeep;
+            if (playerUpkeep) TurnNumber++;
+            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.Upkeep, false, playerUpkeep);
+        }
+
+        public IEnumerator DoTurnEnd(bool playerTurnEnd)
+        {
+            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.TurnEnd, false, playerTurnEnd);
+        }
+
+        /// <summary>The player's turn ends: the player's creatures attack, then the turn-end triggers.</summary>
+        public IEnumerator EndPlayerTurn()
+        {
+            yield return Singleton<CombatPhaseManager>.Instance.DoCombatPhase(true);
+            yield return DoTurnEnd(true);
+        }
+
+        /// <summary>The opponent's turn: upkeep, queued cards come in, its creatures attack, turn end.</summary>
+        public IEnumerator OpponentTurn()
+        {
+            yield return DoUpkeepPhase(false);
+            yield return Opponent.PlayCardsInQueue();
+            yield return Singleton<CombatPhaseManager>.Instance.DoCombatPhase(false);
+            yield return DoTurnEnd(false);
+            Opponent.NumTurnsTaken++;
+        }
+    }
+}

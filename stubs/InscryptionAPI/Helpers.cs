@@ -1,0 +1,28 @@
+// Replacement of InscryptionAPI's texture helper: finds an image by file name anywhere under the
+// plugin folder.
+using System.IO;
+using System.Linq;
+using BepInEx;
+using UnityEngine;
+
+namespace InscryptionAPI.Helpers
+{
+    public static class TextureHelper
+    {
+        /// <summary>The image file with this name under Paths.PluginPath as a texture, or null when there is none.</summary>
+        public static Texture2D GetImageAsTexture(string pathCoreName, FilterMode filterMode = FilterMode.Point)
+        {
+            string path = Directory.GetFiles(Paths.PluginPath, Path.GetFileName(pathCoreName), SearchOption.AllDirectories).FirstOrDefault();
+            return path == null ? null : Load(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path), filterMode);
+        }
+
+        internal static Texture2D Load(byte[] bytes, string name, FilterMode filterMode)
+        {
+            var tex = new Texture2D(2, 2) { name = name, filterMode = filterMode };
+            return tex.LoadImage(bytes) ? tex : null;
+        }
+
+        public static Sprite ConvertTexture(Texture2D texture, Vector2? pivot = null)
+            => Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), pivot ?? new Vector2(0.5f, 0.5f));
+    }
+}

@@ -1,0 +1,123 @@
+// Stand-in for Unity's assets: textures (LoadImage reads the PNG header), sprites, materials,
+// asset bundles (a stand-in bundle whose assets are blank), and logging.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureWrapMode { Repeat, Clamp }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+
+        /// <summary>Reads width and height from the PNG header; false when the bytes are no PNG.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[0] != 0x89 || data[1] != (byte)'P' || data[2] != (byte)'N' || data[3] != (byte)'G')
+                return false;
+            width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+            height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            return true;
+        }
+
+        public void Apply() { }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+            => new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name };
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+
+        public Shader shader { get; set; }
+
+        public Material(Shader shader) { this.shader = shader; name = shader?.name; }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            foreach (var kv in source.properties) properties[kv.Key] = kv.Value;
+        }
+
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+
+        public bool HasProperty(string property) => properties.ContainsKey(property);
+        public Texture GetTexture(string property) => properties.TryGetValue(property, out object v) ? v as Texture : null;
+        public void SetTexture(string property, Texture value) => properties[property] = value;
+        public Color GetColor(string property) => properties.TryGetValue(property, out object v) && v is Color c ? c : Color.white;
+        public void SetColor(string property, Color value) => properties[property] = value;
+        public float GetFloat(string property) => properties.TryGetValue(property, out object v) && v is float f ? f : 0f;
+        public void SetFloat(string property, float value) => properties[property] = value;
+        public void EnableKeyword(string keyword) => properties["keyword:" + keyword] = true;
+        public void DisableKeyword(string keyword) => properties.Remove("keyword:" + keyword);
+        public bool IsKeywordEnabled(string keyword) => properties.ContainsKey("keyword:" + keyword);
+    }
+
+    /// <summary>A stand-in bundle: any named asset loads as a blank object of the asked type.</summary>
+    public class AssetBundle : Object
+    {
+        public static AssetBundle LoadFromFile(string path) => File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path) } : null;
+
+        public T LoadAsset<T>(string assetName) where T : Object
+        {
+            object asset = typeof(T) == typeof(Material) ? new Material(Shader.Find(assetName)) : Activator.CreateInstance(typeof(T), true);
+            var o = (T)asset;
+            o.name = assetName;
+            return o;
+        }
+
+        public void Unload(bool unloadAllLoadedObjects) { }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+        public static void LogWarning(object message) => Console.WriteLine("[Warning] " + message);
+        public static void LogError(object message) => Console.WriteLine("[Error] " + message);
+        public static void LogException(Exception e) => Console.WriteLine("[Exception] " + e);
+    }
+}
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public class SerializeField : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class HideInInspector : Attribute { }
+}

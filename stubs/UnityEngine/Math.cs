@@ -1,0 +1,152 @@
+// Stand-in for Unity's math types: vectors, quaternions, rects, colors, Mathf and a seeded Random.
+using System;
+
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public float x, y;
+        public Vector2(float x, float y) { this.x = x; this.y = y; }
+        public static Vector2 zero => new Vector2(0, 0);
+        public static Vector2 one => new Vector2(1, 1);
+        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
+        public override string ToString() => $"({x}, {y})";
+    }
+
+    public struct Vector3
+    {
+        public float x, y, z;
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public Vector3(float x, float y) : this(x, y, 0) { }
+        public static Vector3 zero => new Vector3(0, 0, 0);
+        public static Vector3 one => new Vector3(1, 1, 1);
+        public static Vector3 up => new Vector3(0, 1, 0);
+        public static Vector3 down => new Vector3(0, -1, 0);
+        public static Vector3 left => new Vector3(-1, 0, 0);
+        public static Vector3 right => new Vector3(1, 0, 0);
+        public static Vector3 forward => new Vector3(0, 0, 1);
+        public static Vector3 back => new Vector3(0, 0, -1);
+        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        public Vector3 normalized => magnitude > 0 ? this / magnitude : zero;
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static Vector3 operator *(float d, Vector3 a) => a * d;
+        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+        public override bool Equals(object o) => o is Vector3 v && this == v;
+        public override int GetHashCode() => (x, y, z).GetHashCode();
+        public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
+        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        public override string ToString() => $"({x}, {y}, {z})";
+    }
+
+    public struct Vector4
+    {
+        public float x, y, z, w;
+        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+    }
+
+    public struct Quaternion
+    {
+        public float x, y, z, w;
+        private Vector3 euler;
+        public static Quaternion identity => new Quaternion { w = 1 };
+        public Vector3 eulerAngles => euler;
+        public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
+        public static Quaternion Euler(Vector3 e) => new Quaternion { euler = e, w = 1 };
+        public static Quaternion LookRotation(Vector3 forward) => identity;
+        public static Quaternion operator *(Quaternion a, Quaternion b) => Euler(a.euler + b.euler);
+    }
+
+    public struct Rect
+    {
+        public float x, y, width, height;
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+    }
+
+    public struct Color
+    {
+        public float r, g, b, a;
+        public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public static Color white => new Color(1, 1, 1);
+        public static Color black => new Color(0, 0, 0);
+        public static Color red => new Color(1, 0, 0);
+        public static Color green => new Color(0, 1, 0);
+        public static Color blue => new Color(0, 0, 1);
+        public static Color yellow => new Color(1, 0.92f, 0.016f);
+        public static Color clear => new Color(0, 0, 0, 0);
+        public static Color gray => new Color(0.5f, 0.5f, 0.5f);
+        public static Color HSVToRGB(float h, float s, float v)
+        {
+            h = (h % 1f + 1f) % 1f * 6f;
+            int i = (int)Math.Floor(h);
+            float f = h - i, p = v * (1 - s), q = v * (1 - s * f), t = v * (1 - s * (1 - f));
+            switch (i % 6)
+            {
+                case 0: return new Color(v, t, p);
+                case 1: return new Color(q, v, p);
+                case 2: return new Color(p, v, t);
+                case 3: return new Color(p, q, v);
+                case 4: return new Color(t, p, v);
+                default: return new Color(v, p, q);
+            }
+        }
+        public static Color Lerp(Color a, Color b, float t) { t = Mathf.Clamp01(t); return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t); }
+        public static bool operator ==(Color a, Color b) => a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
+        public static bool operator !=(Color a, Color b) => !(a == b);
+        public override bool Equals(object o) => o is Color c && this == c;
+        public override int GetHashCode() => (r, g, b, a).GetHashCode();
+        public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
+    }
+
+    public static class Mathf
+    {
+        public const float PI = (float)Math.PI;
+        public static int Max(int a, int b) => Math.Max(a, b);
+        public static float Max(float a, float b) => Math.Max(a, b);
+        public static int Min(int a, int b) => Math.Min(a, b);
+        public static float Min(float a, float b) => Math.Min(a, b);
+        public static int Abs(int a) => Math.Abs(a);
+        public static float Abs(float a) => Math.Abs(a);
+        public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
+        public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
+        public static float Clamp01(float v) => Clamp(v, 0f, 1f);
+        public static int FloorToInt(float f) => (int)Math.Floor(f);
+        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+        public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
+        public static float Floor(float f) => (float)Math.Floor(f);
+        public static float Ceil(float f) => (float)Math.Ceiling(f);
+        public static float Round(float f) => (float)Math.Round(f);
+        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float Sin(float f) => (float)Math.Sin(f);
+        public static float Cos(float f) => (float)Math.Cos(f);
+        public static float Sqrt(float f) => (float)Math.Sqrt(f);
+        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
+        public static float Repeat(float t, float length) => t - Floor(t / length) * length;
+        public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
+        public static int Sign(float f) => f >= 0 ? 1 : -1;
+    }
+
+    /// <summary>Seeded random numbers: InitState makes runs repeatable.</summary>
+    public static class Random
+    {
+        private static System.Random rng = new System.Random(0);
+
+        public static void InitState(int seed) => rng = new System.Random(seed);
+
+        public static float value => (float)rng.NextDouble();
+
+        /// <summary>Integer range: max is exclusive.</summary>
+        public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
+
+        /// <summary>Float range: max is inclusive.</summary>
+        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+    }
+}

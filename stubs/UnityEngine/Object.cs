@@ -1,0 +1,277 @@
+// Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component,
+// MonoBehaviour): a destroyed object equals null, AddComponent runs Awake, Destroy runs OnDestroy.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        private static readonly List<Object> live = new List<Object>();
+        internal bool destroyed;
+
+        public string name { get; set; }
+
+        public Object()
+        {
+            lock (live) live.Add(this);
+        }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = a is null || a.destroyed;
+            bool bNull = b is null || b.destroyed;
+            if (aNull || bNull) return aNull && bNull;
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) => !(a == b);
+
+        public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
+
+        public override bool Equals(object other) => other is Object o ? this == o : other is null && destroyed;
+
+        public override int GetHashCode() => base.GetHashCode();
+
+        public override string ToString() => name ?? GetType().Name;
+
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
+
+        public static void Destroy(Object obj, float delay)
+        {
+            if (obj is null || obj.destroyed) return;
+            obj.DestroyNow();
+        }
+
+        public static void DestroyImmediate(Object obj) => Destroy(obj);
+
+        public static void DontDestroyOnLoad(Object obj) { }
+
+        internal virtual void DestroyNow()
+        {
+            destroyed = true;
+            lock (live) live.Remove(this);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object => (T)original.CloneObject();
+
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            T copy = Instantiate(original);
+            if (copy is GameObject go) go.transform.SetParent(parent);
+            else if (copy is Component c) c.transform.SetParent(parent);
+            return copy;
+        }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            T copy = Instantiate(original);
+            Transform t = copy is GameObject go ? go.transform : (copy as Component)?.transform;
+            if (t != null) { t.position = position; t.rotation = rotation; }
+            return copy;
+        }
+
+        protected virtual Object CloneObject() => (Object)MemberwiseClone();
+
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            lock (live) return live.OfType<T>().Where(o => !o.destroyed && !(o is Component c && c.gameObject == null)).ToArray();
+        }
+
+        /// <summary>Calls a Unity message method (Awake, Start, OnDestroy, ...) declared at any visibility.</summary>
+        internal static void SendMessageTo(object target, string method)
+        {
+            for (Type t = target.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                if (m != null)
+                {
+                    object result = m.Invoke(target, null);
+                    if (result is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
+                    return;
+                }
+            }
+        }
+    }
+
+    public class GameObject : Object
+    {
+        private readonly List<Component> components = new List<Component>();
+        private bool active = true;
+
+        public Transform transform { get; }
+        public GameObject gameObject => this;
+        public bool activeSelf => active;
+        public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public string tag { get; set; }
+        public int layer { get; set; }
+
+        public GameObject() : this("GameObject") { }
+
+        public GameObject(string name)
+        {
+            this.name = name;
+            transform = new Transform();
+            transform.Attach(this);
+            components.Add(transform);
+        }
+
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (Type t in components) AddComponent(t);
+        }
+
+        public void SetActive(bool value) => active = value;
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
+        {
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.Attach(this);
+            components.Add(c);
+            SendMessageTo(c, "Awake");
+            return c;
+        }
+
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+
+        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+
+        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var found = new List<T>(GetComponents<T>());
+            foreach (Transform child in transform.Children)
+                found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
+            return found.ToArray();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T c = t.gameObject.GetComponent<T>();
+                if (c != null) return c;
+            }
+            return default;
+        }
+
+        internal void RemoveComponent(Component c) => components.Remove(c);
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            destroyed = true;
+            foreach (Transform child in transform.Children.ToList()) child.gameObject.DestroyNow();
+            foreach (Component c in components.ToList()) c.DestroyNow();
+            transform.SetParent(null);
+            base.DestroyNow();
+        }
+
+        protected override Object CloneObject()
+        {
+            var copy = new GameObject(name);
+            copy.transform.position = transform.position;
+            copy.transform.rotation = transform.rotation;
+            copy.transform.localScale = transform.localScale;
+            foreach (Component c in components.Where(c => !(c is Transform)))
+            {
+                var cc = (Component)c.ShallowCopy();
+                cc.Attach(copy);
+                copy.components.Add(cc);
+            }
+            return copy;
+        }
+
+        public static GameObject Find(string name) => FindObjectsOfType<GameObject>().FirstOrDefault(g => g.name == name);
+    }
+
+    public class Component : Object
+    {
+        private GameObject owner;
+
+        public GameObject gameObject => owner;
+        public Transform transform => owner?.transform;
+        public string tag { get => owner.tag; set => owner.tag = value; }
+
+        internal void Attach(GameObject go)
+        {
+            owner = go;
+            name = go.name;
+        }
+
+        internal object ShallowCopy() => MemberwiseClone();
+
+        public T GetComponent<T>() => owner.GetComponent<T>();
+        public Component GetComponent(Type type) => owner.GetComponent(type);
+        public bool TryGetComponent<T>(out T component) => owner.TryGetComponent(out component);
+        public T[] GetComponents<T>() => owner.GetComponents<T>();
+        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (this is Transform && owner != null && !owner.destroyed) { owner.DestroyNow(); return; }
+            SendMessageTo(this, "OnDestroy");
+            if (this is MonoBehaviour mb) Frames.StopAll(mb);
+            owner?.RemoveComponent(this);
+            base.DestroyNow();
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isActiveAndEnabled => enabled && gameObject != null && gameObject.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator routine) => Frames.Start(this, routine);
+
+        public void StopCoroutine(Coroutine routine) => Frames.Stop(routine);
+
+        public void StopCoroutine(IEnumerator routine) => Frames.Stop(routine);
+
+        public void StopAllCoroutines() => Frames.StopAll(this);
+
+        public void Invoke(string method, float time) => StartCoroutine(InvokeLater(method, time));
+
+        private IEnumerator InvokeLater(string method, float time)
+        {
+            yield return new WaitForSeconds(time);
+            SendMessageTo(this, method);
+        }
+
+        public static void print(object message) => Debug.Log(message);
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            var o = (T)Activator.CreateInstance(typeof(T), true);
+            SendMessageTo(o, "Awake");
+            return o;
+        }
+
+        public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type, true);
+    }
+}

@@ -1,0 +1,76 @@
+// The tests' host: loads every plugin through the chainloader once, as the example does, and helps
+// a test set up the stand-in game and run its frames.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using BepInEx;
+using BepInEx.Bootstrap;
+using DiskCardGame;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public class LoadedGame
+    {
+        public LoadedGame()
+        {
+            Paths.PluginPath = AppContext.BaseDirectory;
+            Chainloader.Start();
+            LoadingScreenManager.LoadGameData();
+            Frames.RunUntilIdle();
+        }
+    }
+
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<LoadedGame> { }
+
+    [Collection("Game")]
+    public abstract class GameTest
+    {
+        protected GameTest(LoadedGame game)
+        {
+            GameScene.NewSave();
+            GameScene.NewBattle();
+            UnityEngine.Random.InitState(1);
+            Frames.Errors.Clear();
+        }
+
+        protected static BoardManager Board => Singleton<BoardManager>.Instance;
+
+        protected static CardSlot PlayerSlot(int i) => Board.PlayerSlotsCopy[i];
+
+        protected static CardSlot OpponentSlot(int i) => Board.OpponentSlotsCopy[i];
+
+        /// <summary>A copy of the named card with these base stats and extra sigils.</summary>
+        protected static CardInfo Info(string name, int attack = -1, int health = -1, params Ability[] sigils)
+        {
+            var info = (CardInfo)CardLoader.GetCardByName(name).Clone();
+            if (attack >= 0) info.baseAttack = attack;
+            if (health >= 0) info.baseHealth = health;
+            info.abilities.AddRange(sigils);
+            return info;
+        }
+
+        /// <summary>Plays a card into the slot, as a card resolving on the board.</summary>
+        protected static PlayableCard Place(CardInfo info, CardSlot slot)
+        {
+            PlayableCard card = CardSpawner.SpawnPlayableCard(info);
+            Run(Board.ResolveCardOnBoard(card, slot));
+            return card;
+        }
+
+        /// <summary>Runs the coroutine (and every coroutine it starts) to its end.</summary>
+        protected static void Run(IEnumerator routine)
+        {
+            Singleton<GlobalTriggerHandler>.Instance.StartCoroutine(routine);
+            Assert.True(Frames.RunUntilIdle(), "the game never became idle");
+            Assert.Empty(Frames.Errors);
+        }
+
+        protected static Ability Sigil(string rulebookName) => AbilitiesUtil.AllAbilities.Last(i => i.rulebookName == rulebookName).ability;
+    }
+}
