@@ -120,4 +120,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
+
+    public class AnimationCurve { }
 }

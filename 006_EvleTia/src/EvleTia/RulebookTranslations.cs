@@ -1,6 +1,5 @@
 using System.Linq;
 using SimplifiedChineseLanguagePack;
-using System.Runtime.Remoting;
 
 namespace EvleTia
 {
