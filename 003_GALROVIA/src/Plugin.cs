@@ -15,6 +15,7 @@ namespace GALROVIA
             // registration here.
             Harmony harmony = new Harmony("galrovia.inscryption");
             harmony.PatchAll();
+            CardTraits.VanillaBeeTagPatch.AddBeeTags();
 
             Logger.LogInfo("GALROVIA Harmony 补丁安装完成");
         }

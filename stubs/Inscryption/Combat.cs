@@ -213,5 +213,14 @@ namespace DiskCardGame
             yield return DoTurnEnd(false);
             Opponent.NumTurnsTaken++;
         }
+
+        /// <summary>The battle is over: the special behaviours of the cards on the board and in hand clean up.</summary>
+        public IEnumerator CleanupPhase()
+        {
+            foreach (PlayableCard card in Singleton<BoardManager>.Instance.CardsOnBoard.Concat(Singleton<PlayerHand>.Instance.CardsInHand))
+                foreach (SpecialCardBehaviour behaviour in card.GetComponents<SpecialCardBehaviour>())
+                    behaviour.OnCleanUp();
+            yield break;
+        }
     }
 }

@@ -80,6 +80,7 @@ namespace DiskCardGame
         public void SetMarkedForSacrifice(bool marked) => Record("MarkedForSacrifice");
         public void Anim_ShowHealthChange() => Record("HealthChange");
         public void PlayPermaDeathAnimation(bool playSound = true) => Record("PermaDeath");
+        public void SetCardbackSubmerged() => Record("CardbackSubmerged");
         public void ClearLatestAbility() => Record("ClearLatestAbility");
     }
 
@@ -285,6 +286,23 @@ namespace DiskCardGame
             Destroy(gameObject);
         }
 
+        /// <summary>Renders the card, then refreshes the effects it shows face up on the board.</summary>
+        public override void RenderCard()
+        {
+            base.RenderCard();
+            UpdateFaceUpOnBoardEffects();
+        }
+
         public void UpdateFaceUpOnBoardEffects() { }
+
+        public void SetCardbackSubmerged() => Anim.SetCardbackSubmerged();
+
+        /// <summary>The card turns into another: its info becomes the new one.</summary>
+        public IEnumerator TransformIntoCard(CardInfo evolvedInfo)
+        {
+            Anim.PlayTransformAnimation();
+            SetInfo(evolvedInfo);
+            yield return new WaitForSeconds(0.15f);
+        }
     }
 }
