@@ -158,6 +158,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AFaceDownCardSinksBackAfterItsShieldTransformOnlyIfTheNewFormSubmerges()
+        {
+            PlayableCard diver = ShieldedFaceDown("Kingfisher", PlayerSlot(0));
+            PlayableCard walker = ShieldedFaceDown("Porcupine", PlayerSlot(1));
+            Assert.True(Frames.RunUntilIdle());
+
+            Assert.Equal(("Kingfisher", true), (diver.Info.name, diver.FaceDown));
+            Assert.Equal(("Porcupine", false), (walker.Info.name, walker.FaceDown));
+        }
+
+        private static PlayableCard ShieldedFaceDown(string oneShieldForm, CardSlot slot)
+        {
+            PlayableCard card = Place(Info("Squirrel").SetExtendedProperty("GALROVIA.ShieldTransform.OneShield", oneShieldForm), slot);
+            card.SetFaceDown(true);
+            card.gameObject.AddComponent<GALROVIA_LifeShield>().AddShield(1);
+            return card;
+        }
+
+        [Fact]
         public void BoleteGrowthKeepsItsFormInRangeAndEvolvesByHealingOnlyFromFormOne()
         {
             BoleteGrowthState state = new GameObject().AddComponent<BoleteGrowthState>();
