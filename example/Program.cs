@@ -24,4 +24,5 @@ foreach (PluginInfo plugin in Chainloader.PluginInfos.Values)
         Console.WriteLine($"  sigil: {ability.Info.rulebookName}");
 }
 Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDecks.Select(d => d.Info.title))}");
+Console.WriteLine($"challenges: {string.Join(", ", ChallengeManager.NewChallenges.Select(c => $"{c.Challenge.title} ({c.Challenge.pointValue})"))}");
 Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");

@@ -1,13 +1,8 @@
-using InscryptionAPI.Guid;
 using UnityEngine;
 using DiskCardGame;
 using InscryptionAPI.Helpers;
 using InscryptionAPI.Slots;
-using APIPlugin;
 using HarmonyLib;
-using GalroVia_Random_sigil;
-using GALROVIA_Sigil;
-using Types = GALROVIA_Sigil.Types;
 
 namespace PritaTor;
 

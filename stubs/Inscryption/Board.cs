@@ -15,6 +15,9 @@ namespace DiskCardGame
         public int Index { get; internal set; }
         public bool IsPlayerSlot { get; internal set; }
         public bool IsOpponentSlot() => !IsPlayerSlot;
+        public bool Shown { get; private set; } = true;
+
+        public void SetShown(bool shown) => Shown = shown;
     }
 
     public enum View { Default, DefaultCentered, Board, BoardAlternate1, Hand, Deck, Consumables, Sacrifice, MapDefault, Scales, Candles, OpponentQueue, CardMergeSlots }
@@ -151,6 +154,17 @@ namespace DiskCardGame
         }
 
         public void RemoveCardFromHand(PlayableCard card) => cards.Remove(card);
+    }
+
+    public class CardDrawPiles : ManagedBehaviour { }
+
+    public class CardDrawPiles3D : CardDrawPiles
+    {
+        /// <summary>Deals the opening hand; the stand-in has no draw piles yet, so none is drawn.</summary>
+        public IEnumerator DrawOpeningHand()
+        {
+            yield break;
+        }
     }
 
     public class ResourcesManager : Singleton<ResourcesManager>

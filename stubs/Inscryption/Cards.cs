@@ -54,6 +54,8 @@ namespace DiskCardGame
         public bool sideDeckMod;
         public SpecialStatIcon statIcon;
 
+        public bool RemoveOnUpkeep { get; set; }
+
         public CardModificationInfo() { }
 
         public CardModificationInfo(Ability ability) { abilities.Add(ability); }

@@ -1,5 +1,6 @@
 // Stand-in for the card game's combat and turns: each card attacks the slots across from it,
-// damage into an empty slot goes on the scale when the phase ends, the opponent queues cards.
+// damage into an empty slot goes on the scale when the phase ends, the opponent queues cards and
+// builds totems, a boss may glitch the board on its second turn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -168,9 +169,70 @@ namespace DiskCardGame
         }
 
         public void RemoveFromQueue(PlayableCard card) => queue.Remove(card);
+
+        /// <summary>What the opponent does as its turn starts, before its queued cards come in.</summary>
+        public virtual IEnumerator StartNewTurn()
+        {
+            yield break;
+        }
     }
 
-    public class Part1Opponent : Opponent { }
+    public class Part1Opponent : Opponent
+    {
+        /// <summary>Builds the totem: its bottom gets a sigil.</summary>
+        public void AssembleTotem(TotemItemData totemData) => TotemsUtil.AssignAbilityToBottom(totemData.bottom, SaveManager.SaveFile.GetCurrentRandomSeed());
+    }
+
+    public class Part1BossOpponent : Part1Opponent
+    {
+        /// <summary>Set on the bosses whose battle has the glitch phase.</summary>
+        [SerializeField]
+        private bool grizzlyGlitchPhase;
+
+        public bool HasGrizzlyGlitchPhase() => grizzlyGlitchPhase;
+
+        /// <summary>On its second turn a boss with the glitch phase glitches the board.</summary>
+        public override IEnumerator StartNewTurn()
+        {
+            if (NumTurnsTaken == 1 && HasGrizzlyGlitchPhase())
+                yield return Tutorial4BattleSequencer.BearGlitchSequence();
+        }
+    }
+
+    public class Tutorial4BattleSequencer : SpecialBattleSequencer
+    {
+        /// <summary>The screen glitches as the bear comes; the bear is game content that no part names.</summary>
+        public static IEnumerator BearGlitchSequence()
+        {
+            UIManager.Instance.Effects.GetEffect<ScreenGlitchEffect>().SetIntensity(1f, 0.5f);
+            yield return new WaitForSeconds(0.5f);
+        }
+    }
+
+    public class TotemItemData
+    {
+        public TotemBottomData bottom = new TotemBottomData();
+    }
+
+    public class TotemBottomData
+    {
+        public TotemBottomEffectParams effectParams = new TotemBottomEffectParams();
+    }
+
+    public class TotemBottomEffectParams
+    {
+        public Ability ability;
+    }
+
+    public static class TotemsUtil
+    {
+        /// <summary>Gives the bottom a sigil the opponent can use, picked by the seed.</summary>
+        public static void AssignAbilityToBottom(TotemBottomData bottom, int randomSeed)
+        {
+            List<AbilityInfo> usable = AbilitiesUtil.AllAbilities.Where(i => i.opponentUsable && i.powerLevel > 0).ToList();
+            bottom.effectParams.ability = usable[SeededRandom.Range(0, usable.Count, randomSeed)].ability;
+        }
+    }
 
     public class TurnManager : Singleton<TurnManager>
     {
@@ -204,10 +266,11 @@ namespace DiskCardGame
             yield return DoTurnEnd(true);
         }
 
-        /// <summary>The opponent's turn: upkeep, queued cards come in, its creatures attack, turn end.</summary>
+        /// <summary>The opponent's turn: upkeep, its turn start, queued cards come in, its creatures attack, turn end.</summary>
         public IEnumerator OpponentTurn()
         {
             yield return DoUpkeepPhase(false);
+            yield return Opponent.StartNewTurn();
             yield return Opponent.PlayCardsInQueue();
             yield return Singleton<CombatPhaseManager>.Instance.DoCombatPhase(false);
             yield return DoTurnEnd(false);

@@ -141,6 +141,7 @@ namespace DiskCardGame
         public bool OnBoard => slot != null && !Dead && slot.Card == this;
         public bool InHand => Singleton<PlayerHand>.Instance.CardsInHand.Contains(this);
         public CardTriggerHandler TriggerHandler => GetComponent<CardTriggerHandler>() ?? gameObject.AddComponent<CardTriggerHandler>();
+        public RenderStatsLayer StatsLayer => GetComponent<RenderStatsLayer>() ?? gameObject.AddComponent<RenderStatsLayer>();
         public List<CardModificationInfo> TemporaryMods => temporaryMods;
         public bool AttackIsBlocked => false;
         public bool HasBeenSacrificed { get; set; }

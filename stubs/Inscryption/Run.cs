@@ -1,7 +1,9 @@
 // Stand-in for the card game's save and run state: the deck, currency, the Ascension save with
-// its starter decks and active challenges, and the menu step that starts a run.
+// its starter decks and active challenges, the menu step that starts a run and the run's intro.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 
@@ -29,14 +31,25 @@ namespace DiskCardGame
         public int regionTier;
         public List<string> consumables = new List<string>();
         public bool survivorsDead;
+        public EyeballState eyeState;
+
+        public int MaxConsumables => 3;
 
         public static RunState Run => SaveManager.SaveFile.IsAscensionRun ? AscensionSaveData.Data.currentRun : SaveManager.SaveFile.currentRun;
+
+        /// <summary>The region whose map the run is on.</summary>
+        public static RegionData CurrentMapRegion { get; set; }
     }
+
+    public enum EyeballState { Normal, Exposed, Staring }
 
     public class SaveFile
     {
         public RunState currentRun = new RunState();
+        private int randomSeed;
         internal bool IsAscensionRun { get; set; }
+
+        public int GetCurrentRandomSeed() => randomSeed;
 
         public static bool IsAscension => SaveManager.SaveFile.IsAscensionRun;
 
@@ -46,7 +59,35 @@ namespace DiskCardGame
     public static class SaveManager
     {
         public static SaveFile SaveFile { get; set; } = new SaveFile();
+
+        /// <summary>Where the game keeps its save on disk.</summary>
+        public static string SaveFilePath { get; set; } = Path.Combine(AppContext.BaseDirectory, "SaveFile.sav");
+
+        /// <summary>The stand-in keeps the save itself in memory (SaveFile), so there is nothing to write.</summary>
+        public static void SaveToFile(bool saveActiveScene = true) { }
     }
+
+    /// <summary>Story events the player has seen across runs.</summary>
+    public static class StoryEventsData
+    {
+        public static readonly HashSet<StoryEvent> Completed = new HashSet<StoryEvent>();
+
+        public static bool EventCompleted(StoryEvent storyEvent) => Completed.Contains(storyEvent);
+    }
+
+    public enum StoryEvent { TutorialRunCompleted, SpecialDaggerObtained, BeatEasy, GooBottleObtained }
+
+    /// <summary>The game mechanics the player has learned.</summary>
+    public static class ProgressionData
+    {
+        private static readonly HashSet<MechanicsConcept> learned = new HashSet<MechanicsConcept>();
+
+        public static bool LearnedMechanic(MechanicsConcept mechanic) => learned.Contains(mechanic);
+
+        public static void SetMechanicLearned(MechanicsConcept mechanic) => learned.Add(mechanic);
+    }
+
+    public enum MechanicsConcept { UseConsumable, GainConsumable }
 
     public class StarterDeckInfo : ScriptableObject
     {
@@ -72,14 +113,25 @@ namespace DiskCardGame
     {
         public static AscensionSaveData Data { get; set; } = new AscensionSaveData();
 
+        /// <summary>The pelts every Ascension run starts with, after the starter deck.</summary>
+        private static readonly string[] StartingPelts = { "PeltHare", "PeltHare" };
+
         public string currentStarterDeck;
         public RunState currentRun;
 
-        /// <summary>Starts an Ascension run whose deck is built from the starter deck.</summary>
+        /// <summary>The challenges chosen for the run; a stackable challenge is in the list once per copy.</summary>
+        public List<AscensionChallenge> activeChallenges = new List<AscensionChallenge>();
+
+        public bool ChallengeIsActive(AscensionChallenge challenge) => activeChallenges.Contains(challenge);
+
+        public int GetNumChallengesOfTypeActive(AscensionChallenge challenge) => activeChallenges.Count(c => c == challenge);
+
+        /// <summary>Starts an Ascension run whose deck is built from the starter deck and the starting pelts.</summary>
         public void NewRun(List<CardInfo> starterDeck)
         {
             currentRun = new RunState();
             foreach (CardInfo card in starterDeck) currentRun.playerDeck.AddCard((CardInfo)card.Clone());
+            foreach (string pelt in StartingPelts) currentRun.playerDeck.AddCard((CardInfo)CardLoader.GetCardByName(pelt).Clone());
             SaveManager.SaveFile.IsAscensionRun = true;
         }
     }
@@ -89,9 +141,33 @@ namespace DiskCardGame
         /// <summary>The player picks a starter deck on the deck screen and starts the run.</summary>
         public static void StartRunWithDeck(string starterDeckName)
         {
+            SaveManager.SaveFile.IsAscensionRun = true;
             AscensionSaveData.Data.currentStarterDeck = starterDeckName;
             AscensionSaveData.Data.NewRun(StarterDecksUtil.GetInfo(starterDeckName).cards);
+            RunIntroSequencer intro = Singleton<RunIntroSequencer>.Instance;
+            intro.StartCoroutine(intro.RunIntroSequence());
         }
+    }
+
+    /// <summary>The start of a run: the player is shown the deck, then it is put away.</summary>
+    public class RunIntroSequencer : Singleton<RunIntroSequencer>
+    {
+        public IEnumerator RunIntroSequence()
+        {
+            DeckReviewSequencer review = Singleton<DeckReviewSequencer>.Instance;
+            review.SetDeckReviewShown(true, transform, Vector3.zero);
+            yield return new WaitForSeconds(1f);
+            review.SetDeckReviewShown(false, transform, Vector3.zero);
+        }
+    }
+
+    /// <summary>The deck laid out on the table for the player to look over.</summary>
+    public class DeckReviewSequencer : Singleton<DeckReviewSequencer>
+    {
+        public bool Shown { get; private set; }
+
+        public void SetDeckReviewShown(bool shown, Transform cameraParent, Vector3 basePosition, bool immediate = false, bool playSound = true)
+            => Shown = shown;
     }
 
     /// <summary>The game's start-up: loads its data (cards, sigils, starter decks).</summary>

@@ -263,6 +263,14 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
     }
 
+    /// <summary>Plays a GameObject's animations; here it only records the triggers it was given.</summary>
+    public class Animator : Behaviour
+    {
+        public readonly List<string> Triggers = new List<string>();
+
+        public void SetTrigger(string name) => Triggers.Add(name);
+    }
+
     public class ScriptableObject : Object
     {
         public static T CreateInstance<T>() where T : ScriptableObject

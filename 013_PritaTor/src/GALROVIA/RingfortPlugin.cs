@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using BepInEx;
+using DiskCardGame;
+using GALROVIA.Dialogue;
+using GALROVIA.RedirectStrike;
+using InscryptionAPI.Card;
+using UnityEngine;
+
+namespace GALROVIA
+{
+    /// <summary>
+    /// Registers the Random and Redirect Strike sigils and loads the saved dialogue list; PritaTor
+    /// depends on it, so it loads first.
+    /// </summary>
+    [BepInPlugin(PluginGuid, PluginName, PluginVersion)]
+    public class RingfortPlugin : BaseUnityPlugin
+    {
+        public const string PluginGuid = "galrovia.ringfort";
+        public const string PluginName = "Ringfort";
+        public const string PluginVersion = "1.0.0";
+
+        private void Awake()
+        {
+            Random.RandomAPI.RandomAbility = AddSigil("Random", typeof(Random.RandomBehaviour)).Id;
+            RedirectStrikeAPI.ability = AddSigil("Redirect Strike", typeof(RedirectStrikeBehaviour));
+            GALROVIA_SaveManager.Load();
+        }
+
+        private static AbilityManager.FullAbility AddSigil(string rulebookName, Type behaviour)
+        {
+            AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
+            info.name = rulebookName;
+            info.rulebookName = rulebookName;
+            info.metaCategories = new List<AbilityMetaCategory> { AbilityMetaCategory.Part1Rulebook };
+            return AbilityManager.Add(PluginGuid, info, behaviour, null);
+        }
+    }
+}

@@ -1,0 +1,63 @@
+// Stand-in for the card game's screen, camera and sound effects, its colours and its resource
+// bank: the effects only record what they were asked to show or play.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DiskCardGame
+{
+    public class UIManager : Singleton<UIManager>
+    {
+        public ScreenEffects Effects => GetComponent<ScreenEffects>() ?? gameObject.AddComponent<ScreenEffects>();
+    }
+
+    public class ScreenEffects : MonoBehaviour
+    {
+        public T GetEffect<T>() where T : Component => GetComponent<T>() ?? gameObject.AddComponent<T>();
+    }
+
+    public class ScreenGlitchEffect : MonoBehaviour
+    {
+        public float Intensity { get; private set; }
+
+        public void SetIntensity(float intensity, float duration) => Intensity = intensity;
+    }
+
+    public class CameraEffects : Singleton<CameraEffects>
+    {
+        public int Shakes { get; private set; }
+
+        public void Shake(float intensity, float duration) => Shakes++;
+    }
+
+    public class AudioController : Singleton<AudioController>
+    {
+        public readonly List<string> Played = new List<string>();
+
+        public void PlaySound2D(string soundId) => Played.Add(soundId);
+    }
+
+    public class GameColors : Singleton<GameColors>
+    {
+        public Color glowRed = new Color(1f, 0.1f, 0.1f);
+    }
+
+    /// <summary>The layer of a card that shows its stats; its glow is the emission colour.</summary>
+    public class RenderStatsLayer : MonoBehaviour
+    {
+        public Color EmissionColor { get; private set; }
+
+        public void SetEmissionColor(Color color) => EmissionColor = color;
+    }
+
+    /// <summary>The game's built-in resources by path; the stand-in's are blank, named by their path.</summary>
+    public static class ResourceBank
+    {
+        public static T Get<T>(string pathName) where T : UnityEngine.Object
+        {
+            var resource = (T)Activator.CreateInstance(typeof(T), true);
+            resource.name = pathName;
+            return resource;
+        }
+    }
+}
