@@ -1,0 +1,212 @@
+using System.Collections.Generic;
+using System.Linq;
+using DiskCardGame;
+using GALROVIA.Dialogue;
+using InscryptionAPI.Ascension;
+using PritaTor;
+using UnityEngine;
+using Xunit;
+using static PritaTor.ChallengeRegistry;
+
+namespace Tests
+{
+    public class ChallengeTests : GameTest
+    {
+        private const string BrokenPelt = "GALROVIA_BROKEN_PELT";
+
+        public ChallengeTests(LoadedGame game) : base(game)
+        {
+            // A save in which no first-time line has been shown yet.
+            ChallengeDialogueSaveData.LoadFromList(null);
+            GALROVIA_SaveManager.Save();
+        }
+
+        private static List<string> Shown => Singleton<TextDisplayer>.Instance.Shown;
+
+        private static List<AscensionChallenge> Activations => ChallengeActivationUI.Instance.Shown;
+
+        private static void Activate(AscensionChallengeInfo challenge, int copies = 1)
+            => AscensionSaveData.Data.activeChallenges.AddRange(Enumerable.Repeat(challenge.challengeType, copies));
+
+        /// <summary>Starts an Ascension run from the menu with this starter deck and runs its intro; the run's deck by name.</summary>
+        private static List<string> StartRun(params CardInfo[] starterDeck)
+        {
+            StarterDeckInfo deck = ScriptableObject.CreateInstance<StarterDeckInfo>();
+            deck.name = "ChallengeTests";
+            deck.cards = starterDeck.ToList();
+            StarterDecksUtil.AllData.RemoveAll(d => d.name == deck.name);
+            StarterDecksUtil.AllData.Add(deck);
+            AscensionMenuScreens.StartRunWithDeck(deck.name);
+            Assert.True(Frames.RunUntilIdle());
+            Assert.Empty(Frames.Errors);
+            return AscensionSaveData.Data.currentRun.playerDeck.Cards.Select(c => c.name).ToList();
+        }
+
+        [Fact]
+        public void SixteenChallengesAreRegisteredWithPointsIconsAndTheFourExclusionsBothWays()
+        {
+            Assert.Equal(new[]
+            {
+                ("No Growth", 10), ("No Woodcarver", 10), ("Dizzy Starters", 5), ("Double Trial", 50), ("Broken Start", 15),
+                ("Bad Things", 10), ("Elephant Bosses", 50), ("Broken Bag", 35), ("Never Starvation", -15), ("Water Forest", 15),
+                ("Hallucination Forest", 15), ("Startled Forest", 15), ("Overkill Punishment", 35), ("Fire of Famine", 20),
+                ("No Survivors", -30), ("Money Shortage", 5)
+            }, ChallengeManager.NewChallenges.Select(c => (c.Challenge.title, c.Challenge.pointValue)));
+            Assert.All(ChallengeManager.NewChallenges, c => Assert.NotNull(c.Challenge.activatedSprite));
+            Assert.Equal((2, 3), (ChallengeManager.GetFullChallenge(BrokenStartChallenge).MaxStacks, ChallengeManager.GetFullChallenge(BadThingsChallenge).MaxStacks));
+
+            var pairs = new[]
+            {
+                (FireOfFamineChallengeType, NoSurvivorsChallengeType), (BadThingsChallengeType, DizzyStartersChallengeType),
+                (BadThingsChallengeType, AscensionChallenge.CardsConsumedOnDeath), (ElephantModeChallengeType, AscensionChallenge.StartingDamage)
+            };
+            foreach (var (a, b) in pairs)
+            {
+                Assert.Contains(b, ChallengeManager.GetFullChallenge(a).IncompatibleChallenges);
+                Assert.Contains(a, ChallengeManager.GetFullChallenge(b).IncompatibleChallenges);
+            }
+            Assert.Empty(ChallengeManager.GetFullChallenge(NoGrowthChallenge).IncompatibleChallenges);
+        }
+
+        [Fact]
+        public void AFirstTimeLineShowsOncePerNameAndStaysShownAfterSaveAndLoad()
+        {
+            Run(ChallengeDialogueManager.ShowFirstTime("Test", "First"));
+            Run(ChallengeDialogueManager.ShowFirstTime("Test", "Again"));
+            Run(ChallengeDialogueManager.ShowFirstTime("Other", "Other line"));
+            Assert.Equal(new[] { "First", "Other line" }, Shown);
+            Assert.False(Singleton<PlayerHand>.Instance.PlayingLocked);
+
+            // The game starts again: what was shown comes back from the save.
+            ChallengeDialogueSaveData.LoadFromList(null);
+            GALROVIA_SaveManager.Load();
+            Run(ChallengeDialogueManager.ShowFirstTime("Test", "First"));
+            Run(SigilDialogueAPI.ShowFirstTime("Other", "Other line", null));
+            Assert.Equal(2, Shown.Count);
+        }
+
+        [Fact]
+        public void NoGrowthGivesThePlayersFledglingPlusOneOnceInsteadOfEvolvingWhileTheOpponentsEvolves()
+        {
+            Activate(NoGrowthChallenge);
+            PlayableCard cub = Place(Info("WolfCub"), PlayerSlot(0));
+            PlayableCard enemyCub = Place(Info("WolfCub"), OpponentSlot(0));
+
+            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(true));
+            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(true));
+            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(false));
+
+            Assert.Equal(("WolfCub", 2, 2), (cub.Info.name, cub.Attack, cub.Health));
+            Assert.Contains(Ability.Evolve, cub.Status.hiddenAbilities);
+            Assert.Equal("Wolf", enemyCub.Info.name);
+            Assert.Equal(new[] { "They were meant to evolve... but only an echo answered." }, Shown);
+        }
+
+        [Fact]
+        public void WithoutNoGrowthThePlayersFledglingEvolves()
+        {
+            PlayableCard cub = Place(Info("WolfCub"), PlayerSlot(0));
+
+            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(true));
+
+            Assert.Equal("Wolf", cub.Info.name);
+        }
+
+        [Fact]
+        public void NoWoodcarverLeavesTotemNodesOutOfEveryMapAndTheMapSaysSoOnce()
+        {
+            StartRun(Info("Squirrel"));
+            Assert.Contains(Enumerable.Range(0, 10).SelectMany(_ => MapGenerator.GenerateMap(null, 4, 10).nodeData), n => n is BuildTotemNodeData);
+
+            Activate(NoWoodcarverChallenge);
+            for (int i = 0; i < 10; i++)
+                Assert.DoesNotContain(MapGenerator.GenerateMap(null, 4, 10).nodeData, n => n is BuildTotemNodeData);
+            Run(GameMap.Instance.ShowMapSequence(1f));
+            Run(GameMap.Instance.ShowMapSequence(1f));
+
+            Assert.True(GameMap.Instance.FullyUnrolled && PlayerMarker.Instance.Shown);
+            Assert.Equal(new[] { "Sorry,she doesn't have enough wood." }, Shown);
+            Assert.Equal(10, Activations.Count(c => c == NoWoodcarverChallengeType));
+        }
+
+        [Fact]
+        public void DizzyStartersGivesEveryCardOfTheNewRunButUncuttableOnesTheRandomSigil()
+        {
+            Activate(DizzyStartersChallenge);
+            CardInfo uncuttable = Info("Squirrel");
+            uncuttable.traits.Add(Trait.Uncuttable);
+
+            StartRun(Info("Wolf"), uncuttable, Info("Bee"));
+
+            Assert.Equal(new[] { true, false, true, true, true },
+                AscensionSaveData.Data.currentRun.playerDeck.Cards.Select(c => c.HasAbility(Sigil("Random"))));
+        }
+
+        [Fact]
+        public void DoubleTrialGivesEveryTotemBottomTheOpponentBuildsDoubleStrike()
+        {
+            Activate(DoubleTrialChallenge);
+            var totem = new TotemItemData();
+
+            ((Part1Opponent)Singleton<TurnManager>.Instance.Opponent).AssembleTotem(totem);
+
+            Assert.Equal(Ability.DoubleStrike, totem.bottom.effectParams.ability);
+            Assert.Equal(new[] { DoubleTrialChallengeType }, Activations);
+        }
+
+        [Fact]
+        public void BrokenStartTwiceBreaksBothStartingPeltsAndLeavesLaterLookupsAlone()
+        {
+            Activate(BrokenStartChallenge, 2);
+
+            List<string> deck = StartRun(Info("Squirrel"));
+
+            Assert.Equal(new[] { "Squirrel", BrokenPelt, BrokenPelt }, deck);
+            Assert.Equal("PeltHare", CardLoader.GetCardByName("PeltHare").name);
+        }
+
+        [Fact]
+        public void BadThingsTurnsOneNonPeltStarterCardPerActiveCopyIntoABrokenPelt()
+        {
+            Activate(BadThingsChallenge, 2);
+
+            List<string> deck = StartRun(Info("PeltHare"), Info("Squirrel"), Info("Wolf"), Info("Bee"));
+
+            Assert.Equal("PeltHare", deck[0]);
+            Assert.Equal(2, deck.Skip(1).Take(3).Count(n => n == BrokenPelt));
+            Assert.Equal(new[] { "PeltHare", "PeltHare" }, deck.Skip(4));
+        }
+
+        [Fact]
+        public void ElephantBossesFillEveryEmptySlotAndQueueSlotWithSharpElephantsOnTheBosssSecondTurn()
+        {
+            Activate(ElephantModeChallenge);
+            TurnManager turns = Singleton<TurnManager>.Instance;
+            turns.Opponent = turns.gameObject.AddComponent<Part1BossOpponent>();
+            Place(Info("Wolf"), OpponentSlot(0));
+
+            Run(turns.OpponentTurn());
+            Assert.All(Board.OpponentSlotsCopy.Skip(1), s => Assert.Null(s.Card));
+            Run(turns.OpponentTurn());
+
+            static bool SharpElephant(PlayableCard c) => c.Info.name == "GALROVIA_Elephant" && c.TemporaryMods.Any(m => m.abilities.Contains(Ability.Sharp));
+            Assert.Equal("Wolf", OpponentSlot(0).Card.Info.name);
+            Assert.All(Board.OpponentSlotsCopy.Skip(1), s => Assert.True(SharpElephant(s.Card)));
+            Assert.Equal(Board.OpponentSlotsCopy, turns.Opponent.QueuedSlots);
+            Assert.All(turns.Opponent.Queue, c => Assert.True(SharpElephant(c)));
+        }
+
+        [Fact]
+        public void TheRunIntroShowsEachActiveStarterChallengesLineOnceAcrossRuns()
+        {
+            Activate(BrokenStartChallenge);
+            Activate(DizzyStartersChallenge);
+
+            StartRun(Info("Squirrel"));
+            StartRun(Info("Squirrel"));
+
+            Assert.Equal(new[] { "Sorry,I don't have anything better.Good luck.", "They have all lost their sense of direction." }, Shown);
+            Assert.Equal(new[] { BrokenStartChallengeType, DizzyStartersChallengeType, BrokenStartChallengeType, DizzyStartersChallengeType }, Activations);
+        }
+    }
+}
