@@ -1,5 +1,5 @@
 // Stand-in for the card game's board: four player and four opponent slots facing each other,
-// placing cards (with the resolve and assigned-to-slot triggers), the hand, bones and views.
+// placing cards (with the resolve and assigned-to-slot triggers), the hand, the draw piles, bones and views.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -54,6 +54,7 @@ namespace DiskCardGame
         public bool sideDeckMod;
         public SpecialStatIcon statIcon;
 
+        /// <summary>Whether the mod ends at the card's next upkeep; the stand-in's cards keep every temporary mod.</summary>
         public bool RemoveOnUpkeep { get; set; }
 
         public CardModificationInfo() { }

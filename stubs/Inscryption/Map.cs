@@ -24,7 +24,6 @@ namespace DiskCardGame
     public class MapData
     {
         public List<NodeData> nodeData = new List<NodeData>();
-        public int mapLength;
     }
 
     /// <summary>Lays out a map: rows of up to gridWidth nodes, battle rows and special rows in turn.</summary>
@@ -32,7 +31,7 @@ namespace DiskCardGame
     {
         public static MapData GenerateMap(RegionData region, int gridWidth, int gridLength)
         {
-            var map = new MapData { mapLength = gridLength };
+            var map = new MapData();
             for (int y = 0; y < gridLength; y++)
             {
                 int nodesInRow = Random.Range(1, gridWidth + 1);
@@ -76,7 +75,7 @@ namespace DiskCardGame
     /// <summary>Runs the special nodes of the map.</summary>
     public class SpecialNodeHandler : Singleton<SpecialNodeHandler> { }
 
-    public enum GameState { Map, CardBattle, SpecialCardSequence }
+    public enum GameState { Map }
 
     /// <summary>Moves the game between the map, battles and special nodes.</summary>
     public class GameFlowManager : Singleton<GameFlowManager>

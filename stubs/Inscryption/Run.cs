@@ -138,7 +138,8 @@ namespace DiskCardGame
 
     public static class AscensionMenuScreens
     {
-        /// <summary>The player picks a starter deck on the deck screen and starts the run.</summary>
+        /// <summary>On the Ascension screens (the save is in Ascension mode) the player picks a starter deck and
+        /// starts the run; its intro follows.</summary>
         public static void StartRunWithDeck(string starterDeckName)
         {
             SaveManager.SaveFile.IsAscensionRun = true;
