@@ -1,5 +1,5 @@
 // Stand-in for the card game's board: four player and four opponent slots facing each other,
-// placing cards (with the resolve and assigned-to-slot triggers), the hand, bones and views.
+// placing cards (with the resolve and assigned-to-slot triggers), the hand, the draw piles, bones and views.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +15,9 @@ namespace DiskCardGame
         public int Index { get; internal set; }
         public bool IsPlayerSlot { get; internal set; }
         public bool IsOpponentSlot() => !IsPlayerSlot;
+        public bool Shown { get; private set; } = true;
+
+        public void SetShown(bool shown) => Shown = shown;
     }
 
     public enum View { Default, DefaultCentered, Board, BoardAlternate1, Hand, Deck, Consumables, Sacrifice, MapDefault, Scales, Candles, OpponentQueue, CardMergeSlots }
