@@ -8,6 +8,7 @@ using BepInEx.Bootstrap;
 using DiskCardGame;
 using InscryptionAPI.Ascension;
 using InscryptionAPI.Card;
+using InscryptionAPI.Pelts;
 using UnityEngine;
 
 Paths.PluginPath = AppContext.BaseDirectory;
@@ -25,3 +26,4 @@ foreach (PluginInfo plugin in Chainloader.PluginInfos.Values)
 }
 Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDecks.Select(d => d.Info.title))}");
 Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");
+Console.WriteLine($"pelts at the trader: {string.Join(", ", PeltManager.AllPeltsAvailableAtTrader().Select(p => p.peltCardName))}");

@@ -1,5 +1,6 @@
 // Stand-in for the card game's card appearance behaviours: components that change how a card
-// renders; ApplyAppearance runs each time the card renders.
+// renders; ApplyAppearance runs each time the card renders. And the stats layer, whose material
+// shows the card's rendered face.
 using UnityEngine;
 
 namespace DiskCardGame
@@ -11,5 +12,16 @@ namespace DiskCardGame
         public Card Card => GetComponent<Card>();
 
         public abstract void ApplyAppearance();
+    }
+
+    /// <summary>The layer showing the card's rendered face: its material holds the rendered texture and emission.</summary>
+    public class RenderStatsLayer : MonoBehaviour
+    {
+        public Material Material { get; set; } = new Material(Shader.Find("Card/StatsLayer"));
+
+        public PlayableCard PlayableCard => GetComponent<PlayableCard>();
+
+        /// <summary>Puts a newly rendered face (or its emission) on the layer's material.</summary>
+        public void AssignCopiedRenderTexture(Texture tex, bool emission) => Material.SetTexture(emission ? "_EmissionMap" : "_MainTex", tex);
     }
 }

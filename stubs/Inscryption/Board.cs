@@ -102,6 +102,7 @@ namespace DiskCardGame
             card.OpponentCard = !slot.IsPlayerSlot;
             card.transform.SetParent(slot.transform);
             card.transform.position = slot.transform.position;
+            card.UpdateFaceUpOnBoardEffects();
             tweenCompleteCallback?.Invoke();
             yield return new WaitForSeconds(transitionDuration);
             if (resolveTriggers)

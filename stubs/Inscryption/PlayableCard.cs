@@ -44,6 +44,7 @@ namespace DiskCardGame
         public int attack;
         public int health;
         public Texture portrait;
+        public Texture portraitEmission;
         public Texture baseTextureOverride;
         public bool portraitEmissive;
         public Color portraitColor = Color.white;
@@ -120,6 +121,9 @@ namespace DiskCardGame
         }
     }
 
+    /// <summary>A card shown for the player to pick (at a node or the trader).</summary>
+    public class SelectableCard : Card { }
+
     public class PlayableCardStatus
     {
         public int damageTaken;
@@ -141,6 +145,7 @@ namespace DiskCardGame
         public bool OnBoard => slot != null && !Dead && slot.Card == this;
         public bool InHand => Singleton<PlayerHand>.Instance.CardsInHand.Contains(this);
         public CardTriggerHandler TriggerHandler => GetComponent<CardTriggerHandler>() ?? gameObject.AddComponent<CardTriggerHandler>();
+        public RenderStatsLayer StatsLayer => GetComponent<RenderStatsLayer>() ?? gameObject.AddComponent<RenderStatsLayer>();
         public List<CardModificationInfo> TemporaryMods => temporaryMods;
         public bool AttackIsBlocked => false;
         public bool HasBeenSacrificed { get; set; }
@@ -250,6 +255,7 @@ namespace DiskCardGame
             mod.negateAbilities.Add(Ability.DeathShield);
             Status.hiddenAbilities.Add(Ability.DeathShield);
             AddTemporaryMod(mod);
+            UpdateFaceUpOnBoardEffects();
             yield break;
         }
 
@@ -286,5 +292,12 @@ namespace DiskCardGame
         }
 
         public void UpdateFaceUpOnBoardEffects() { }
+
+        /// <summary>Shows another portrait on the card.</summary>
+        public void SwitchToPortrait(Sprite portrait)
+        {
+            RenderInfo.portrait = portrait.texture;
+            RenderCard();
+        }
     }
 }

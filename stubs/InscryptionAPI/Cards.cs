@@ -5,6 +5,8 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using DiskCardGame;
 using HarmonyLib;
+using InscryptionAPI.Helpers;
+using UnityEngine;
 
 namespace InscryptionAPI.Card
 {
@@ -60,6 +62,13 @@ namespace InscryptionAPI.Card
         }
 
         public static string GetExtendedProperty(this PlayableCard card, string propertyName) => card.Info.GetExtendedProperty(propertyName);
+
+        /// <summary>Gives the card a new portrait that glows with the emission.</summary>
+        public static void SetPortrait(this CardInfo info, Texture2D portrait, Texture2D emission)
+        {
+            info.portraitTex = portrait;
+            TextureHelper.RegisterEmission(portrait, emission);
+        }
 
         /// <summary>A copy of a card carries its extension properties.</summary>
         [HarmonyPatch(typeof(CardInfo), nameof(CardInfo.Clone))]

@@ -1,8 +1,11 @@
 // Replacement of InscryptionAPI's texture helper: finds an image by file name anywhere under the
-// plugin folder.
+// plugin folder, and keeps the emission registered for a portrait.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using BepInEx;
+using DiskCardGame;
+using HarmonyLib;
 using UnityEngine;
 
 namespace InscryptionAPI.Helpers
@@ -22,7 +25,26 @@ namespace InscryptionAPI.Helpers
             return tex.LoadImage(bytes) ? tex : null;
         }
 
+        /// <summary>The emission of each portrait registered by mods.</summary>
+        private static readonly Dictionary<Texture, Texture> emissions = new Dictionary<Texture, Texture>();
+
+        /// <summary>Makes the emission glow wherever the portrait is shown.</summary>
+        public static void RegisterEmissionForSprite(Sprite portrait, Sprite emission) => RegisterEmission(portrait.texture, emission.texture);
+
+        internal static void RegisterEmission(Texture portrait, Texture emission) => emissions[portrait] = emission;
+
         public static Sprite ConvertTexture(Texture2D texture, Vector2? pivot = null)
             => Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), pivot ?? new Vector2(0.5f, 0.5f));
+
+        /// <summary>A card shows the emission registered for its portrait.</summary>
+        [HarmonyPatch(typeof(DiskCardGame.Card), nameof(DiskCardGame.Card.RenderCard))]
+        private static class RenderEmissionPatch
+        {
+            private static void Postfix(DiskCardGame.Card __instance)
+            {
+                Texture portrait = __instance.RenderInfo.portrait;
+                __instance.RenderInfo.portraitEmission = portrait != null && emissions.TryGetValue(portrait, out Texture emission) ? emission : null;
+            }
+        }
     }
 }

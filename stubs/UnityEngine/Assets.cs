@@ -55,6 +55,9 @@ namespace UnityEngine
 
     public class Shader : Object
     {
+        /// <summary>The texture slots every shader here has: the main texture and its emission.</summary>
+        internal static readonly string[] TextureSlots = { "_MainTex", "_EmissionMap" };
+
         public static Shader Find(string name) => new Shader { name = name };
     }
 
@@ -64,7 +67,13 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
 
-        public Material(Shader shader) { this.shader = shader; name = shader?.name; }
+        /// <summary>A material of the shader: it has the shader's texture slots, empty.</summary>
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            name = shader?.name;
+            foreach (string slot in Shader.TextureSlots) properties[slot] = null;
+        }
 
         public Material(Material source)
         {

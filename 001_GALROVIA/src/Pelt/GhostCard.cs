@@ -1,5 +1,4 @@
 using DiskCardGame;
-using InscryptionAPI.TalkingCards;
 using System.Collections.Generic;
 using UnityEngine;
 

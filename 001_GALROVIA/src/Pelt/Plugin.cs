@@ -14,6 +14,8 @@ using GALROVIA.Pelt;
 namespace GALROVIA.Pelt
 {
     [BepInPlugin("GALROVIA.Pelt", "TorraLin", "1.0.0")]
+    // The pelt cards come from the card pack, so its loader runs first.
+    [BepInDependency("MADH.inscryption.JSONLoader", BepInDependency.DependencyFlags.SoftDependency)]
     public class Plugin : BaseUnityPlugin
     {
         public const string PluginGuid = "GALROVIA.Pelt";
