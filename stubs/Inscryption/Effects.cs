@@ -42,14 +42,6 @@ namespace DiskCardGame
         public Color glowRed = new Color(1f, 0.1f, 0.1f);
     }
 
-    /// <summary>The layer of a card that shows its stats; its glow is the emission colour.</summary>
-    public class RenderStatsLayer : MonoBehaviour
-    {
-        public Color EmissionColor { get; private set; }
-
-        public void SetEmissionColor(Color color) => EmissionColor = color;
-    }
-
     /// <summary>The game's built-in resources by path; the stand-in's are blank, named by their path.</summary>
     public static class ResourceBank
     {

@@ -55,8 +55,6 @@ namespace DiskCardGame
     /// <summary>The campfire, where a card of the deck is boosted.</summary>
     public class CardStatBoostSequencer : ManagedBehaviour { }
 
-    public class SelectableCard : Card { }
-
     /// <summary>A slot on the table holding the card picked from the deck.</summary>
     public class SelectCardFromDeckSlot : MonoBehaviour
     {

@@ -44,6 +44,7 @@ namespace DiskCardGame
         public int attack;
         public int health;
         public Texture portrait;
+        public Texture portraitEmission;
         public Texture baseTextureOverride;
         public bool portraitEmissive;
         public Color portraitColor = Color.white;
@@ -120,6 +121,9 @@ namespace DiskCardGame
             foreach (CardAppearanceBehaviour b in GetComponents<CardAppearanceBehaviour>()) b.ApplyAppearance();
         }
     }
+
+    /// <summary>A card shown for the player to pick (at a node or the trader).</summary>
+    public class SelectableCard : Card { }
 
     public class PlayableCardStatus
     {
@@ -252,6 +256,7 @@ namespace DiskCardGame
             mod.negateAbilities.Add(Ability.DeathShield);
             Status.hiddenAbilities.Add(Ability.DeathShield);
             AddTemporaryMod(mod);
+            UpdateFaceUpOnBoardEffects();
             yield break;
         }
 
@@ -304,6 +309,13 @@ namespace DiskCardGame
             Anim.PlayTransformAnimation();
             SetInfo(evolvedInfo);
             yield return new WaitForSeconds(0.15f);
+        }
+
+        /// <summary>Shows another portrait on the card.</summary>
+        public void SwitchToPortrait(Sprite portrait)
+        {
+            RenderInfo.portrait = portrait.texture;
+            RenderCard();
         }
     }
 }
