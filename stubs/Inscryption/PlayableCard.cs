@@ -44,6 +44,7 @@ namespace DiskCardGame
         public int attack;
         public int health;
         public Texture portrait;
+        public Texture portraitEmission;
         public Texture baseTextureOverride;
         public bool portraitEmissive;
         public Color portraitColor = Color.white;
@@ -80,6 +81,7 @@ namespace DiskCardGame
         public void SetMarkedForSacrifice(bool marked) => Record("MarkedForSacrifice");
         public void Anim_ShowHealthChange() => Record("HealthChange");
         public void PlayPermaDeathAnimation(bool playSound = true) => Record("PermaDeath");
+        public void SetCardbackSubmerged() => Record("CardbackSubmerged");
         public void ClearLatestAbility() => Record("ClearLatestAbility");
     }
 
@@ -120,6 +122,9 @@ namespace DiskCardGame
         }
     }
 
+    /// <summary>A card shown for the player to pick (at a node or the trader).</summary>
+    public class SelectableCard : Card { }
+
     public class PlayableCardStatus
     {
         public int damageTaken;
@@ -141,6 +146,7 @@ namespace DiskCardGame
         public bool OnBoard => slot != null && !Dead && slot.Card == this;
         public bool InHand => Singleton<PlayerHand>.Instance.CardsInHand.Contains(this);
         public CardTriggerHandler TriggerHandler => GetComponent<CardTriggerHandler>() ?? gameObject.AddComponent<CardTriggerHandler>();
+        public RenderStatsLayer StatsLayer => GetComponent<RenderStatsLayer>() ?? gameObject.AddComponent<RenderStatsLayer>();
         public List<CardModificationInfo> TemporaryMods => temporaryMods;
         public bool AttackIsBlocked => false;
         public bool HasBeenSacrificed { get; set; }
@@ -250,6 +256,7 @@ namespace DiskCardGame
             mod.negateAbilities.Add(Ability.DeathShield);
             Status.hiddenAbilities.Add(Ability.DeathShield);
             AddTemporaryMod(mod);
+            UpdateFaceUpOnBoardEffects();
             yield break;
         }
 
@@ -285,6 +292,30 @@ namespace DiskCardGame
             Destroy(gameObject);
         }
 
+        /// <summary>Renders the card, then refreshes the effects it shows face up on the board.</summary>
+        public override void RenderCard()
+        {
+            base.RenderCard();
+            UpdateFaceUpOnBoardEffects();
+        }
+
         public void UpdateFaceUpOnBoardEffects() { }
+
+        public void SetCardbackSubmerged() => Anim.SetCardbackSubmerged();
+
+        /// <summary>The card turns into another: its info becomes the new one.</summary>
+        public IEnumerator TransformIntoCard(CardInfo evolvedInfo)
+        {
+            Anim.PlayTransformAnimation();
+            SetInfo(evolvedInfo);
+            yield return new WaitForSeconds(0.15f);
+        }
+
+        /// <summary>Shows another portrait on the card.</summary>
+        public void SwitchToPortrait(Sprite portrait)
+        {
+            RenderInfo.portrait = portrait.texture;
+            RenderCard();
+        }
     }
 }
