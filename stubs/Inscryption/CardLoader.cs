@@ -5,18 +5,19 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
+/// <summary>The game's languages and its translation of shown texts live outside its namespace.</summary>
+public enum Language { English = 0, French, Italian, German, Spanish, BrazilianPortuguese, Turkish, Russian, Japanese, Korean, ChineseSimplified = 10, ChineseTraditional = 11 }
+
+public static class Localization
+{
+    public static Language CurrentLanguage { get; set; } = Language.English;
+
+    /// <summary>The text the game shows for an English text in the current language.</summary>
+    public static string Translate(string englishText) => englishText;
+}
+
 namespace DiskCardGame
 {
-    public enum Language { English = 0, French, Italian, German, Spanish, BrazilianPortuguese, Turkish, Russian, Japanese, Korean, ChineseSimplified = 10, ChineseTraditional = 11 }
-
-    public static class Localization
-    {
-        public static Language CurrentLanguage { get; set; } = Language.English;
-
-        /// <summary>The text the game shows for an English text in the current language.</summary>
-        public static string Translate(string englishText) => englishText;
-    }
-
     public static class CardLoader
     {
         private static List<CardInfo> allData;

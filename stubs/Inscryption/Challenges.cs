@@ -1,5 +1,6 @@
-// Stand-in for the card game's Ascension challenges: the challenge values, their infos, and the icon
-// that pops up when an active challenge changes the game (here it only records what it showed).
+// Stand-in for the card game's Ascension challenges: the challenge values, their infos, the icon
+// that pops up when an active challenge changes the game (here it only records what it showed),
+// and the challenge screen's panel that shows a challenge's text.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -24,5 +25,35 @@ namespace DiskCardGame
         public readonly List<AscensionChallenge> Shown = new List<AscensionChallenge>();
 
         public static void TryShowActivation(AscensionChallenge challenge) => Instance.Shown.Add(challenge);
+    }
+
+    /// <summary>The challenge screen's text panel: a challenge's title, description and points as the game shows them.</summary>
+    public class AscensionChallengeDisplayer : MonoBehaviour
+    {
+        public string TitleText { get; private set; }
+        public string DescriptionText { get; private set; }
+        public int Points { get; private set; }
+
+        public virtual void DisplayChallenge(AscensionChallengeInfo challengeInfo, bool immediate = false)
+            => DisplayText(Localization.Translate(challengeInfo.title), Localization.Translate(challengeInfo.description), challengeInfo.pointValue, immediate);
+
+        protected void DisplayText(string title, string description, int points, bool immediate)
+        {
+            TitleText = title;
+            DescriptionText = description;
+            Points = points;
+        }
+    }
+
+    public class AscensionChallengeScreen : Singleton<AscensionChallengeScreen>
+    {
+        public AscensionChallengeDisplayer displayer;
+
+        /// <summary>The player points at a challenge's icon: the panel shows that challenge.</summary>
+        public void ShowChallenge(AscensionChallengeInfo challengeInfo)
+        {
+            if (!displayer) displayer = gameObject.AddComponent<AscensionChallengeDisplayer>();
+            displayer.DisplayChallenge(challengeInfo);
+        }
     }
 }
