@@ -22,6 +22,8 @@ foreach (PluginInfo plugin in Chainloader.PluginInfos.Values)
     var assembly = plugin.PluginType.Assembly;
     foreach (var ability in AbilityManager.NewAbilities.Where(a => a.AbilityBehavior?.Assembly == assembly))
         Console.WriteLine($"  sigil: {ability.Info.rulebookName}");
+    foreach (var icon in StatIconManager.NewStatIcons.Where(i => i.VariableStatBehavior.Assembly == assembly))
+        Console.WriteLine($"  stat icon: {icon.Info.rulebookName}");
 }
 Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDecks.Select(d => d.Info.title))}");
 Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");

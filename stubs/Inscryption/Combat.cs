@@ -185,11 +185,19 @@ namespace DiskCardGame
             Opponent = gameObject.AddComponent<Part1Opponent>();
         }
 
+        /// <summary>Every card on the board hears the upkeep, face-down ones too (so they can resurface).</summary>
         public IEnumerator DoUpkeepPhase(bool playerUpkeep)
         {
             IsPlayerTurn = playerUpkeep;
             if (playerUpkeep) TurnNumber++;
-            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.Upkeep, false, playerUpkeep);
+            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.Upkeep, true, playerUpkeep);
+        }
+
+        /// <summary>The player's turn starts: upkeep, then the draw.</summary>
+        public IEnumerator StartPlayerTurn()
+        {
+            yield return DoUpkeepPhase(true);
+            yield return CardDrawPiles3D.Instance.DrawPhaseSequence();
         }
 
         public IEnumerator DoTurnEnd(bool playerTurnEnd)

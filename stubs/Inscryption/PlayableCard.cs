@@ -146,8 +146,15 @@ namespace DiskCardGame
         public bool AttackIsBlocked => false;
         public bool HasBeenSacrificed { get; set; }
 
-        public int Attack => Math.Max(0, Info.Attack + temporaryMods.Sum(m => m.attackAdjustment) + GetPassiveAttackBuffs());
-        public int MaxHealth => Math.Max(0, Info.Health + temporaryMods.Sum(m => m.healthAdjustment) + GetPassiveHealthBuffs());
+        public int Attack => Math.Max(0, Info.Attack + temporaryMods.Sum(m => m.attackAdjustment) + GetPassiveAttackBuffs() + StatIconValue(0));
+        public int MaxHealth => Math.Max(0, Info.Health + temporaryMods.Sum(m => m.healthAdjustment) + GetPassiveHealthBuffs() + StatIconValue(1));
+
+        /// <summary>The power (0) or health (1) that the card's stat icon gives it now.</summary>
+        private int StatIconValue(int stat)
+        {
+            VariableStatBehaviour icon = GetComponent<VariableStatBehaviour>();
+            return icon ? icon.StatValues[stat] : 0;
+        }
         public int Health => MaxHealth - Status.damageTaken;
 
         public static PlayableCard Create(CardInfo info)

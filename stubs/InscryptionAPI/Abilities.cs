@@ -1,4 +1,5 @@
-// Replacement of InscryptionAPI's sigil registry (AbilityManager) and ExtendedAbilityBehaviour.
+// Replacement of InscryptionAPI's sigil registry (AbilityManager), ExtendedAbilityBehaviour and
+// ExtendedActivatedAbilityBehaviour.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,5 +93,13 @@ namespace InscryptionAPI.Card
                         __result += b.GetPassiveHealthBuff(__instance);
             }
         }
+    }
+
+    /// <summary>An activated sigil whose click costs StartingBonesCost bones.</summary>
+    public abstract class ExtendedActivatedAbilityBehaviour : ActivatedAbilityBehaviour
+    {
+        public virtual int StartingBonesCost => 0;
+
+        public override int BonesCost => StartingBonesCost;
     }
 }
