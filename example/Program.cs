@@ -8,6 +8,8 @@ using BepInEx.Bootstrap;
 using DiskCardGame;
 using InscryptionAPI.Ascension;
 using InscryptionAPI.Card;
+using InscryptionAPI.Encounters;
+using InscryptionAPI.Nodes;
 using UnityEngine;
 
 Paths.PluginPath = AppContext.BaseDirectory;
@@ -25,3 +27,5 @@ foreach (PluginInfo plugin in Chainloader.PluginInfos.Values)
 }
 Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDecks.Select(d => d.Info.title))}");
 Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");
+Console.WriteLine($"encounters: {string.Join(", ", EncounterManager.NewEncounters.Select(e => e.name))}");
+Console.WriteLine($"nodes: {string.Join(", ", NewNodeManager.NewNodes.Select(n => n.name))}");

@@ -33,7 +33,7 @@ namespace DiskCardGame
         public View CurrentView { get; private set; } = View.Default;
         public ViewController Controller { get; } = new ViewController();
 
-        public void SwitchToView(View view, bool immediate = false, bool lockAfter = false)
+        public void SwitchToView(View view, bool instant = false, bool lockAfter = false)
         {
             CurrentView = view;
             if (lockAfter) Controller.LockState = ViewLockState.Locked;
@@ -137,17 +137,31 @@ namespace DiskCardGame
     public class PlayerHand : Singleton<PlayerHand>
     {
         private readonly List<PlayableCard> cards = new List<PlayableCard>();
+        private GameObject _cardInHandBeingDrawn;
 
         public List<PlayableCard> CardsInHand => cards.Where(c => c).ToList();
         public bool PlayingLocked { get; set; }
+        public PlayableCard firstChosenSacrifice;
 
+        /// <summary>Draws the card into the hand; until the draw is over it is the card being drawn.</summary>
         public IEnumerator AddCardToHand(PlayableCard card, Vector3 spawnOffset = default, float onDrawnTriggerDelay = 0f)
         {
+            _cardInHandBeingDrawn = card.gameObject;
             cards.Add(card);
             card.transform.SetParent(transform);
             yield return new WaitForSeconds(onDrawnTriggerDelay);
+            _cardInHandBeingDrawn = null;
             if (card.TriggerHandler.RespondsToTrigger(Trigger.Drawn))
                 yield return card.TriggerHandler.OnTrigger(Trigger.Drawn);
+        }
+
+        /// <summary>Puts a card the player picks from into the hand at once; false when the hand already holds it.</summary>
+        public bool AddCardToHand(SelectableCard card, Vector3 spawnOffset)
+        {
+            if (cards.Contains(card)) return false;
+            cards.Add(card);
+            card.transform.SetParent(transform);
+            return true;
         }
 
         public void RemoveCardFromHand(PlayableCard card) => cards.Remove(card);
@@ -186,6 +200,23 @@ namespace DiskCardGame
                 copy.abilities.Remove(excludedAbility);
                 card.AddTemporaryMod(copy);
             }
+            return card;
+        }
+
+        /// <summary>Lays the cards face down at the deck, each one a card the player can pick.</summary>
+        public List<SelectableCard> SpawnSelectableCardsInDeckView(List<CardInfo> cards, float spacing)
+            => cards.Select(info =>
+            {
+                SelectableCard card = PlayableCard.Create<SelectableCard>(info);
+                card.SetFaceDown(true);
+                return card;
+            }).ToList();
+
+        /// <summary>Hands the player a card to pick, outside battle: its draw into the hand starts at once.</summary>
+        public SelectableCard SpawnCardToHand(CardInfo info, Vector3 spawnOffset)
+        {
+            SelectableCard card = PlayableCard.Create<SelectableCard>(info);
+            StartCoroutine(Singleton<PlayerHand>.Instance.AddCardToHand(card, spawnOffset, 0f));
             return card;
         }
 

@@ -53,6 +53,7 @@ namespace DiskCardGame
         public bool fromOverclock;
         public bool sideDeckMod;
         public SpecialStatIcon statIcon;
+        public List<GemType> addGemCost;
 
         public CardModificationInfo() { }
 
@@ -128,7 +129,8 @@ namespace DiskCardGame
         public int BloodCost => Math.Max(0, cost + mods.Sum(m => m.bloodCostAdjustment));
         public int BonesCost => Math.Max(0, bonesCost + mods.Sum(m => m.bonesCostAdjustment));
         public int EnergyCost => Math.Max(0, energyCost + mods.Sum(m => m.energyCostAdjustment));
-        public List<GemType> GemsCost => gemsCost;
+        public List<GemType> GemsCost => gemsCost.Concat(mods.Where(m => m.addGemCost != null).SelectMany(m => m.addGemCost)).ToList();
+        public SpecialStatIcon SpecialStatIcon => mods.LastOrDefault(m => m.statIcon != SpecialStatIcon.None)?.statIcon ?? specialStatIcon;
 
         /// <summary>The card's sigils: its own and its mods', less those a mod negates.</summary>
         public List<Ability> Abilities

@@ -149,13 +149,15 @@ namespace DiskCardGame
         public int MaxHealth => Math.Max(0, Info.Health + temporaryMods.Sum(m => m.healthAdjustment) + GetPassiveHealthBuffs());
         public int Health => MaxHealth - Status.damageTaken;
 
-        public static PlayableCard Create(CardInfo info)
+        public static PlayableCard Create(CardInfo info) => Create<PlayableCard>(info);
+
+        internal static T Create<T>(CardInfo info) where T : PlayableCard
         {
             var go = new GameObject(info?.name ?? "Card");
             go.transform.SetParent(GameScene.Root);
             go.AddComponent<CardAnimationController>();
             go.AddComponent<CardTriggerHandler>();
-            var card = go.AddComponent<PlayableCard>();
+            var card = go.AddComponent<T>();
             card.SetInfo(info);
             return card;
         }

@@ -27,6 +27,7 @@ namespace DiskCardGame
         public DeckInfo playerDeck = new DeckInfo();
         public int currency;
         public int regionTier;
+        public int DifficultyModifier { get; set; }
         public List<string> consumables = new List<string>();
         public bool survivorsDead;
 
@@ -37,6 +38,10 @@ namespace DiskCardGame
     {
         public RunState currentRun = new RunState();
         internal bool IsAscensionRun { get; set; }
+
+        private int randomSeed;
+
+        public int GetCurrentRandomSeed() => randomSeed;
 
         public static bool IsAscension => SaveManager.SaveFile.IsAscensionRun;
 

@@ -1,7 +1,8 @@
 // Replacement of InscryptionAPI's texture helper: finds an image by file name anywhere under the
-// plugin folder.
+// plugin folder or among an assembly's embedded resources.
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using BepInEx;
 using UnityEngine;
 
@@ -14,6 +15,16 @@ namespace InscryptionAPI.Helpers
         {
             string path = Directory.GetFiles(Paths.PluginPath, Path.GetFileName(pathCoreName), SearchOption.AllDirectories).FirstOrDefault();
             return path == null ? null : Load(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path), filterMode);
+        }
+
+        /// <summary>The image embedded in the assembly under this file name as a texture, or null when there is none.</summary>
+        public static Texture2D GetImageAsTexture(string pathCoreName, Assembly target, FilterMode filterMode = FilterMode.Point)
+        {
+            string resource = target.GetManifestResourceNames().FirstOrDefault(r => r.EndsWith(Path.GetFileName(pathCoreName)));
+            if (resource == null) return null;
+            using var bytes = new MemoryStream();
+            target.GetManifestResourceStream(resource).CopyTo(bytes);
+            return Load(bytes.ToArray(), Path.GetFileNameWithoutExtension(pathCoreName), filterMode);
         }
 
         internal static Texture2D Load(byte[] bytes, string name, FilterMode filterMode)

@@ -576,6 +576,7 @@ namespace GALROVIA.Node
             }
 
             SelectableCard card = obj.GetComponent<SelectableCard>();
+            card.OnCardSelected = OnCardFinalSelected;
 
             Vector3 pos = new Vector3(-3f, 5.3f, -6.4f);
 
@@ -639,6 +640,7 @@ namespace GALROVIA.Node
             }
 
             finalCardSelected = true;
+            RunState.Run.playerDeck.AddCard(card.Info);
         }
 
         private bool CurrentCardFinalSelected()

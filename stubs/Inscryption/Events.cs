@@ -1,0 +1,101 @@
+// Stand-in for the pieces a map event's sequence drives: the text box (it records each line shown;
+// the player reads it at once), the rulebook on the table, the opponent's masks and head, cards the
+// player picks by clicking, and the deck pile. Animations only record that they ran.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DiskCardGame
+{
+    public class TextDisplayer : Singleton<TextDisplayer>
+    {
+        public readonly List<string> Shown = new List<string>();
+
+        public string CurrentText { get; private set; }
+
+        public IEnumerator ShowUntilInput(string message, float offset = 0f, float intensity = 0f)
+        {
+            CurrentText = message;
+            Shown.Add(message);
+            yield return new WaitForSeconds(0.5f);
+        }
+
+        public void Clear() => CurrentText = null;
+    }
+
+    public class TableRuleBook : Singleton<TableRuleBook>
+    {
+        public bool OnBoard { get; private set; }
+
+        public void SetOnBoard(bool onBoard) => OnBoard = onBoard;
+    }
+
+    public class DoctorMask : MonoBehaviour
+    {
+        public bool EyesActive { get; private set; }
+
+        public void SetEyesActive(bool active) => EyesActive = active;
+    }
+
+    public class LeshyAnimationController : Singleton<LeshyAnimationController>
+    {
+        public enum Mask { Doctor }
+
+        public readonly List<string> Played = new List<string>();
+
+        public GameObject CurrentMask { get; private set; }
+
+        public bool EyeAnimationsDisabled { get; set; }
+
+        public void PutOnMask(Mask mask, bool immediate = false)
+        {
+            CurrentMask = new GameObject(mask + "Mask");
+            CurrentMask.transform.SetParent(transform);
+            if (mask == Mask.Doctor) CurrentMask.AddComponent<DoctorMask>();
+        }
+
+        public IEnumerator TakeOffMask()
+        {
+            Destroy(CurrentMask);
+            CurrentMask = null;
+            yield return new WaitForSeconds(0.25f);
+        }
+
+        public void PlayPrepareSpecialAbility() => Played.Add("PrepareSpecialAbility");
+    }
+
+    public class OpponentAnimationController : Singleton<OpponentAnimationController>
+    {
+        public readonly List<string> HeadTriggers = new List<string>();
+        public readonly Dictionary<string, bool> HeadBools = new Dictionary<string, bool>();
+
+        public void SetHeadTrigger(string trigger) => HeadTriggers.Add(trigger);
+
+        public void SetHeadBool(string name, bool value) => HeadBools[name] = value;
+    }
+
+    /// <summary>A card the player picks by clicking it; the click calls OnCardSelected.</summary>
+    public class SelectableCard : PlayableCard
+    {
+        public Action<SelectableCard> OnCardSelected;
+
+        public bool InteractionEnabled { get; private set; } = true;
+
+        public void SetEnabled(bool enabled) => this.enabled = enabled;
+
+        public void SetInteractionEnabled(bool interactionEnabled) => InteractionEnabled = interactionEnabled;
+
+        public void SetFaceUp(bool faceUp, bool immediate = false) => SetFaceDown(!faceUp, immediate);
+
+        public void MoveToPosition(Vector3 position, float duration) => transform.position = position;
+    }
+
+    /// <summary>The pile of cards on the table (the deck).</summary>
+    public class InteractablePileCardSlot : MonoBehaviour
+    {
+        public List<CardInfo> Cards { get; private set; } = new List<CardInfo>();
+
+        public void ConfigureForPileOfCards(List<CardInfo> cards, float spacing) => Cards = cards;
+    }
+}
