@@ -9,6 +9,8 @@ using DiskCardGame;
 using InscryptionAPI.Ascension;
 using InscryptionAPI.Card;
 using InscryptionAPI.Pelts;
+using InscryptionAPI.Encounters;
+using InscryptionAPI.Nodes;
 using UnityEngine;
 
 Paths.PluginPath = AppContext.BaseDirectory;
@@ -30,3 +32,5 @@ Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDeck
 Console.WriteLine($"challenges: {string.Join(", ", ChallengeManager.NewChallenges.Select(c => $"{c.Challenge.title} ({c.Challenge.pointValue})"))}");
 Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");
 Console.WriteLine($"pelts at the trader: {string.Join(", ", PeltManager.AllPeltsAvailableAtTrader().Select(p => p.peltCardName))}");
+Console.WriteLine($"encounters: {string.Join(", ", EncounterManager.NewEncounters.Select(e => e.name))}");
+Console.WriteLine($"nodes: {string.Join(", ", NewNodeManager.NewNodes.Select(n => n.name))}");

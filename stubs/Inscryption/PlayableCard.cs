@@ -122,9 +122,6 @@ namespace DiskCardGame
         }
     }
 
-    /// <summary>A card shown for the player to pick (at a node or the trader).</summary>
-    public class SelectableCard : Card { }
-
     public class PlayableCardStatus
     {
         public int damageTaken;
@@ -162,13 +159,15 @@ namespace DiskCardGame
         }
         public int Health => MaxHealth - Status.damageTaken;
 
-        public static PlayableCard Create(CardInfo info)
+        public static PlayableCard Create(CardInfo info) => Create<PlayableCard>(info);
+
+        internal static T Create<T>(CardInfo info) where T : PlayableCard
         {
             var go = new GameObject(info?.name ?? "Card");
             go.transform.SetParent(GameScene.Root);
             go.AddComponent<CardAnimationController>();
             go.AddComponent<CardTriggerHandler>();
-            var card = go.AddComponent<PlayableCard>();
+            var card = go.AddComponent<T>();
             card.SetInfo(info);
             return card;
         }
