@@ -9,6 +9,8 @@ using DiskCardGame;
 using InscryptionAPI.Ascension;
 using InscryptionAPI.Card;
 using InscryptionAPI.Pelts;
+using InscryptionAPI.Encounters;
+using InscryptionAPI.Nodes;
 using UnityEngine;
 
 Paths.PluginPath = AppContext.BaseDirectory;
@@ -23,8 +25,12 @@ foreach (PluginInfo plugin in Chainloader.PluginInfos.Values)
     var assembly = plugin.PluginType.Assembly;
     foreach (var ability in AbilityManager.NewAbilities.Where(a => a.AbilityBehavior?.Assembly == assembly))
         Console.WriteLine($"  sigil: {ability.Info.rulebookName}");
+    foreach (var icon in StatIconManager.NewStatIcons.Where(i => i.VariableStatBehavior.Assembly == assembly))
+        Console.WriteLine($"  stat icon: {icon.Info.rulebookName}");
 }
 Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDecks.Select(d => d.Info.title))}");
 Console.WriteLine($"challenges: {string.Join(", ", ChallengeManager.NewChallenges.Select(c => $"{c.Challenge.title} ({c.Challenge.pointValue})"))}");
 Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");
 Console.WriteLine($"pelts at the trader: {string.Join(", ", PeltManager.AllPeltsAvailableAtTrader().Select(p => p.peltCardName))}");
+Console.WriteLine($"encounters: {string.Join(", ", EncounterManager.NewEncounters.Select(e => e.name))}");
+Console.WriteLine($"nodes: {string.Join(", ", NewNodeManager.NewNodes.Select(n => n.name))}");

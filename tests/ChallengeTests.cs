@@ -116,11 +116,11 @@ namespace Tests
         public void NoWoodcarverLeavesTotemNodesOutOfEveryMapAndTheMapSaysSoOnce()
         {
             StartRun(Info("Squirrel"));
-            Assert.Contains(Enumerable.Range(0, 10).SelectMany(_ => MapGenerator.GenerateMap(null, 4, 10).nodeData), n => n is BuildTotemNodeData);
+            Assert.Contains(Enumerable.Range(0, 10).SelectMany(_ => MapGenerator.GenerateMap(null, 4, 10, null).nodeData), n => n is BuildTotemNodeData);
 
             Activate(NoWoodcarverChallenge);
             for (int i = 0; i < 10; i++)
-                Assert.DoesNotContain(MapGenerator.GenerateMap(null, 4, 10).nodeData, n => n is BuildTotemNodeData);
+                Assert.DoesNotContain(MapGenerator.GenerateMap(null, 4, 10, null).nodeData, n => n is BuildTotemNodeData);
             Run(GameMap.Instance.ShowMapSequence(1f));
             Run(GameMap.Instance.ShowMapSequence(1f));
 

@@ -29,6 +29,7 @@ namespace DiskCardGame
         public DeckInfo playerDeck = new DeckInfo();
         public int currency;
         public int regionTier;
+        public int DifficultyModifier { get; set; }
         public List<string> consumables = new List<string>();
         public bool survivorsDead;
         public EyeballState eyeState;
