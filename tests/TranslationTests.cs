@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using DiskCardGame;
+using InscryptionAPI.Ascension;
+using Xunit;
+
+namespace Tests
+{
+    public class TranslationTests : GameTest, IDisposable
+    {
+        public TranslationTests(LoadedGame game) : base(game) { }
+
+        public void Dispose() => Localization.CurrentLanguage = Language.English;
+
+        private static AscensionChallengeInfo Challenge(string title) => ChallengeManager.NewChallenges.Single(c => c.Challenge.title == title).Challenge;
+
+        private static AscensionChallengeDisplayer Shown(string title)
+        {
+            Singleton<AscensionChallengeScreen>.Instance.ShowChallenge(Challenge(title));
+            return Singleton<AscensionChallengeScreen>.Instance.displayer;
+        }
+
+        /// <summary>Card, broken card, sigil, dialogue line and challenge, as the game shows them.</summary>
+        private static string[] Texts()
+        {
+            CardInfo wolf = Info("Wolf");
+            var all = CardLoader.AllData;
+            CardLoader.AllData = new[] { wolf }.ToList();
+            CardInfo broken;
+            try
+            {
+                broken = Singleton<TradePeltsSequencer>.Instance.GetTradeCardInfos(all.Single(c => c.name == "GALROVIA_BROKEN_PELT")).Single();
+            }
+            finally
+            {
+                CardLoader.AllData = all;
+            }
+            Run(Singleton<TextDisplayer>.Instance.ShowUntilInput("You pick!"));
+            return new[]
+            {
+                CardLoader.GetCardByName("GALROVIA_BROKEN_PELT").DisplayedNameLocalized,
+                broken.DisplayedNameLocalized,
+                AbilitiesUtil.GetInfo(Sigil("Bloody Gear")).LocalizedRulebookName,
+                Singleton<TextDisplayer>.Instance.Shown.Last(),
+                Shown("No Growth").TitleText
+            };
+        }
+
+        [Fact]
+        public void InSimplifiedChineseTheRegisteredTextsShowInChineseAndInEnglishUnchanged()
+        {
+            Assert.Equal(new[] { "Broken Pelt", "Broken Wolf", "Bloody Gear", "You pick!", "No Growth" }, Texts());
+
+            Localization.CurrentLanguage = Language.ChineseSimplified;
+
+            Assert.Equal(new[] { "残破皮毛", "残破Wolf", "猩红齿", "你来选择！", "禁止成长" }, Texts());
+        }
+
+        [Fact]
+        public void TheIncompatibilityNoteIsRewrittenForBothChineseLanguagesOnly()
+        {
+            Assert.Equal("Incompatible with: No Survivors", ((ChallengeDisplayerPlus)Shown("Fire of Famine")).IncompatibilityText);
+
+            Localization.CurrentLanguage = (Language)10;
+            Assert.Equal("与以下挑战互斥：无人之地", ((ChallengeDisplayerPlus)Shown("Fire of Famine")).IncompatibilityText);
+
+            Localization.CurrentLanguage = (Language)11;
+            Assert.Equal("與以下挑戰互斥：No Survivors", ((ChallengeDisplayerPlus)Shown("Fire of Famine")).IncompatibilityText);
+        }
+    }
+}
