@@ -195,7 +195,7 @@ namespace DiskCardGame
 
         public IEnumerator SpawnCardToHand(CardInfo info, float onDrawnTriggerDelay = 0f) => SpawnCardToHand(info, new List<CardModificationInfo>(), Vector3.zero, onDrawnTriggerDelay, null);
 
-        public IEnumerator SpawnCardToHand(CardInfo info, List<CardModificationInfo> temporaryMods, Vector3 spawnOffset, float onDrawnTriggerDelay, Action<PlayableCard> cardSpawnedCallback)
+        public IEnumerator SpawnCardToHand(CardInfo info, List<CardModificationInfo> temporaryMods, Vector3 spawnOffset = default, float onDrawnTriggerDelay = 0f, Action<PlayableCard> cardSpawnedCallback = null)
         {
             PlayableCard card = SpawnPlayableCard(info);
             if (temporaryMods != null) foreach (CardModificationInfo m in temporaryMods) card.AddTemporaryMod(m);

@@ -129,8 +129,8 @@ namespace DiskCardGame
 
     public class Scales3D
     {
-        public Transform PlayerSide { get; } = new GameObject("PlayerSide").transform;
-        public Transform OpponentSide { get; } = new GameObject("OpponentSide").transform;
+        public Vector3 PlayerSide { get; } = new Vector3(-1f, 0f, 1f);
+        public Vector3 OpponentSide { get; } = new Vector3(1f, 0f, 1f);
     }
 
     public abstract class Opponent : MonoBehaviour

@@ -81,13 +81,23 @@ namespace DiskCardGame
             yield return MoveToSlot(movingLeft ? toLeft : toRight, movingLeft ? leftValid : rightValid);
         }
 
-        /// <summary>The card moves into the slot when it is free; otherwise it shakes in place.</summary>
+        /// <summary>The card moves into the slot when it is free, then the move's aftermath runs; otherwise it shakes in place.</summary>
         protected IEnumerator MoveToSlot(CardSlot destination, bool destinationValid)
         {
             if (destinationValid)
+            {
+                CardSlot oldSlot = Card.Slot;
                 yield return Singleton<BoardManager>.Instance.AssignCardToSlot(Card, destination);
+                yield return PostSuccessfulMoveSequence(oldSlot);
+            }
             else
                 Card.Anim.StrongNegationEffect();
+        }
+
+        /// <summary>What follows a move out of the slot; plain Strafe does nothing more.</summary>
+        protected virtual IEnumerator PostSuccessfulMoveSequence(CardSlot cardSlot)
+        {
+            yield break;
         }
     }
 

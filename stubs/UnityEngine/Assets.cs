@@ -124,6 +124,9 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
+    /// <summary>An easing curve; tweens here move at once, so it holds nothing.</summary>
+    public class AnimationCurve { }
+
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 

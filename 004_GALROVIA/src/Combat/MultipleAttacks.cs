@@ -159,10 +159,10 @@ namespace GALROVIA.Combat
 
                 if (card.HasAbility(ArmorStrike.ArmorStrikeAPI.ArmorStrikeAbility))
                 {
-                    // ArmorStrike stacks are counted by their enum value. A card with 1 opposing
-                    // slot, 1 queued extra attack and 2 ArmorStrike stacks attacks 4 times.
+                    // One more attack per layer of Armor (DeathShield stack). A card with 1
+                    // opposing slot, 1 queued extra attack and 2 DeathShield layers attacks 4 times.
                     int armorStrikeCount = card.GetAbilityStacks(
-                        Ability.ArmorStrike
+                        Ability.DeathShield
                     );
 
                     if (armorStrikeCount > 0)
