@@ -137,6 +137,7 @@ namespace DiskCardGame
     {
         private CardSlot slot;
         private List<CardModificationInfo> temporaryMods = new List<CardModificationInfo>();
+        private int shieldLayersLost;
 
         public PlayableCardStatus Status { get; set; } = new PlayableCardStatus();
         public CardSlot Slot => slot;
@@ -184,12 +185,13 @@ namespace DiskCardGame
 
         public List<CardModificationInfo> AllCardModificationInfos() => Info.Mods.Concat(temporaryMods).ToList();
 
-        /// <summary>Every sigil the card carries: its info's and its temporary mods', less negated ones.</summary>
+        /// <summary>Every sigil the card carries: its info's and its temporary mods', less negated ones and lost Death Shield layers.</summary>
         public List<Ability> AllAbilities()
         {
             var list = new List<Ability>(Info.Abilities);
             foreach (CardModificationInfo m in temporaryMods) list.AddRange(m.abilities);
             foreach (CardModificationInfo m in AllCardModificationInfos()) list.RemoveAll(a => m.negateAbilities.Contains(a));
+            for (int i = 0; i < shieldLayersLost; i++) list.Remove(Ability.DeathShield);
             return list;
         }
 
@@ -256,13 +258,12 @@ namespace DiskCardGame
             if (Health <= 0) yield return Die(false, attacker);
         }
 
-        /// <summary>The Death Shield takes the hit instead: the sigil is lost and no damage is done.</summary>
+        /// <summary>The Death Shield takes the hit instead: one layer (stack) is lost and no damage is done.</summary>
         public IEnumerator BreakShield()
         {
-            var mod = new CardModificationInfo { singletonId = "ShieldBroken:" + temporaryMods.Count };
-            mod.negateAbilities.Add(Ability.DeathShield);
-            Status.hiddenAbilities.Add(Ability.DeathShield);
-            AddTemporaryMod(mod);
+            shieldLayersLost++;
+            if (!HasShield()) Status.hiddenAbilities.Add(Ability.DeathShield);
+            OnStatsChanged();
             UpdateFaceUpOnBoardEffects();
             yield break;
         }
