@@ -124,11 +124,12 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
+    /// <summary>An easing curve; tweens here move at once, so it holds nothing.</summary>
+    public class AnimationCurve { }
+
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-
-    public class AnimationCurve { }
 }
