@@ -4,7 +4,8 @@ using UnityEngine;
 namespace GALROVIA.Pelt
 {
     /// <summary>
-    /// Makes the portrait glow in a colour that steps through the rainbow each time the card is drawn.
+    /// Makes the portrait glow in a colour that steps through the rainbow each time the appearance is
+    /// applied.
     /// </summary>
     public class RainbowEmission : CardAppearanceBehaviour
     {
