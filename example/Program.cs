@@ -9,6 +9,7 @@ using DiskCardGame;
 using InscryptionAPI.Ascension;
 using InscryptionAPI.Card;
 using InscryptionAPI.Pelts;
+using InscryptionAPI.Slots;
 using UnityEngine;
 
 Paths.PluginPath = AppContext.BaseDirectory;
@@ -30,3 +31,4 @@ Console.WriteLine($"starter decks: {string.Join(", ", StarterDeckManager.NewDeck
 Console.WriteLine($"challenges: {string.Join(", ", ChallengeManager.NewChallenges.Select(c => $"{c.Challenge.title} ({c.Challenge.pointValue})"))}");
 Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");
 Console.WriteLine($"pelts at the trader: {string.Join(", ", PeltManager.AllPeltsAvailableAtTrader().Select(p => p.peltCardName))}");
+Console.WriteLine($"slot modifications: {string.Join(", ", SlotModificationManager.AllModificationInfos.Select(i => i.RulebookName))}");

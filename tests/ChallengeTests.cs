@@ -21,27 +21,6 @@ namespace Tests
             GALROVIA_SaveManager.Save();
         }
 
-        private static List<string> Shown => Singleton<TextDisplayer>.Instance.Shown;
-
-        private static List<AscensionChallenge> Activations => ChallengeActivationUI.Instance.Shown;
-
-        private static void Activate(AscensionChallengeInfo challenge, int copies = 1)
-            => AscensionSaveData.Data.activeChallenges.AddRange(Enumerable.Repeat(challenge.challengeType, copies));
-
-        /// <summary>Starts an Ascension run from the menu with this starter deck and runs its intro; the run's deck by name.</summary>
-        private static List<string> StartRun(params CardInfo[] starterDeck)
-        {
-            StarterDeckInfo deck = ScriptableObject.CreateInstance<StarterDeckInfo>();
-            deck.name = "ChallengeTests";
-            deck.cards = starterDeck.ToList();
-            StarterDecksUtil.AllData.RemoveAll(d => d.name == deck.name);
-            StarterDecksUtil.AllData.Add(deck);
-            AscensionMenuScreens.StartRunWithDeck(deck.name);
-            Assert.True(Frames.RunUntilIdle());
-            Assert.Empty(Frames.Errors);
-            return AscensionSaveData.Data.currentRun.playerDeck.Cards.Select(c => c.name).ToList();
-        }
-
         [Fact]
         public void SixteenChallengesAreRegisteredWithPointsIconsAndTheFourExclusionsBothWays()
         {

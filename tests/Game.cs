@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using BepInEx;
 using BepInEx.Bootstrap;
@@ -16,12 +17,26 @@ namespace Tests
 {
     public class LoadedGame
     {
+        /// <summary>The lines the plugins and the game wrote while loading.</summary>
+        public string[] LoadLog { get; }
+
         public LoadedGame()
         {
-            Paths.PluginPath = AppContext.BaseDirectory;
-            Chainloader.Start();
-            LoadingScreenManager.LoadGameData();
-            Frames.RunUntilIdle();
+            TextWriter console = Console.Out;
+            var log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                Paths.PluginPath = AppContext.BaseDirectory;
+                Chainloader.Start();
+                LoadingScreenManager.LoadGameData();
+                Frames.RunUntilIdle();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            LoadLog = log.ToString().Split(Environment.NewLine);
         }
     }
 
@@ -72,5 +87,27 @@ namespace Tests
         }
 
         protected static Ability Sigil(string rulebookName) => AbilitiesUtil.AllAbilities.Last(i => i.rulebookName == rulebookName).ability;
+
+        /// <summary>The dialogue lines shown, in order.</summary>
+        protected static List<string> Shown => Singleton<TextDisplayer>.Instance.Shown;
+
+        protected static List<AscensionChallenge> Activations => ChallengeActivationUI.Instance.Shown;
+
+        protected static void Activate(AscensionChallengeInfo challenge, int copies = 1)
+            => AscensionSaveData.Data.activeChallenges.AddRange(Enumerable.Repeat(challenge.challengeType, copies));
+
+        /// <summary>Starts an Ascension run from the menu with this starter deck and runs its intro; the run's deck by name.</summary>
+        protected static List<string> StartRun(params CardInfo[] starterDeck)
+        {
+            StarterDeckInfo deck = ScriptableObject.CreateInstance<StarterDeckInfo>();
+            deck.name = "TestStarterDeck";
+            deck.cards = starterDeck.ToList();
+            StarterDecksUtil.AllData.RemoveAll(d => d.name == deck.name);
+            StarterDecksUtil.AllData.Add(deck);
+            AscensionMenuScreens.StartRunWithDeck(deck.name);
+            Assert.True(Frames.RunUntilIdle());
+            Assert.Empty(Frames.Errors);
+            return AscensionSaveData.Data.currentRun.playerDeck.Cards.Select(c => c.name).ToList();
+        }
     }
 }

@@ -96,7 +96,8 @@ namespace DiskCardGame
 
         public List<CardSlot> GetAdjacentSlots(CardSlot slot) => new[] { GetAdjacent(slot, true), GetAdjacent(slot, false) }.Where(s => s != null).ToList();
 
-        /// <summary>Puts the card into the slot (moving it out of its old one) and fires OtherCardAssignedToSlot.</summary>
+        /// <summary>Puts the card into the slot (moving it out of its old one) and fires OtherCardAssignedToSlot
+        /// (at the slots' behaviours too).</summary>
         public IEnumerator AssignCardToSlot(PlayableCard card, CardSlot slot, float transitionDuration = 0.1f, Action tweenCompleteCallback = null, bool resolveTriggers = true)
         {
             if (card.Slot != null && card.Slot.Card == card) card.Slot.Card = null;
@@ -108,8 +109,9 @@ namespace DiskCardGame
             card.UpdateFaceUpOnBoardEffects();
             tweenCompleteCallback?.Invoke();
             yield return new WaitForSeconds(transitionDuration);
-            if (resolveTriggers)
-                yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.OtherCardAssignedToSlot, false, card);
+            if (!resolveTriggers) yield break;
+            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerNonCardReceivers(true, Trigger.OtherCardAssignedToSlot, card);
+            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.OtherCardAssignedToSlot, false, card);
         }
 
         /// <summary>Places a card onto the board: it leaves the hand, takes the slot, then resolves.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the card game's draw piles: the deck and the side deck the player draws from into
-// the hand, the draw at the start of the player's turn and the opening hand.
+// the hand, the draw at the start of the player's turn (starvation once both are empty) and the
+// opening hand.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,11 +41,24 @@ namespace DiskCardGame
         /// <summary>Nothing is left to draw.</summary>
         public virtual bool Exhausted => Deck.CardsInDeck == 0;
 
-        /// <summary>The draw at the start of the player's turn: one card, while any is left.</summary>
+        /// <summary>The draw at the start of the player's turn: one card, while any is left; else starvation.</summary>
         public IEnumerator DrawPhaseSequence()
         {
-            if (Exhausted) yield break;
+            if (Exhausted)
+            {
+                yield return ExhaustedSequence();
+                yield break;
+            }
             yield return DrawTurnCard();
+        }
+
+        /// <summary>Nothing is left to draw: starvation comes, a Starvation card queued on the opponent's side.</summary>
+        private IEnumerator ExhaustedSequence()
+        {
+            BoardManager board = Singleton<BoardManager>.Instance;
+            CardSlot slot = board.OpponentSlotsCopy.FirstOrDefault(s => board.GetCardQueuedForSlot(s) == null);
+            if (slot != null)
+                yield return Singleton<TurnManager>.Instance.Opponent.QueueCard(CardLoader.Clone(CardLoader.GetCardByName("Starvation")), slot);
         }
 
         protected abstract IEnumerator DrawTurnCard();

@@ -74,7 +74,8 @@ MoleMan|Mole Man|0|6|1|0|WhackAMole,Reach||
 Porcupine|Porcupine|1|2|1|0|Sharp||
 Rabbit|Rabbit|0|1|0|0|||
 PeltHare|Rabbit Pelt|0|1|0|0|||Pelt
-SquirrelBall|Squirrel Ball|0|1|0|0||Squirrel|";
+SquirrelBall|Squirrel Ball|0|1|0|0||Squirrel|
+Starvation|Starvation|1|1|0|0|||";
 
         internal static List<CardInfo> Build()
         {
@@ -93,7 +94,7 @@ SquirrelBall|Squirrel Ball|0|1|0|0||Squirrel|";
                 c.tribes = Parse<Tribe>(f[7]);
                 c.traits = Parse<Trait>(f[8]);
                 c.temple = CardTemple.Nature;
-                c.metaCategories = c.traits.Contains(Trait.Pelt) || c.name == "Squirrel" || c.name == "Skeleton" || c.name == "Rabbit"
+                c.metaCategories = c.traits.Contains(Trait.Pelt) || new[] { "Squirrel", "Skeleton", "Rabbit", "Starvation" }.Contains(c.name)
                     ? new List<CardMetaCategory>()
                     : new List<CardMetaCategory> { CardMetaCategory.ChoiceNode, CardMetaCategory.TraderOffer };
                 cards.Add(c);

@@ -98,8 +98,10 @@ namespace DiskCardGame
             yield return new WaitForSeconds(0.1f);
         }
 
+        /// <summary>The damage past the scale is shown falling onto the scale as teeth.</summary>
         public IEnumerator VisualizeExcessLethalDamage(int excessDamage, SpecialBattleSequencer specialSequencer)
         {
+            Singleton<ViewManager>.Instance.SwitchToView(View.Scales);
             yield return new WaitForSeconds(0.1f);
         }
     }

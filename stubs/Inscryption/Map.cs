@@ -73,7 +73,22 @@ namespace DiskCardGame
     }
 
     /// <summary>Runs the special nodes of the map.</summary>
-    public class SpecialNodeHandler : Singleton<SpecialNodeHandler> { }
+    public class SpecialNodeHandler : Singleton<SpecialNodeHandler>
+    {
+        /// <summary>Entering a special node runs its sequencer: the backpack or the campfire.</summary>
+        public IEnumerator StartSpecialNodeSequence(SpecialNodeData nodeData)
+        {
+            switch (nodeData)
+            {
+                case GainConsumablesNodeData consumables:
+                    yield return Singleton<GainConsumablesSequencer>.Instance.ReplenishConsumables(consumables);
+                    break;
+                case CardStatBoostNodeData _:
+                    yield return Singleton<CardStatBoostSequencer>.Instance.StatBoostSequence();
+                    break;
+            }
+        }
+    }
 
     public enum GameState { Map }
 

@@ -48,13 +48,15 @@ namespace InscryptionAPI.Slots
 
     public static class SlotModificationExtensions
     {
-        /// <summary>The slot takes the modification: it carries that modification's behaviour instead of its old one.</summary>
+        /// <summary>The slot takes the modification: it carries that modification's behaviour instead of its old one,
+        /// which hears the triggers that reach every receiver.</summary>
         public static IEnumerator SetSlotModification(this CardSlot slot, SlotModificationManager.ModificationType modType)
         {
             foreach (SlotModificationBehaviour old in slot.GetComponents<SlotModificationBehaviour>()) UnityEngine.Object.Destroy(old);
             Type behaviour = SlotModificationManager.AllModificationInfos.FirstOrDefault(i => i.ModificationType == modType)?.SlotBehaviour;
-            if (behaviour != null) slot.gameObject.AddComponent(behaviour);
-            yield break;
+            if (behaviour == null) yield break;
+            GlobalTriggerHandler.NonCardReceivers.RemoveAll(r => !r);
+            GlobalTriggerHandler.NonCardReceivers.Add((SlotModificationBehaviour)slot.gameObject.AddComponent(behaviour));
         }
     }
 
