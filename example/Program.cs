@@ -11,6 +11,7 @@ using InscryptionAPI.Card;
 using InscryptionAPI.Pelts;
 using InscryptionAPI.Encounters;
 using InscryptionAPI.Nodes;
+using InscryptionAPI.Slots;
 using UnityEngine;
 
 Paths.PluginPath = AppContext.BaseDirectory;
@@ -34,3 +35,4 @@ Console.WriteLine($"cards from GALROVIA_DLC: {CardManager.NewCards.Count}");
 Console.WriteLine($"pelts at the trader: {string.Join(", ", PeltManager.AllPeltsAvailableAtTrader().Select(p => p.peltCardName))}");
 Console.WriteLine($"encounters: {string.Join(", ", EncounterManager.NewEncounters.Select(e => e.name))}");
 Console.WriteLine($"nodes: {string.Join(", ", NewNodeManager.NewNodes.Select(n => n.name))}");
+Console.WriteLine($"slot modifications: {string.Join(", ", SlotModificationManager.AllModificationInfos.Select(i => i.RulebookName))}");

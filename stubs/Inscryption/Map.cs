@@ -120,12 +120,21 @@ namespace DiskCardGame
             => possibilities[UnityEngine.Random.Range(0, possibilities.Count)];
     }
 
-    /// <summary>Entering an event node plays its event; the vanilla events are no part of the stand-in.</summary>
+    /// <summary>Runs the special nodes of the map.</summary>
     public class SpecialNodeHandler : Singleton<SpecialNodeHandler>
     {
+        /// <summary>Entering a special node runs its sequencer: the backpack or the campfire.</summary>
         public IEnumerator StartSpecialNodeSequence(SpecialNodeData nodeData)
         {
-            yield break;
+            switch (nodeData)
+            {
+                case GainConsumablesNodeData consumables:
+                    yield return Singleton<GainConsumablesSequencer>.Instance.ReplenishConsumables(consumables);
+                    break;
+                case CardStatBoostNodeData _:
+                    yield return Singleton<CardStatBoostSequencer>.Instance.StatBoostSequence();
+                    break;
+            }
         }
     }
 
