@@ -20,11 +20,13 @@ LoadingScreenManager.LoadGameData();
 Frames.RunUntilIdle();
 
 Console.WriteLine();
+var listed = new System.Collections.Generic.HashSet<AbilityManager.FullAbility>();
 foreach (PluginInfo plugin in Chainloader.PluginInfos.Values)
 {
     Console.WriteLine($"{plugin.Metadata.GUID} ({plugin.Metadata.Name})");
     var assembly = plugin.PluginType.Assembly;
-    foreach (var ability in AbilityManager.NewAbilities.Where(a => a.AbilityBehavior?.Assembly == assembly))
+    // Two plugins of one assembly (Ringfort and PritaTor) list its sigils once, under the first loaded.
+    foreach (var ability in AbilityManager.NewAbilities.Where(a => a.AbilityBehavior?.Assembly == assembly && listed.Add(a)))
         Console.WriteLine($"  sigil: {ability.Info.rulebookName}");
     foreach (var icon in StatIconManager.NewStatIcons.Where(i => i.VariableStatBehavior.Assembly == assembly))
         Console.WriteLine($"  stat icon: {icon.Info.rulebookName}");
