@@ -65,21 +65,13 @@ namespace BepInEx.Logging
         public ManualLogSource(string sourceName) { SourceName = sourceName; }
 
         public void LogInfo(object data) => Write("Info", data);
-        public void LogMessage(object data) => Write("Message", data);
-        public void LogDebug(object data) => Write("Debug", data);
         public void LogWarning(object data) => Write("Warning", data);
         public void LogError(object data) => Write("Error", data);
-        public void LogFatal(object data) => Write("Fatal", data);
 
         private void Write(string level, object data)
         {
             Console.WriteLine($"[{level,-7}:{SourceName}] {data}");
             LogWritten?.Invoke(SourceName, level, data?.ToString());
         }
-    }
-
-    public static class Logger
-    {
-        public static ManualLogSource CreateLogSource(string sourceName) => new ManualLogSource(sourceName);
     }
 }

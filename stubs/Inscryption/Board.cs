@@ -14,7 +14,6 @@ namespace DiskCardGame
         public CardSlot opposingSlot;
         public int Index { get; internal set; }
         public bool IsPlayerSlot { get; internal set; }
-        public bool IsOpponentSlot() => !IsPlayerSlot;
         public bool Shown { get; private set; } = true;
 
         public void SetShown(bool shown) => Shown = shown;
@@ -27,7 +26,6 @@ namespace DiskCardGame
     public class ViewController
     {
         public ViewLockState LockState { get; set; }
-        public List<View> allowedViews = new List<View>();
     }
 
     /// <summary>The camera: it only remembers which view it shows.</summary>
@@ -55,7 +53,6 @@ namespace DiskCardGame
         public List<CardSlot> PlayerSlotsCopy => new List<CardSlot>(playerSlots);
         public List<CardSlot> OpponentSlotsCopy => new List<CardSlot>(opponentSlots);
         public List<CardSlot> AllSlotsCopy => playerSlots.Concat(opponentSlots).ToList();
-        public List<CardSlot> AllSlots => AllSlotsCopy;
         public List<PlayableCard> CardsOnBoard => AllSlotsCopy.Where(s => s.Card != null).Select(s => s.Card).ToList();
 
         protected override void Awake()
@@ -93,8 +90,6 @@ namespace DiskCardGame
             int i = row.IndexOf(slot) + (adjacentOnLeft ? -1 : 1);
             return i >= 0 && i < row.Count ? row[i] : null;
         }
-
-        public List<CardSlot> GetAdjacentSlots(CardSlot slot) => new[] { GetAdjacent(slot, true), GetAdjacent(slot, false) }.Where(s => s != null).ToList();
 
         /// <summary>Puts the card into the slot (moving it out of its old one) and fires OtherCardAssignedToSlot
         /// (at the slots' behaviours too).</summary>
@@ -176,8 +171,6 @@ namespace DiskCardGame
     public class ResourcesManager : Singleton<ResourcesManager>
     {
         public int PlayerBones { get; private set; }
-        public int PlayerEnergy { get; set; }
-        public int PlayerMaxEnergy { get; set; }
 
         public IEnumerator AddBones(int amount, CardSlot slot = null)
         {

@@ -26,8 +26,6 @@ namespace DiskCardGame
 
     public enum CardTemple { Nature, Undead, Tech, Wizard, NUM_TEMPLES }
 
-    public enum CardComplexity { Vanilla, Simple, Intermediate, Advanced }
-
     public enum SpecialTriggeredAbility { None }
 
     public enum SpecialStatIcon { None, CardsInHand, Mirror, Bones, Ants, GreenGems, SacrificesThisTurn, NUM_ICONS }
@@ -48,10 +46,7 @@ namespace DiskCardGame
         public string singletonId;
         public bool fromCardMerge;
         public bool fromTotem;
-        public bool fromLatch;
         public bool nonCopyable;
-        public bool fromOverclock;
-        public bool sideDeckMod;
         public SpecialStatIcon statIcon;
         public List<GemType> addGemCost;
 
@@ -84,17 +79,6 @@ namespace DiskCardGame
         public int turnsToEvolve = 1;
     }
 
-    public class IceCubeParams
-    {
-        public CardInfo creatureWithin;
-    }
-
-    public class TailParams
-    {
-        public CardInfo tail;
-        public Texture tailLostPortrait;
-    }
-
     public class CardInfo : ScriptableObject
     {
         public string displayedName;
@@ -113,16 +97,8 @@ namespace DiskCardGame
         public List<CardMetaCategory> metaCategories = new List<CardMetaCategory>();
         public List<CardAppearanceBehaviour.Appearance> appearanceBehaviour = new List<CardAppearanceBehaviour.Appearance>();
         public CardTemple temple;
-        public CardComplexity cardComplexity;
-        public bool onePerDeck;
         public Texture portraitTex;
-        public Texture alternatePortrait;
-        public Texture pixelPortrait;
-        public Texture2D titleGraphic;
         public EvolveParams evolveParams;
-        public IceCubeParams iceCubeParams;
-        public TailParams tailParams;
-        public CardInfo defaultEvolutionName;
         private List<CardModificationInfo> mods = new List<CardModificationInfo>();
 
         public List<CardModificationInfo> Mods { get => mods; set => mods = value; }
@@ -147,7 +123,6 @@ namespace DiskCardGame
             }
         }
 
-        public List<Ability> DefaultAbilities => abilities;
         public List<SpecialTriggeredAbility> SpecialAbilities => specialAbilities;
         public List<Trait> Traits => traits;
         public string DisplayedNameEnglish => mods.LastOrDefault(m => !string.IsNullOrEmpty(m.nameReplacement))?.nameReplacement ?? displayedName;
@@ -158,7 +133,6 @@ namespace DiskCardGame
         public bool HasAbility(Ability ability) => Abilities.Contains(ability);
         public bool HasTrait(Trait trait) => traits.Contains(trait);
         public bool IsOfTribe(Tribe tribe) => tribes.Contains(tribe);
-        public bool HasSpecialAbility(SpecialTriggeredAbility ability) => specialAbilities.Contains(ability);
 
         public object Clone()
         {
@@ -188,18 +162,12 @@ namespace DiskCardGame
         public bool canStack;
         public bool passive;
         public bool activated;
-        public bool conduit;
-        public bool flipYIfOpponent;
-        public bool keywordAbility;
         public List<AbilityMetaCategory> metaCategories = new List<AbilityMetaCategory>();
         public Sprite pixelIcon;
-        public List<string> abilityLearnedDialogue = new List<string>();
 
         public string LocalizedRulebookName => Localization.Translate(rulebookName);
 
         /// <summary>The rulebook text as the game shows it.</summary>
         public string LocalizedRulebookDescription => Localization.Translate(rulebookDescription);
-
-        public string RulebookDescriptionEnglish { get => rulebookDescription; set => rulebookDescription = value; }
     }
 }

@@ -170,8 +170,6 @@ namespace DiskCardGame
             }
         }
 
-        public void RemoveFromQueue(PlayableCard card) => queue.Remove(card);
-
         /// <summary>What the opponent does as its turn starts, before its queued cards come in.</summary>
         public virtual IEnumerator StartNewTurn()
         {
@@ -241,7 +239,6 @@ namespace DiskCardGame
         public Opponent Opponent { get; set; }
         public bool IsPlayerTurn { get; private set; }
         public int TurnNumber { get; private set; }
-        public bool GameEnding { get; set; }
 
         protected override void Awake()
         {

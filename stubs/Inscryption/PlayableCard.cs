@@ -46,15 +46,9 @@ namespace DiskCardGame
         public Texture portrait;
         public Texture portraitEmission;
         public Texture baseTextureOverride;
-        public bool portraitEmissive;
         public Color portraitColor = Color.white;
         public bool forceEmissivePortrait;
         public Dictionary<Ability, Texture> overriddenAbilityIcons = new Dictionary<Ability, Texture>();
-        public bool hiddenAttack;
-        public bool hiddenHealth;
-        public string nameOverride;
-        public Color attackTextColor = Color.black;
-        public Color healthTextColor = Color.black;
 
         public void OverrideAbilityIcon(Ability ability, Texture texture) => overriddenAbilityIcons[ability] = texture;
     }
@@ -70,17 +64,10 @@ namespace DiskCardGame
         public void PlayDeathAnimation(bool playSound = true) => Record("Death");
         public void PlayTransformAnimation() => Record("Transform");
         public void PlayAttackAnimation(bool attackPlayer, CardSlot targetSlot) => Record("Attack");
-        public void PlaySacrificeParticles() => Record("SacrificeParticles");
         public void LightNegationEffect() => Record("LightNegation");
         public void StrongNegationEffect() => Record("StrongNegation");
         public void NegationEffect(bool strong) => Record("Negation");
-        public void SetShaking(bool shaking) => Record("Shaking");
-        public void SetHovering(bool hovering) => Record("Hovering");
-        public void PlayRiffleSound() => Record("Riffle");
         public void SetFaceDown(bool faceDown, bool immediate = false) => Record("FaceDown");
-        public void SetMarkedForSacrifice(bool marked) => Record("MarkedForSacrifice");
-        public void Anim_ShowHealthChange() => Record("HealthChange");
-        public void PlayPermaDeathAnimation(bool playSound = true) => Record("PermaDeath");
         public void SetCardbackSubmerged() => Record("CardbackSubmerged");
         public void ClearLatestAbility() => Record("ClearLatestAbility");
     }
@@ -126,7 +113,6 @@ namespace DiskCardGame
     {
         public int damageTaken;
         public List<Ability> hiddenAbilities = new List<Ability>();
-        public bool anglerHooked;
         public bool lostTail;
     }
 
@@ -142,12 +128,9 @@ namespace DiskCardGame
         public bool OpponentCard { get; set; }
         public bool Dead { get; set; }
         public bool OnBoard => slot != null && !Dead && slot.Card == this;
-        public bool InHand => Singleton<PlayerHand>.Instance.CardsInHand.Contains(this);
         public CardTriggerHandler TriggerHandler => GetComponent<CardTriggerHandler>() ?? gameObject.AddComponent<CardTriggerHandler>();
         public RenderStatsLayer StatsLayer => GetComponent<RenderStatsLayer>() ?? gameObject.AddComponent<RenderStatsLayer>();
         public List<CardModificationInfo> TemporaryMods => temporaryMods;
-        public bool AttackIsBlocked => false;
-        public bool HasBeenSacrificed { get; set; }
 
         public int Attack => Math.Max(0, Info.Attack + temporaryMods.Sum(m => m.attackAdjustment) + GetPassiveAttackBuffs() + StatIconValue(0));
         public int MaxHealth => Math.Max(0, Info.Health + temporaryMods.Sum(m => m.healthAdjustment) + GetPassiveHealthBuffs() + StatIconValue(1));
@@ -209,14 +192,6 @@ namespace DiskCardGame
             temporaryMods.Add(mod);
             foreach (Ability a in mod.abilities) TriggerHandler.AddAbility(a);
             OnStatsChanged();
-        }
-
-        public void RemoveTemporaryMod(CardModificationInfo mod, bool updateDisplay = true)
-        {
-            temporaryMods.Remove(mod);
-            foreach (Ability a in mod.abilities)
-                if (!HasAbility(a)) TriggerHandler.RemoveAbility(a);
-            if (updateDisplay) OnStatsChanged();
         }
 
         public void OnStatsChanged() => RenderCard();

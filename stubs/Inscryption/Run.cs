@@ -14,7 +14,6 @@ namespace DiskCardGame
         private readonly List<CardInfo> cards = new List<CardInfo>();
 
         public List<CardInfo> Cards => cards;
-        public List<CardInfo> CardInfos => cards;
 
         public void AddCard(CardInfo card) => cards.Add(card);
 

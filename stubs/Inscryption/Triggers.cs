@@ -164,8 +164,6 @@ namespace DiskCardGame
         /// <summary>Receivers that are no card's (slot behaviours, sequencers).</summary>
         public static readonly List<TriggerReceiver> NonCardReceivers = new List<TriggerReceiver>();
 
-        public bool StackSize => false;
-
         public IEnumerator TriggerCardsOnBoard(Trigger trigger, bool triggerFacedown, params object[] args)
         {
             foreach (PlayableCard card in Singleton<BoardManager>.Instance.CardsOnBoard.ToList())

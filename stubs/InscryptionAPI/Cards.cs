@@ -21,8 +21,6 @@ namespace InscryptionAPI.Card
         /// <summary>Runs over the whole card list each time it is built.</summary>
         public static event Func<List<CardInfo>, List<CardInfo>> ModifyCardList;
 
-        public static List<CardInfo> AllCardsCopy => CardLoader.AllData.ToList();
-
         public static void Add(string modPrefix, CardInfo info)
         {
             NewCards.Add(info);

@@ -8,14 +8,12 @@ namespace UnityEngine
 {
     public enum FilterMode { Point, Bilinear, Trilinear }
     public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
-    public enum TextureWrapMode { Repeat, Clamp }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
@@ -82,7 +80,6 @@ namespace UnityEngine
             foreach (var kv in source.properties) properties[kv.Key] = kv.Value;
         }
 
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 
         public bool HasProperty(string property) => properties.ContainsKey(property);
@@ -90,11 +87,6 @@ namespace UnityEngine
         public void SetTexture(string property, Texture value) => properties[property] = value;
         public Color GetColor(string property) => properties.TryGetValue(property, out object v) && v is Color c ? c : Color.white;
         public void SetColor(string property, Color value) => properties[property] = value;
-        public float GetFloat(string property) => properties.TryGetValue(property, out object v) && v is float f ? f : 0f;
-        public void SetFloat(string property, float value) => properties[property] = value;
-        public void EnableKeyword(string keyword) => properties["keyword:" + keyword] = true;
-        public void DisableKeyword(string keyword) => properties.Remove("keyword:" + keyword);
-        public bool IsKeywordEnabled(string keyword) => properties.ContainsKey("keyword:" + keyword);
     }
 
     /// <summary>A stand-in bundle: any named asset loads as a blank object of the asked type.</summary>
@@ -109,8 +101,6 @@ namespace UnityEngine
             o.name = assetName;
             return o;
         }
-
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public static class Debug

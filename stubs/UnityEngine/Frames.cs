@@ -69,10 +69,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime => Frames.FrameTime;
-        public static float unscaledDeltaTime => Frames.FrameTime;
-        public static float unscaledTime => time;
-        public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }
 
@@ -131,13 +127,6 @@ namespace UnityEngine
         {
             for (int i = 0; i < maxFrames && running.Count > 0; i++) Step();
             return running.Count == 0;
-        }
-
-        /// <summary>Runs frames until the condition holds or no coroutine is left; true when it holds.</summary>
-        public static bool RunUntil(Func<bool> condition, int maxFrames = 200000)
-        {
-            for (int i = 0; i < maxFrames && !condition() && running.Count > 0; i++) Step();
-            return condition();
         }
 
         private static void Advance(Coroutine co)

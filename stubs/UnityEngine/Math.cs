@@ -30,7 +30,6 @@ namespace UnityEngine
         public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 back => new Vector3(0, 0, -1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-        public Vector3 normalized => magnitude > 0 ? this / magnitude : zero;
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
@@ -41,9 +40,7 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
-        public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public override string ToString() => $"({x}, {y}, {z})";
     }
 
@@ -61,7 +58,6 @@ namespace UnityEngine
         public Vector3 eulerAngles => euler;
         public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
         public static Quaternion Euler(Vector3 e) => new Quaternion { euler = e, w = 1 };
-        public static Quaternion LookRotation(Vector3 forward) => identity;
         public static Quaternion operator *(Quaternion a, Quaternion b) => Euler(a.euler + b.euler);
     }
 
@@ -76,13 +72,7 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1);
-        public static Color black => new Color(0, 0, 0);
         public static Color red => new Color(1, 0, 0);
-        public static Color green => new Color(0, 1, 0);
-        public static Color blue => new Color(0, 0, 1);
-        public static Color yellow => new Color(1, 0.92f, 0.016f);
-        public static Color clear => new Color(0, 0, 0, 0);
-        public static Color gray => new Color(0.5f, 0.5f, 0.5f);
         public static Color HSVToRGB(float h, float s, float v)
         {
             h = (h % 1f + 1f) % 1f * 6f;
@@ -119,19 +109,13 @@ namespace UnityEngine
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-        public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
         public static float Floor(float f) => (float)Math.Floor(f);
-        public static float Ceil(float f) => (float)Math.Ceiling(f);
         public static float Round(float f) => (float)Math.Round(f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-        public static float Repeat(float t, float length) => t - Floor(t / length) * length;
-        public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
-        public static int Sign(float f) => f >= 0 ? 1 : -1;
     }
 
     /// <summary>Seeded random numbers: InitState makes runs repeatable.</summary>

@@ -46,10 +46,6 @@ namespace UnityEngine
             obj.DestroyNow();
         }
 
-        public static void DestroyImmediate(Object obj) => Destroy(obj);
-
-        public static void DontDestroyOnLoad(Object obj) { }
-
         internal virtual void DestroyNow()
         {
             destroyed = true;
@@ -239,7 +235,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled => enabled && gameObject != null && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -250,8 +245,6 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => Frames.Stop(routine);
 
-        public void StopAllCoroutines() => Frames.StopAll(this);
-
         public void Invoke(string method, float time) => StartCoroutine(InvokeLater(method, time));
 
         private IEnumerator InvokeLater(string method, float time)
@@ -259,8 +252,6 @@ namespace UnityEngine
             yield return new WaitForSeconds(time);
             SendMessageTo(this, method);
         }
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     /// <summary>Plays a GameObject's animations; here it only records the triggers it was given.</summary>

@@ -10,18 +10,13 @@ namespace UnityEngine
         private Transform parentTransform;
 
         public Vector3 position { get; set; }
-        public Vector3 localPosition { get => position; set => position = value; }
         public Quaternion rotation { get; set; } = Quaternion.identity;
-        public Quaternion localRotation { get => rotation; set => rotation = value; }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Vector3 lossyScale => localScale;
         public Vector3 forward => Vector3.forward;
         public Vector3 up => Vector3.up;
         public Vector3 right => Vector3.right;
         public Transform parent { get => parentTransform; set => SetParent(value); }
-        public int childCount => children.Count;
         public Transform root => parentTransform == null ? this : parentTransform.root;
         internal List<Transform> Children => children;
 
@@ -34,18 +29,12 @@ namespace UnityEngine
             newParent?.children.Add(this);
         }
 
-        public Transform GetChild(int index) => children[index];
-
         public Transform Find(string childName)
         {
             foreach (Transform c in children) if (c.gameObject.name == childName) return c;
             return null;
         }
 
-        public void SetAsLastSibling() { }
-        public void SetAsFirstSibling() { }
-        public void LookAt(Vector3 target) { }
-        public void Rotate(Vector3 euler) { }
         public void Translate(Vector3 delta) => position += delta;
 
         public IEnumerator GetEnumerator() => children.GetEnumerator();
