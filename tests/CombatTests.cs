@@ -11,11 +11,7 @@ namespace Tests
     {
         public CombatTests(LoadedGame game) : base(game) { }
 
-        private static CombatPhaseManager Combat => Singleton<CombatPhaseManager>.Instance;
-
         private static LifeManager Life => Singleton<LifeManager>.Instance;
-
-        private static Opponent Opponent => Singleton<TurnManager>.Instance.Opponent;
 
         private static int Attacks(PlayableCard card) => card.Anim.Played.Count(p => p == "Attack");
 

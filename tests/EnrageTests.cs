@@ -14,8 +14,6 @@ namespace Tests
 
         private static TurnManager Turns => Singleton<TurnManager>.Instance;
 
-        private static CombatPhaseManager Combat => Singleton<CombatPhaseManager>.Instance;
-
         private static IEnumerable<string> HandNames => Singleton<PlayerHand>.Instance.CardsInHand.Select(c => c.Info.name);
 
         private static CardInfo WithIcon(SpecialStatIcon icon)

@@ -56,6 +56,10 @@ namespace Tests
 
         protected static BoardManager Board => Singleton<BoardManager>.Instance;
 
+        protected static CombatPhaseManager Combat => Singleton<CombatPhaseManager>.Instance;
+
+        protected static Opponent Opponent => Singleton<TurnManager>.Instance.Opponent;
+
         protected static CardSlot PlayerSlot(int i) => Board.PlayerSlotsCopy[i];
 
         protected static CardSlot OpponentSlot(int i) => Board.OpponentSlotsCopy[i];

@@ -24,10 +24,6 @@ namespace Tests
             GALROVIA_SaveManager.Save();
         }
 
-        private static CombatPhaseManager Combat => Singleton<CombatPhaseManager>.Instance;
-
-        private static Opponent Opponent => Singleton<TurnManager>.Instance.Opponent;
-
         private static int Seed => SaveManager.SaveFile.GetCurrentRandomSeed();
 
         private static void EnterNode(SpecialNodeData node) => Run(Singleton<SpecialNodeHandler>.Instance.StartSpecialNodeSequence(node));
