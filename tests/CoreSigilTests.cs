@@ -47,7 +47,7 @@ namespace Tests
         [Fact]
         public void KilledInCombatItSplitsIntoHalvesOnBothSidesWrappingAtTheEdge()
         {
-            Place(Info("Squirrel", 3, 5, Sigil("Split")), PlayerSlot(0));
+            Place(Info("Squirrel", 3, 5, Sigil("Split")), PlayerSlot(0)).AddTemporaryMod(new CardModificationInfo(4, 4));
             Place(Info("Wolf", 9, 9), OpponentSlot(0));
 
             Run(Singleton<CombatPhaseManager>.Instance.DoCombatPhase(false));
@@ -56,7 +56,7 @@ namespace Tests
             foreach (int i in new[] { 1, 3 })
             {
                 Assert.Equal("Skeleton", PlayerSlot(i).Card.Info.name);
-                Assert.Equal((1, 2), (PlayerSlot(i).Card.Attack, PlayerSlot(i).Card.Health));
+                Assert.Equal((3, 2), (PlayerSlot(i).Card.Attack, PlayerSlot(i).Card.Health));
             }
             Assert.Null(PlayerSlot(2).Card);
         }

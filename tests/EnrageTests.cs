@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DiskCardGame;
 using GALROVIA;
+using GALROVIA.CardTraits;
 using GALROVIA.Enrage;
 using InscryptionAPI.Card;
 using Xunit;
@@ -211,7 +212,8 @@ namespace Tests
         [Fact]
         public void TwistedGrowthGrowsMoreAtTheEndOfATurnInWhichItKilled()
         {
-            PlayableCard card = Place(Info("Squirrel", 1, 1, Sigil("Twisted Growth")), PlayerSlot(0));
+            CardInfo info = Info("Squirrel", 1, 1, Sigil("Twisted Growth")).SetExtendedProperty("PelreVexs", PelreVexs.BeeHunter);
+            PlayableCard card = Place(info, PlayerSlot(0));
 
             Run(Turns.EndPlayerTurn());
             Assert.Equal((1, 2), (card.Attack, card.Health));
@@ -220,6 +222,13 @@ namespace Tests
             Run(Turns.StartPlayerTurn());
             Run(Turns.EndPlayerTurn());
             Assert.Equal((2, 4), (card.Attack, card.Health));
+
+            // A kill in the opponent's turn is forgotten at the card's own upkeep.
+            Run(Turns.DoUpkeepPhase(false));
+            Place(Info("Bee", 0, 1), OpponentSlot(1));
+            Run(Turns.StartPlayerTurn());
+            Run(Turns.EndPlayerTurn());
+            Assert.Equal((2, 5), (card.Attack, card.Health));
         }
 
         [Fact]

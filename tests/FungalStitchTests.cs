@@ -55,6 +55,11 @@ namespace Tests
             Assert.Equal((stats.Attack, stats.Health), (spores.Attack, spores.Health));
             Assert.Equal((cost.BloodCost, cost.BonesCost), (spores.BloodCost, spores.BonesCost));
             Assert.Equal(sigils.Abilities, spores.Abilities);
+
+            CardInfo first = Deck.Last();
+            EnterClicking(Cards);
+            Assert.NotSame(first, Deck.Last());
+            Assert.Equal((stats.Attack, stats.Health, cost.BloodCost), (first.Attack, first.Health, first.BloodCost));
         }
 
         [Fact]

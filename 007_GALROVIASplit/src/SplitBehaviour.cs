@@ -119,7 +119,7 @@ public class SplitBehaviour : ExtendedAbilityBehaviour
 		// The adjustment is the difference from the spawned card's stats, so the final values
 		// equal the computed halves whatever the base card's stats are.
 		splitStatMod.attackAdjustment = attack - splitCard.Attack;
-		splitStatMod.healthAdjustment = health - splitCard.Info.Health;
+		splitStatMod.healthAdjustment = health - splitCard.MaxHealth;
 		splitCard.AddTemporaryMod(splitStatMod);
 		splitCard.RenderCard();
 

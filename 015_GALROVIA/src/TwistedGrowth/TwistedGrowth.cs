@@ -47,7 +47,7 @@ public class TwistedGrowthBehaviour : ExtendedAbilityBehaviour
         if (Card == null || Card.Dead || !Card.OnBoard)
             return false;
         // Responds only on its own side's upkeep; the opponent's upkeep leaves the flag alone.
-        return Card.OpponentCard == playerUpkeep;
+        return Card.OpponentCard != playerUpkeep;
     }
 
     public override IEnumerator OnUpkeep(bool playerUpkeep)

@@ -640,7 +640,7 @@ namespace GALROVIA.Node
             }
 
             finalCardSelected = true;
-            RunState.Run.playerDeck.AddCard(card.Info);
+            RunState.Run.playerDeck.AddCard(card.Info.Clone() as CardInfo);
         }
 
         private bool CurrentCardFinalSelected()
