@@ -145,16 +145,17 @@ namespace Tests
             info.Mods.Add(new CardModificationInfo(1, 0));
             info.Mods.Add(new CardModificationInfo(0, 5) { nonCopyable = true });
             PlayableCard card = Place(info, PlayerSlot(0));
+            card.AddTemporaryMod(new CardModificationInfo(1, 0));
 
             card.gameObject.AddComponent<GALROVIA_LifeShield>().AddShield(1);
             Assert.True(Frames.RunUntilIdle());
             Assert.Equal("Porcupine", card.Info.name);
             Assert.Equal(PelreVexs.HealingArmor, card.Info.GetExtendedProperty("PelreVexs"));
-            Assert.Equal((2, 2), (card.Attack, card.Health));
+            Assert.Equal((3, 2), (card.Attack, card.Health));
 
             Run(card.TakeDamage(9, null));
             Assert.Equal("Squirrel", card.Info.name);
-            Assert.Equal((1, 1), (card.Attack, card.Health));
+            Assert.Equal((2, 1), (card.Attack, card.Health));
         }
 
         [Fact]

@@ -154,6 +154,7 @@ namespace Tests
             Assert.Equal("PeltHare", deck[0]);
             Assert.Equal(2, deck.Skip(1).Take(3).Count(n => n == BrokenPelt));
             Assert.Equal(new[] { "PeltHare", "PeltHare" }, deck.Skip(4));
+            Assert.Equal(new[] { "PeltHare", "Squirrel", "Wolf", "Bee" }, StarterDecksUtil.GetInfo("TestStarterDeck").cards.Select(c => c.name));
         }
 
         [Fact]

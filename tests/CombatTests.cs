@@ -34,16 +34,18 @@ namespace Tests
         }
 
         [Fact]
-        public void AnExtraAttackIsOneMoreAttackThisTurnOnly()
+        public void AnExtraAttackIsOneMoreAttackThisTurnOnlyAndRepeatsTheLastTarget()
         {
-            PlayableCard card = Place(Info("Squirrel", 1, 1), PlayerSlot(0));
+            PlayableCard card = Place(Info("Squirrel", 1, 1, Ability.SplitStrike), PlayerSlot(1));
+            PlayableCard left = Place(Info("Wolf", 0, 9), OpponentSlot(0));
+            PlayableCard right = Place(Info("Wolf", 0, 9), OpponentSlot(2));
             ExtraAttackState.AddTemporary(card, 1);
 
             Run(Combat.DoCombatPhase(true));
-            Assert.Equal(2, Life.OpponentDamage);
+            Assert.Equal((8, 7), (left.Health, right.Health));
 
             Run(Combat.DoCombatPhase(true));
-            Assert.Equal(3, Life.OpponentDamage);
+            Assert.Equal((7, 6), (left.Health, right.Health));
         }
 
         [Fact]

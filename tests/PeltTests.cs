@@ -70,13 +70,6 @@ namespace Tests
             }
         }
 
-        private static CardInfo GbcCard(string name)
-        {
-            CardInfo info = Info(name);
-            info.metaCategories = new List<CardMetaCategory> { CardMetaCategory.GBCPlayable };
-            return info;
-        }
-
         [Fact]
         public void TheBrokenPeltOffersCardsBrokenOnceByOneWeakness()
         {
@@ -106,7 +99,7 @@ namespace Tests
         {
             Assert.Equal((11, 1, 4, true, "Holy"), Terms(Pelt("GALROVIA_HOLY_PELT")));
 
-            CardInfo offer = Assert.Single(Offers("GALROVIA_HOLY_PELT", GbcCard("Wolf"), Info("Raven")));
+            CardInfo offer = Assert.Single(Offers("GALROVIA_HOLY_PELT", Info("Wolf"), Info("Squirrel")));
 
             Assert.Equal("Wolf", offer.DisplayedNameEnglish);
         }
@@ -116,9 +109,12 @@ namespace Tests
         {
             Assert.Equal((11, 1, 4, true, "Pure"), Terms(Pelt("GALROVIA_PURE_PELT")));
 
-            CardInfo offer = Assert.Single(Offers("GALROVIA_PURE_PELT", GbcCard("Wolf")));
+            TradePeltsSequencer trader = Singleton<TradePeltsSequencer>.Instance;
+            List<CardInfo> offers = trader.GetTradeCardInfos(CardLoader.GetCardByName("GALROVIA_PURE_PELT"));
 
-            Assert.Equal("Pure Wolf", offer.DisplayedNameEnglish);
+            Assert.NotEmpty(offers);
+            Assert.All(offers, c => Assert.Equal("Pure " + CardLoader.GetCardByName(c.name).DisplayedNameEnglish, c.DisplayedNameEnglish));
+            Assert.NotEmpty(trader.GetTradeCardInfos(CardLoader.GetCardByName("GALROVIA_HOLY_PELT")));
         }
     }
 

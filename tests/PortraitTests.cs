@@ -24,12 +24,12 @@ namespace Tests
         public void LosingTheTailShowsTheLostTailPortraitAndRegrowingItTheNormalOne()
         {
             PlayableCard skink = Place(WithPortraits(Info("Skink"), "GALROVIA.TailNormalPortrait", "GALROVIA.TailLostPortrait"), PlayerSlot(0));
-            TailOnHit tail = skink.GetComponent<TailOnHit>();
+            Place(Info("Wolf", 1, 9), OpponentSlot(0));
 
-            tail.SetTailLost(true);
+            Run(Combat.DoCombatPhase(false));
             Assert.Equal("Portrait_Alt", skink.RenderInfo.portrait.name);
 
-            tail.SetTailLost(false);
+            skink.GetComponent<TailOnHit>().SetTailLost(false);
             Assert.Equal("Portrait_Normal", skink.RenderInfo.portrait.name);
         }
 

@@ -26,6 +26,8 @@ namespace Tests
 
         private static int Seed => SaveManager.SaveFile.GetCurrentRandomSeed();
 
+        private static void SetSeed(int seed) => typeof(SaveFile).GetField("randomSeed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(SaveManager.SaveFile, seed);
+
         private static void EnterNode(SpecialNodeData node) => Run(Singleton<SpecialNodeHandler>.Instance.StartSpecialNodeSequence(node));
 
         private static PlayableCard ToHand(CardInfo info)
@@ -194,6 +196,7 @@ namespace Tests
         {
             Activate(FireOfFamineChallenge);
             StartRun(Info("Wolf"), Info("Bee"));
+            SetSeed(0);
 
             // Seed 0 rolls 0.73, past 0.5: the Wolf is eaten before it is warmed.
             EnterNode(new CardStatBoostNodeData());
@@ -212,6 +215,7 @@ namespace Tests
         public void WithoutFireOfFamineTheFirstWarmingIsSafeAndTheSeedStays()
         {
             StartRun(Info("Wolf"));
+            SetSeed(0);
 
             EnterNode(new CardStatBoostNodeData());
 

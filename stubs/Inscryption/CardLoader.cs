@@ -97,7 +97,7 @@ Starvation|Starvation|1|1|0|0|||";
                 c.temple = CardTemple.Nature;
                 c.metaCategories = c.traits.Contains(Trait.Pelt) || new[] { "Squirrel", "Skeleton", "Rabbit", "Starvation" }.Contains(c.name)
                     ? new List<CardMetaCategory>()
-                    : new List<CardMetaCategory> { CardMetaCategory.ChoiceNode, CardMetaCategory.TraderOffer };
+                    : new List<CardMetaCategory> { CardMetaCategory.ChoiceNode, CardMetaCategory.TraderOffer, CardMetaCategory.GBCPlayable };
                 cards.Add(c);
             }
             foreach (CardInfo c in cards.Where(c => c.abilities.Contains(Ability.Evolve)))

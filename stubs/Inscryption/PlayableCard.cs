@@ -200,11 +200,18 @@ namespace DiskCardGame
 
         public int GetPassiveHealthBuffs() => 0;
 
-        /// <summary>The slots this card attacks: the one across from it, none while it has no slot.</summary>
+        /// <summary>The slots this card attacks, none while it has no slot: the one across from it; with
+        /// SplitStrike the two beside that one instead; with TriStrike all three (those that exist).</summary>
         public List<CardSlot> GetOpposingSlots()
         {
             var slots = new List<CardSlot>();
-            if (slot?.opposingSlot != null) slots.Add(slot.opposingSlot);
+            if (slot?.opposingSlot == null) return slots;
+            bool split = HasAbility(Ability.SplitStrike), tri = HasAbility(Ability.TriStrike);
+            BoardManager board = Singleton<BoardManager>.Instance;
+            if (split || tri) slots.Add(board.GetAdjacent(slot.opposingSlot, true));
+            if (!split || tri) slots.Add(slot.opposingSlot);
+            if (split || tri) slots.Add(board.GetAdjacent(slot.opposingSlot, false));
+            slots.RemoveAll(s => s == null);
             return slots;
         }
 
@@ -285,11 +292,12 @@ namespace DiskCardGame
 
         public void SetCardbackSubmerged() => Anim.SetCardbackSubmerged();
 
-        /// <summary>The card turns into another: its info becomes the new one.</summary>
+        /// <summary>The card turns into another: its info becomes the new one, its temporary mods are left behind.</summary>
         public IEnumerator TransformIntoCard(CardInfo evolvedInfo)
         {
             Anim.PlayTransformAnimation();
             SetInfo(evolvedInfo);
+            temporaryMods.Clear();
             yield return new WaitForSeconds(0.15f);
         }
 

@@ -46,7 +46,7 @@ namespace DiskCardGame
     public class SaveFile
     {
         public RunState currentRun = new RunState();
-        private int randomSeed;
+        internal int randomSeed;
         internal bool IsAscensionRun { get; set; }
 
         public int GetCurrentRandomSeed() => randomSeed;
@@ -130,6 +130,7 @@ namespace DiskCardGame
         public void NewRun(List<CardInfo> starterDeck)
         {
             currentRun = new RunState();
+            SaveManager.SaveFile.randomSeed = UnityEngine.Random.Range(0, int.MaxValue);
             foreach (CardInfo card in starterDeck) currentRun.playerDeck.AddCard((CardInfo)card.Clone());
             foreach (string pelt in StartingPelts) currentRun.playerDeck.AddCard((CardInfo)CardLoader.GetCardByName(pelt).Clone());
             SaveManager.SaveFile.IsAscensionRun = true;
@@ -144,7 +145,7 @@ namespace DiskCardGame
         {
             SaveManager.SaveFile.IsAscensionRun = true;
             AscensionSaveData.Data.currentStarterDeck = starterDeckName;
-            AscensionSaveData.Data.NewRun(StarterDecksUtil.GetInfo(starterDeckName).cards);
+            AscensionSaveData.Data.NewRun(new List<CardInfo>(StarterDecksUtil.GetInfo(starterDeckName).cards));
             RunIntroSequencer intro = Singleton<RunIntroSequencer>.Instance;
             intro.StartCoroutine(intro.RunIntroSequence());
         }
