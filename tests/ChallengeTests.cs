@@ -109,7 +109,7 @@ namespace Tests
         }
 
         [Fact]
-        public void DizzyStartersGivesEveryCardOfTheNewRunButUncuttableOnesTheRandomSigil()
+        public void DizzyStartersGivesEveryCardOfTheNewRunButUncuttableOnesTheRandomSigilThatPicksTheTarget()
         {
             Activate(DizzyStartersChallenge);
             CardInfo uncuttable = Info("Squirrel");
@@ -119,6 +119,10 @@ namespace Tests
 
             Assert.Equal(new[] { true, false, true, true, true },
                 AscensionSaveData.Data.currentRun.playerDeck.Cards.Select(c => c.HasAbility(Sigil("Random"))));
+            Place(AscensionSaveData.Data.currentRun.playerDeck.Cards[0], PlayerSlot(0));
+            List<PlayableCard> targets = Board.OpponentSlotsCopy.Select(s => Place(Info("Squirrel", 0, 99), s)).ToList();
+            for (int i = 0; i < 4; i++) Run(Combat.DoCombatPhase(true));
+            Assert.Contains(targets.Skip(1), t => t.Health < 99);
         }
 
         [Fact]

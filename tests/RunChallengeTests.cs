@@ -192,6 +192,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ARedirectStrikeCardsExcessGoesOnTheScaleAndNotIntoTheQueuedCard()
+        {
+            Place(Info("Wolf", 5, 9, Sigil("Redirect Strike")), PlayerSlot(0));
+            Place(Info("Squirrel"), OpponentSlot(0));
+            Run(Opponent.QueueCard(Info("Squirrel", 0, 9), OpponentSlot(0)));
+
+            Run(Combat.DoCombatPhase(true));
+
+            Assert.Equal(9, Opponent.Queue.Single().Health);
+            Assert.Equal(4, Singleton<LifeManager>.Instance.OpponentDamage);
+        }
+
+        [Fact]
         public void FireOfFamineMayDevourTheCardOnTheFirstWarmingAndMovesTheSeedEitherWay()
         {
             Activate(FireOfFamineChallenge);

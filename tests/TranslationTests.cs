@@ -20,7 +20,7 @@ namespace Tests
             return Singleton<AscensionChallengeScreen>.Instance.displayer;
         }
 
-        /// <summary>Card, broken card, sigil, dialogue line and challenge, as the game shows them.</summary>
+        /// <summary>Card, broken card, sigil, sigil text, dialogue line and challenge, as the game shows them.</summary>
         private static string[] Texts()
         {
             CardInfo wolf = Info("Wolf");
@@ -41,6 +41,7 @@ namespace Tests
                 CardLoader.GetCardByName("GALROVIA_BROKEN_PELT").DisplayedNameLocalized,
                 broken.DisplayedNameLocalized,
                 AbilitiesUtil.GetInfo(Sigil("Bloody Gear")).LocalizedRulebookName,
+                AbilitiesUtil.GetInfo(Sigil("Random")).LocalizedRulebookDescription,
                 Singleton<TextDisplayer>.Instance.Shown.Last(),
                 Shown("No Growth").TitleText
             };
@@ -49,11 +50,11 @@ namespace Tests
         [Fact]
         public void InSimplifiedChineseTheRegisteredTextsShowInChineseAndInEnglishUnchanged()
         {
-            Assert.Equal(new[] { "Broken Pelt", "Broken Wolf", "Bloody Gear", "You pick!", "No Growth" }, Texts());
+            Assert.Equal(new[] { "Broken Pelt", "Broken Wolf", "Bloody Gear", "When [creature] attacks, its target is random.", "You pick!", "No Growth" }, Texts());
 
             Localization.CurrentLanguage = Language.ChineseSimplified;
 
-            Assert.Equal(new[] { "残破皮毛", "残破Wolf", "猩红齿", "你来选择！", "禁止成长" }, Texts());
+            Assert.Equal(new[] { "残破皮毛", "残破Wolf", "猩红齿", "[creature]的攻击目标是随机的", "你来选择！", "禁止成长" }, Texts());
         }
 
         [Fact]

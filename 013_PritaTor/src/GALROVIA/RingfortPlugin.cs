@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using BepInEx;
 using DiskCardGame;
 using GALROVIA.Dialogue;
@@ -22,16 +23,18 @@ namespace GALROVIA
 
         private void Awake()
         {
-            Random.RandomAPI.RandomAbility = AddSigil("Random", typeof(Random.RandomBehaviour)).Id;
-            RedirectStrikeAPI.ability = AddSigil("Redirect Strike", typeof(RedirectStrikeBehaviour));
+            Random.RandomAPI.RandomAbility = AddSigil("Random", "When [creature] attacks, its target is random.", typeof(Random.RandomBehaviour)).Id;
+            RedirectStrikeAPI.ability = AddSigil("Redirect Strike", "[creature] excess damage is dealt directly to the player.", typeof(RedirectStrikeBehaviour));
             GALROVIA_SaveManager.Load();
         }
 
-        private static AbilityManager.FullAbility AddSigil(string rulebookName, Type behaviour)
+        private static AbilityManager.FullAbility AddSigil(string rulebookName, string rulebookDescription, Type behaviour)
         {
             AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
             info.name = rulebookName;
             info.rulebookName = rulebookName;
+            // The rulebook description is a non-public field of AbilityInfo, set through reflection.
+            typeof(AbilityInfo).GetField("rulebookDescription", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(info, rulebookDescription);
             info.metaCategories = new List<AbilityMetaCategory> { AbilityMetaCategory.Part1Rulebook };
             return AbilityManager.Add(PluginGuid, info, behaviour, null);
         }

@@ -1,4 +1,6 @@
+using System.Collections;
 using DiskCardGame;
+using HarmonyLib;
 using InscryptionAPI.Card;
 
 namespace GALROVIA.RedirectStrike
@@ -12,5 +14,29 @@ namespace GALROVIA.RedirectStrike
     public class RedirectStrikeBehaviour : AbilityBehaviour
     {
         public override Ability Ability => RedirectStrikeAPI.ability.Id;
+    }
+
+    /// <summary>
+    /// The excess damage of a Redirect Strike attack goes onto the scale against the player it
+    /// faces, not into the card queued behind. A postfix, so it replaces whatever coroutine the
+    /// overkill prefixes (GALROVIA.Combat's) have set.
+    /// </summary>
+    [HarmonyPatch(typeof(CombatPhaseManager), "DealOverkillDamage")]
+    public static class RedirectStrikeOverkillPatch
+    {
+        [HarmonyPostfix]
+        public static void Postfix(
+            int damage,
+            CardSlot attackingSlot,
+            ref IEnumerator __result)
+        {
+            if (damage <= 0 || attackingSlot == null || attackingSlot.Card == null ||
+                !attackingSlot.Card.HasAbility(RedirectStrikeAPI.ability.Id))
+            {
+                return;
+            }
+
+            __result = Singleton<LifeManager>.Instance.ShowDamageSequence(damage, damage, attackingSlot.Card.OpponentCard);
+        }
     }
 }
