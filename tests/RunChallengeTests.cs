@@ -174,7 +174,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ARedirectStrikeAttackerAndThePlayersOverkillKeepTheNormalOverkill()
+        public void OverkillPunishmentSparesARedirectStrikeAttackerAndThePlayersOverkill()
         {
             Activate(OverkillPunishmentChallenge);
             PlayableCard inHand = ToHand(Info("Bee"));
