@@ -248,6 +248,7 @@ public static class CampfireChallengesPatch
 				// leaving other dialogue alone.
 				if (codes[k].Calls(originalDialogue) && IsDialogueEventCall(codes, k, "StatBoostSurvivorsDead"))
 				{
+					codes[k].opcode = OpCodes.Call;
 					codes[k].operand = customDialogue;
 				}
 			}

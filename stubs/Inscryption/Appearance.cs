@@ -21,10 +21,8 @@ namespace DiskCardGame
 
         public PlayableCard PlayableCard => GetComponent<PlayableCard>();
 
-        /// <summary>The layer's glow.</summary>
-        public Color EmissionColor { get; private set; }
-
-        public void SetEmissionColor(Color color) => EmissionColor = color;
+        /// <summary>The layer's glow; nothing here draws it.</summary>
+        public void SetEmissionColor(Color color) { }
 
         /// <summary>Puts a newly rendered face (or its emission) on the layer's material.</summary>
         public void AssignCopiedRenderTexture(Texture tex, bool emission) => Material.SetTexture(emission ? "_EmissionMap" : "_MainTex", tex);

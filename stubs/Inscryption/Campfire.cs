@@ -38,9 +38,8 @@ namespace DiskCardGame
 
             Singleton<ViewManager>.Instance.SwitchToView(View.Default);
             yield return new WaitForSeconds(0.5f);
-            // Called through ?. so that it is a plain call, which a patch may send to a static method.
             if (survivorsDead)
-                yield return Singleton<TextDisplayer>.Instance?.PlayDialogueEvent("StatBoostSurvivorsDead", TextDisplayer.MessageAdvanceMode.Input, TextDisplayer.EventIntersectMode.Wait, null, null);
+                yield return Singleton<TextDisplayer>.Instance.PlayDialogueEvent("StatBoostSurvivorsDead", TextDisplayer.MessageAdvanceMode.Input, TextDisplayer.EventIntersectMode.Wait, null, null);
             else
             {
                 yield return Line("StatBoostIntro");

@@ -26,12 +26,10 @@ namespace DiskCardGame
         }
     }
 
-    /// <summary>The pile of cards on the table; it only counts the cards taken off its top.</summary>
+    /// <summary>The pile of cards on the table; taking a card off its top only shows it.</summary>
     public class CardPile : MonoBehaviour
     {
-        public int CardsDrawn { get; private set; }
-
-        public void Draw() => CardsDrawn++;
+        public void Draw() { }
     }
 
     public abstract class CardDrawPiles : Singleton<CardDrawPiles>

@@ -82,12 +82,10 @@ namespace DiskCardGame
     public class CardInfo : ScriptableObject
     {
         public string displayedName;
-        public string description;
         public int baseAttack;
         public int baseHealth;
         public int cost;
         public int bonesCost;
-        public int energyCost;
         public List<GemType> gemsCost = new List<GemType>();
         public List<Ability> abilities = new List<Ability>();
         public List<SpecialTriggeredAbility> specialAbilities = new List<SpecialTriggeredAbility>();
@@ -107,7 +105,7 @@ namespace DiskCardGame
         public int Health => baseHealth + mods.Sum(m => m.healthAdjustment);
         public int BloodCost => Math.Max(0, cost + mods.Sum(m => m.bloodCostAdjustment));
         public int BonesCost => Math.Max(0, bonesCost + mods.Sum(m => m.bonesCostAdjustment));
-        public int EnergyCost => Math.Max(0, energyCost + mods.Sum(m => m.energyCostAdjustment));
+        public int EnergyCost => Math.Max(0, mods.Sum(m => m.energyCostAdjustment));
         public List<GemType> GemsCost => gemsCost.Concat(mods.Where(m => m.addGemCost != null).SelectMany(m => m.addGemCost)).ToList();
         public SpecialStatIcon SpecialStatIcon => mods.LastOrDefault(m => m.statIcon != SpecialStatIcon.None)?.statIcon ?? specialStatIcon;
 
@@ -124,11 +122,9 @@ namespace DiskCardGame
         }
 
         public List<SpecialTriggeredAbility> SpecialAbilities => specialAbilities;
-        public List<Trait> Traits => traits;
         public string DisplayedNameEnglish => mods.LastOrDefault(m => !string.IsNullOrEmpty(m.nameReplacement))?.nameReplacement ?? displayedName;
         public string DisplayedNameLocalized => Localization.Translate(DisplayedNameEnglish);
         public bool Sacrificable => !HasTrait(Trait.Terrain) && !HasTrait(Trait.Pelt);
-        public EvolveParams evolution => evolveParams;
 
         public bool HasAbility(Ability ability) => Abilities.Contains(ability);
         public bool HasTrait(Trait trait) => traits.Contains(trait);

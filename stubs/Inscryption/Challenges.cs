@@ -27,12 +27,10 @@ namespace DiskCardGame
         public static void TryShowActivation(AscensionChallenge challenge) => Instance.Shown.Add(challenge);
     }
 
-    /// <summary>The challenge screen's text panel: a challenge's title, description and points as the game shows them.</summary>
+    /// <summary>The challenge screen's text panel: a challenge's title, description and points as the game shows them (the title is kept).</summary>
     public class AscensionChallengeDisplayer : MonoBehaviour
     {
         public string TitleText { get; private set; }
-        public string DescriptionText { get; private set; }
-        public int Points { get; private set; }
 
         public virtual void DisplayChallenge(AscensionChallengeInfo challengeInfo, bool immediate = false)
             => DisplayText(Localization.Translate(challengeInfo.title), Localization.Translate(challengeInfo.description), challengeInfo.pointValue, immediate);
@@ -40,8 +38,6 @@ namespace DiskCardGame
         protected void DisplayText(string title, string description, int points, bool immediate)
         {
             TitleText = title;
-            DescriptionText = description;
-            Points = points;
         }
     }
 

@@ -36,16 +36,12 @@ namespace DiskCardGame
                 if (slot.Card == null || slot.Card.Dead) yield break;
                 yield return SlotAttackSlot(slot, opposing, 0f);
             }
-            if (slot.Card != null && slot.Card.TriggerHandler.RespondsToTrigger(Trigger.AttackEnded))
-                yield return slot.Card.TriggerHandler.OnTrigger(Trigger.AttackEnded);
         }
 
         /// <summary>Deals the attacker's power to the opposing card, or to the scale when the slot is empty.</summary>
         public virtual IEnumerator SlotAttackSlot(CardSlot attackingSlot, CardSlot opposingSlot, float waitAfter = 0f)
         {
             PlayableCard attacker = attackingSlot.Card;
-            if (attacker == null) yield break;
-            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.SlotTargetedForAttack, false, opposingSlot, attacker);
             if (attacker == null || attacker.Dead || attacker.Attack <= 0) yield break;
             attacker.Anim.PlayAttackAnimation(attacker.OpponentCard, opposingSlot);
             int damage = attacker.Attack;
@@ -137,8 +133,6 @@ namespace DiskCardGame
 
     public abstract class Opponent : MonoBehaviour
     {
-        public enum Type { Default, ProspectorBoss, AnglerBoss, TrapperTraderBoss, LeshyBoss, RoyalBoss }
-
         private readonly List<PlayableCard> queue = new List<PlayableCard>();
 
         public List<PlayableCard> Queue => queue.Where(c => c).ToList();
@@ -237,8 +231,6 @@ namespace DiskCardGame
     public class TurnManager : Singleton<TurnManager>
     {
         public Opponent Opponent { get; set; }
-        public bool IsPlayerTurn { get; private set; }
-        public int TurnNumber { get; private set; }
 
         protected override void Awake()
         {
@@ -249,8 +241,6 @@ namespace DiskCardGame
         /// <summary>Every card on the board hears the upkeep, face-down ones too (so they can resurface).</summary>
         public IEnumerator DoUpkeepPhase(bool playerUpkeep)
         {
-            IsPlayerTurn = playerUpkeep;
-            if (playerUpkeep) TurnNumber++;
             yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.Upkeep, true, playerUpkeep);
         }
 

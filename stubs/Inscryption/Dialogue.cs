@@ -16,17 +16,13 @@ namespace DiskCardGame
         /// <summary>Every line shown, in order, as the player saw it.</summary>
         public readonly List<string> Shown = new List<string>();
 
-        /// <summary>The line on screen now, if any.</summary>
-        public string CurrentText { get; private set; }
-
         public IEnumerator ShowUntilInput(string message, float lifetime = 0f, float letterDelay = 0f)
         {
-            CurrentText = Localization.Translate(message);
-            Shown.Add(CurrentText);
+            Shown.Add(Localization.Translate(message));
             yield return new WaitForSeconds(0.1f);
         }
 
-        public void Clear() => CurrentText = null;
+        public void Clear() { }
 
         /// <summary>Plays a dialogue event of the game's data; the stand-in has no dialogue data, so the
         /// event's one line is its id.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the card game's screen, camera and sound effects, its colours and its resource
-// bank: the effects only record what they were asked to show or play.
+// bank: nothing here shows or plays the effects.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -18,23 +18,17 @@ namespace DiskCardGame
 
     public class ScreenGlitchEffect : MonoBehaviour
     {
-        public float Intensity { get; private set; }
-
-        public void SetIntensity(float intensity, float duration) => Intensity = intensity;
+        public void SetIntensity(float intensity, float duration) { }
     }
 
     public class CameraEffects : Singleton<CameraEffects>
     {
-        public int Shakes { get; private set; }
-
-        public void Shake(float intensity, float duration) => Shakes++;
+        public void Shake(float intensity, float duration) { }
     }
 
     public class AudioController : Singleton<AudioController>
     {
-        public readonly List<string> Played = new List<string>();
-
-        public void PlaySound2D(string soundId) => Played.Add(soundId);
+        public void PlaySound2D(string soundId) { }
     }
 
     public class GameColors : Singleton<GameColors>

@@ -1,6 +1,6 @@
 // Stand-in for the pieces a map event's sequence drives: the rulebook on the table, the
-// opponent's masks and head, cards the player picks by clicking, and the deck pile. Animations only
-// record that they ran.
+// opponent's masks and head, cards the player picks by clicking, and the deck pile. Nothing here
+// shows or animates them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,23 +10,17 @@ namespace DiskCardGame
 {
     public class TableRuleBook : Singleton<TableRuleBook>
     {
-        public bool OnBoard { get; private set; }
-
-        public void SetOnBoard(bool onBoard) => OnBoard = onBoard;
+        public void SetOnBoard(bool onBoard) { }
     }
 
     public class DoctorMask : MonoBehaviour
     {
-        public bool EyesActive { get; private set; }
-
-        public void SetEyesActive(bool active) => EyesActive = active;
+        public void SetEyesActive(bool active) { }
     }
 
     public class LeshyAnimationController : Singleton<LeshyAnimationController>
     {
         public enum Mask { Doctor }
-
-        public readonly List<string> Played = new List<string>();
 
         public GameObject CurrentMask { get; private set; }
 
@@ -46,17 +40,14 @@ namespace DiskCardGame
             yield return new WaitForSeconds(0.25f);
         }
 
-        public void PlayPrepareSpecialAbility() => Played.Add("PrepareSpecialAbility");
+        public void PlayPrepareSpecialAbility() { }
     }
 
     public class OpponentAnimationController : Singleton<OpponentAnimationController>
     {
-        public readonly List<string> HeadTriggers = new List<string>();
-        public readonly Dictionary<string, bool> HeadBools = new Dictionary<string, bool>();
+        public void SetHeadTrigger(string trigger) { }
 
-        public void SetHeadTrigger(string trigger) => HeadTriggers.Add(trigger);
-
-        public void SetHeadBool(string name, bool value) => HeadBools[name] = value;
+        public void SetHeadBool(string name, bool value) { }
     }
 
     /// <summary>A card the player picks by clicking it; the click calls OnCardSelected.</summary>
@@ -64,11 +55,9 @@ namespace DiskCardGame
     {
         public Action<SelectableCard> OnCardSelected;
 
-        public bool InteractionEnabled { get; private set; } = true;
-
         public void SetEnabled(bool enabled) => this.enabled = enabled;
 
-        public void SetInteractionEnabled(bool interactionEnabled) => InteractionEnabled = interactionEnabled;
+        public void SetInteractionEnabled(bool interactionEnabled) { }
 
         public void SetFaceUp(bool faceUp, bool immediate = false) => SetFaceDown(!faceUp, immediate);
 
@@ -78,8 +67,6 @@ namespace DiskCardGame
     /// <summary>The pile of cards on the table (the deck).</summary>
     public class InteractablePileCardSlot : MonoBehaviour
     {
-        public List<CardInfo> Cards { get; private set; } = new List<CardInfo>();
-
-        public void ConfigureForPileOfCards(List<CardInfo> cards, float spacing) => Cards = cards;
+        public void ConfigureForPileOfCards(List<CardInfo> cards, float spacing) { }
     }
 }

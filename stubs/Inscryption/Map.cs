@@ -169,9 +169,9 @@ namespace DiskCardGame
     /// <summary>Moves the game between the map, battles and special nodes.</summary>
     public class GameFlowManager : Singleton<GameFlowManager>
     {
-        public GameState CurrentGameState { get; private set; }
         public bool Transitioning { get; private set; }
 
-        public void TransitionToGameState(GameState gameState, NodeData triggeringNodeData = null) => CurrentGameState = gameState;
+        /// <summary>Nothing here changes with the game state.</summary>
+        public void TransitionToGameState(GameState gameState, NodeData triggeringNodeData = null) { }
     }
 }

@@ -41,16 +41,13 @@ namespace DiskCardGame
 
     public class CardRenderInfo
     {
-        public int attack;
-        public int health;
         public Texture portrait;
         public Texture portraitEmission;
         public Texture baseTextureOverride;
         public Color portraitColor = Color.white;
         public bool forceEmissivePortrait;
-        public Dictionary<Ability, Texture> overriddenAbilityIcons = new Dictionary<Ability, Texture>();
-
-        public void OverrideAbilityIcon(Ability ability, Texture texture) => overriddenAbilityIcons[ability] = texture;
+        /// <summary>Shows another icon for the sigil; nothing here draws the icons.</summary>
+        public void OverrideAbilityIcon(Ability ability, Texture texture) { }
     }
 
     /// <summary>Plays the card's animations; here each only records that it ran.</summary>
@@ -69,10 +66,7 @@ namespace DiskCardGame
         public void NegationEffect(bool strong) => Record("Negation");
         public void SetFaceDown(bool faceDown, bool immediate = false) => Record("FaceDown");
         public void SetCardbackSubmerged() => Record("CardbackSubmerged");
-        public void ClearLatestAbility() => Record("ClearLatestAbility");
     }
-
-    public class CardAbilityIcons : MonoBehaviour { }
 
     public class Card : MonoBehaviour
     {
@@ -81,9 +75,7 @@ namespace DiskCardGame
         public CardInfo Info => info;
         public CardRenderInfo RenderInfo { get; } = new CardRenderInfo();
         public CardAnimationController Anim => GetComponent<CardAnimationController>() ?? gameObject.AddComponent<CardAnimationController>();
-        public CardAbilityIcons AbilityIcons => GetComponent<CardAbilityIcons>();
         public bool FaceDown { get; protected set; }
-        public int RenderCount { get; private set; }
 
         public virtual void SetInfo(CardInfo info)
         {
@@ -101,9 +93,6 @@ namespace DiskCardGame
         /// <summary>Fills RenderInfo from the card's state; appearance behaviours then apply.</summary>
         public virtual void RenderCard()
         {
-            RenderCount++;
-            RenderInfo.attack = this is PlayableCard p ? p.Attack : info.Attack;
-            RenderInfo.health = this is PlayableCard q ? q.Health : info.Health;
             if (RenderInfo.portrait == null) RenderInfo.portrait = info?.portraitTex;
             foreach (CardAppearanceBehaviour b in GetComponents<CardAppearanceBehaviour>()) b.ApplyAppearance();
         }
@@ -179,9 +168,7 @@ namespace DiskCardGame
 
         public bool HasAbility(Ability ability) => AllAbilities().Contains(ability);
 
-        public bool HasTrait(Trait trait) => Info.HasTrait(trait);
 
-        public bool IsOfTribe(Tribe tribe) => Info.IsOfTribe(tribe);
 
         public int GetAbilityStacks(Ability ability) => AllAbilities().Count(a => a == ability);
 
@@ -235,7 +222,6 @@ namespace DiskCardGame
             }
             if (attacker != null && attacker.TriggerHandler.RespondsToTrigger(Trigger.DealDamage, damage, this))
                 yield return attacker.TriggerHandler.OnTrigger(Trigger.DealDamage, damage, this);
-            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.OtherCardDealtDamage, false, attacker, damage, this);
             if (Health <= 0) yield return Die(false, attacker);
         }
 
@@ -263,17 +249,13 @@ namespace DiskCardGame
             if (Dead) yield break;
             CardSlot deathSlot = slot;
             bool fromCombat = !wasSacrifice && killer != null;
-            yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.OtherCardPreDeath, false, deathSlot, fromCombat, killer);
-            if (TriggerHandler.RespondsToTrigger(Trigger.PreDeathAnimation, wasSacrifice))
-                yield return TriggerHandler.OnTrigger(Trigger.PreDeathAnimation, wasSacrifice);
             Dead = true;
             Anim.PlayDeathAnimation(playSound);
             if (TriggerHandler.RespondsToTrigger(Trigger.Die, wasSacrifice, killer))
                 yield return TriggerHandler.OnTrigger(Trigger.Die, wasSacrifice, killer);
             // The dying card hears OtherCardDie too, so a sigil can answer its own death.
             var args = new object[] { this, deathSlot, fromCombat, killer };
-            foreach (TriggerReceiver r in TriggerHandler.GetAllReceivers())
-                if (r.RespondsToTrigger(Trigger.OtherCardDie, args)) yield return r.OnTrigger(Trigger.OtherCardDie, args);
+            yield return TriggerHandler.OnTrigger(Trigger.OtherCardDie, args);
             if (deathSlot != null && deathSlot.Card == this) deathSlot.Card = null;
             slot = null;
             yield return Singleton<GlobalTriggerHandler>.Instance.TriggerCardsOnBoard(Trigger.OtherCardDie, false, args);

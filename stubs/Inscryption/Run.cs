@@ -98,13 +98,7 @@ namespace DiskCardGame
 
     public static class StarterDecksUtil
     {
-        private static List<StarterDeckInfo> allData;
-
-        public static List<StarterDeckInfo> AllData
-        {
-            get => allData ??= new List<StarterDeckInfo>();
-            set => allData = value;
-        }
+        public static List<StarterDeckInfo> AllData { get; } = new List<StarterDeckInfo>();
 
         public static StarterDeckInfo GetInfo(string name) => AllData.FirstOrDefault(d => d.name == name);
     }
@@ -116,7 +110,6 @@ namespace DiskCardGame
         /// <summary>The pelts every Ascension run starts with, after the starter deck.</summary>
         private static readonly string[] StartingPelts = { "PeltHare", "PeltHare" };
 
-        public string currentStarterDeck;
         public RunState currentRun;
 
         /// <summary>The challenges chosen for the run; a stackable challenge is in the list once per copy.</summary>
@@ -132,7 +125,7 @@ namespace DiskCardGame
             currentRun = new RunState();
             SaveManager.SaveFile.randomSeed = UnityEngine.Random.Range(0, int.MaxValue);
             foreach (CardInfo card in starterDeck) currentRun.playerDeck.AddCard((CardInfo)card.Clone());
-            foreach (string pelt in StartingPelts) currentRun.playerDeck.AddCard((CardInfo)CardLoader.GetCardByName(pelt).Clone());
+            foreach (string pelt in StartingPelts) currentRun.playerDeck.AddCard(CardLoader.Clone(CardLoader.GetCardByName(pelt)));
             SaveManager.SaveFile.IsAscensionRun = true;
         }
     }
@@ -144,7 +137,6 @@ namespace DiskCardGame
         public static void StartRunWithDeck(string starterDeckName)
         {
             SaveManager.SaveFile.IsAscensionRun = true;
-            AscensionSaveData.Data.currentStarterDeck = starterDeckName;
             AscensionSaveData.Data.NewRun(new List<CardInfo>(StarterDecksUtil.GetInfo(starterDeckName).cards));
             RunIntroSequencer intro = Singleton<RunIntroSequencer>.Instance;
             intro.StartCoroutine(intro.RunIntroSequence());
@@ -166,23 +158,16 @@ namespace DiskCardGame
     /// <summary>The deck laid out on the table for the player to look over.</summary>
     public class DeckReviewSequencer : Singleton<DeckReviewSequencer>
     {
-        public bool Shown { get; private set; }
-
-        public void SetDeckReviewShown(bool shown, Transform cameraParent, Vector3 basePosition, bool immediate = false, bool playSound = true)
-            => Shown = shown;
+        public void SetDeckReviewShown(bool shown, Transform cameraParent, Vector3 basePosition, bool immediate = false, bool playSound = true) { }
     }
 
     /// <summary>The game's start-up: loads its data (cards, sigils, starter decks).</summary>
     public static class LoadingScreenManager
     {
-        public static bool Loaded { get; private set; }
-
         public static void LoadGameData()
         {
             _ = CardLoader.AllData;
             _ = AbilitiesUtil.AllAbilities;
-            _ = StarterDecksUtil.AllData;
-            Loaded = true;
         }
     }
 }

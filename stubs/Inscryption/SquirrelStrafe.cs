@@ -11,7 +11,7 @@ namespace DiskCardGame
         protected override IEnumerator PostSuccessfulMoveSequence(CardSlot cardSlot)
         {
             if (cardSlot.Card == null)
-                yield return Singleton<BoardManager>.Instance.CreateCardInSlot((CardInfo)CardLoader.GetCardByName("Squirrel").Clone(), cardSlot);
+                yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.Clone(CardLoader.GetCardByName("Squirrel")), cardSlot);
         }
     }
 }

@@ -10,25 +10,18 @@ namespace DiskCardGame
 {
     public enum Trigger
     {
-        None, ResolveOnBoard, OtherCardResolve, PlayFromHand, Drawn, OtherCardDrawn, Upkeep, TurnEnd,
-        TakeDamage, DealDamage, OtherCardDealtDamage, Die, PreDeathAnimation, OtherCardPreDeath, OtherCardDie,
-        AttackEnded, SlotTargetedForAttack, CardGettingAttacked, OtherCardAssignedToSlot, Sacrifice
+        None, ResolveOnBoard, OtherCardResolve, Drawn, Upkeep, TurnEnd, TakeDamage, DealDamage, Die, OtherCardDie,
+        CardGettingAttacked, OtherCardAssignedToSlot
     }
 
     public class TriggerReceiver : MonoBehaviour
     {
-        public virtual int Priority => 0;
-
         public virtual bool RespondsToResolveOnBoard() => false;
         public virtual IEnumerator OnResolveOnBoard() { yield break; }
         public virtual bool RespondsToOtherCardResolve(PlayableCard otherCard) => false;
         public virtual IEnumerator OnOtherCardResolve(PlayableCard otherCard) { yield break; }
-        public virtual bool RespondsToPlayFromHand() => false;
-        public virtual IEnumerator OnPlayFromHand() { yield break; }
         public virtual bool RespondsToDrawn() => false;
         public virtual IEnumerator OnDrawn() { yield break; }
-        public virtual bool RespondsToOtherCardDrawn(PlayableCard card) => false;
-        public virtual IEnumerator OnOtherCardDrawn(PlayableCard card) { yield break; }
         public virtual bool RespondsToUpkeep(bool playerUpkeep) => false;
         public virtual IEnumerator OnUpkeep(bool playerUpkeep) { yield break; }
         public virtual bool RespondsToTurnEnd(bool playerTurnEnd) => false;
@@ -37,26 +30,14 @@ namespace DiskCardGame
         public virtual IEnumerator OnTakeDamage(PlayableCard source) { yield break; }
         public virtual bool RespondsToDealDamage(int amount, PlayableCard target) => false;
         public virtual IEnumerator OnDealDamage(int amount, PlayableCard target) { yield break; }
-        public virtual bool RespondsToOtherCardDealtDamage(PlayableCard attacker, int amount, PlayableCard target) => false;
-        public virtual IEnumerator OnOtherCardDealtDamage(PlayableCard attacker, int amount, PlayableCard target) { yield break; }
         public virtual bool RespondsToDie(bool wasSacrifice, PlayableCard killer) => false;
         public virtual IEnumerator OnDie(bool wasSacrifice, PlayableCard killer) { yield break; }
-        public virtual bool RespondsToPreDeathAnimation(bool wasSacrifice) => false;
-        public virtual IEnumerator OnPreDeathAnimation(bool wasSacrifice) { yield break; }
-        public virtual bool RespondsToOtherCardPreDeath(CardSlot deathSlot, bool fromCombat, PlayableCard killer) => false;
-        public virtual IEnumerator OnOtherCardPreDeath(CardSlot deathSlot, bool fromCombat, PlayableCard killer) { yield break; }
         public virtual bool RespondsToOtherCardDie(PlayableCard card, CardSlot deathSlot, bool fromCombat, PlayableCard killer) => false;
         public virtual IEnumerator OnOtherCardDie(PlayableCard card, CardSlot deathSlot, bool fromCombat, PlayableCard killer) { yield break; }
-        public virtual bool RespondsToAttackEnded() => false;
-        public virtual IEnumerator OnAttackEnded() { yield break; }
-        public virtual bool RespondsToSlotTargetedForAttack(CardSlot slot, PlayableCard attacker) => false;
-        public virtual IEnumerator OnSlotTargetedForAttack(CardSlot slot, PlayableCard attacker) { yield break; }
         public virtual bool RespondsToCardGettingAttacked(PlayableCard source) => false;
         public virtual IEnumerator OnCardGettingAttacked(PlayableCard source) { yield break; }
         public virtual bool RespondsToOtherCardAssignedToSlot(PlayableCard otherCard) => false;
         public virtual IEnumerator OnOtherCardAssignedToSlot(PlayableCard otherCard) { yield break; }
-        public virtual bool RespondsToSacrifice() => false;
-        public virtual IEnumerator OnSacrifice() { yield break; }
 
         /// <summary>Asks the receiver whether it answers the trigger with these arguments.</summary>
         public bool RespondsToTrigger(Trigger trigger, params object[] a)
@@ -65,23 +46,15 @@ namespace DiskCardGame
             {
                 case Trigger.ResolveOnBoard: return RespondsToResolveOnBoard();
                 case Trigger.OtherCardResolve: return RespondsToOtherCardResolve((PlayableCard)a[0]);
-                case Trigger.PlayFromHand: return RespondsToPlayFromHand();
                 case Trigger.Drawn: return RespondsToDrawn();
-                case Trigger.OtherCardDrawn: return RespondsToOtherCardDrawn((PlayableCard)a[0]);
                 case Trigger.Upkeep: return RespondsToUpkeep((bool)a[0]);
                 case Trigger.TurnEnd: return RespondsToTurnEnd((bool)a[0]);
                 case Trigger.TakeDamage: return RespondsToTakeDamage((PlayableCard)a[0]);
                 case Trigger.DealDamage: return RespondsToDealDamage((int)a[0], (PlayableCard)a[1]);
-                case Trigger.OtherCardDealtDamage: return RespondsToOtherCardDealtDamage((PlayableCard)a[0], (int)a[1], (PlayableCard)a[2]);
                 case Trigger.Die: return RespondsToDie((bool)a[0], (PlayableCard)a[1]);
-                case Trigger.PreDeathAnimation: return RespondsToPreDeathAnimation((bool)a[0]);
-                case Trigger.OtherCardPreDeath: return RespondsToOtherCardPreDeath((CardSlot)a[0], (bool)a[1], (PlayableCard)a[2]);
                 case Trigger.OtherCardDie: return RespondsToOtherCardDie((PlayableCard)a[0], (CardSlot)a[1], (bool)a[2], (PlayableCard)a[3]);
-                case Trigger.AttackEnded: return RespondsToAttackEnded();
-                case Trigger.SlotTargetedForAttack: return RespondsToSlotTargetedForAttack((CardSlot)a[0], (PlayableCard)a[1]);
                 case Trigger.CardGettingAttacked: return RespondsToCardGettingAttacked((PlayableCard)a[0]);
                 case Trigger.OtherCardAssignedToSlot: return RespondsToOtherCardAssignedToSlot((PlayableCard)a[0]);
-                case Trigger.Sacrifice: return RespondsToSacrifice();
                 default: return false;
             }
         }
@@ -93,23 +66,15 @@ namespace DiskCardGame
             {
                 case Trigger.ResolveOnBoard: return OnResolveOnBoard();
                 case Trigger.OtherCardResolve: return OnOtherCardResolve((PlayableCard)a[0]);
-                case Trigger.PlayFromHand: return OnPlayFromHand();
                 case Trigger.Drawn: return OnDrawn();
-                case Trigger.OtherCardDrawn: return OnOtherCardDrawn((PlayableCard)a[0]);
                 case Trigger.Upkeep: return OnUpkeep((bool)a[0]);
                 case Trigger.TurnEnd: return OnTurnEnd((bool)a[0]);
                 case Trigger.TakeDamage: return OnTakeDamage((PlayableCard)a[0]);
                 case Trigger.DealDamage: return OnDealDamage((int)a[0], (PlayableCard)a[1]);
-                case Trigger.OtherCardDealtDamage: return OnOtherCardDealtDamage((PlayableCard)a[0], (int)a[1], (PlayableCard)a[2]);
                 case Trigger.Die: return OnDie((bool)a[0], (PlayableCard)a[1]);
-                case Trigger.PreDeathAnimation: return OnPreDeathAnimation((bool)a[0]);
-                case Trigger.OtherCardPreDeath: return OnOtherCardPreDeath((CardSlot)a[0], (bool)a[1], (PlayableCard)a[2]);
                 case Trigger.OtherCardDie: return OnOtherCardDie((PlayableCard)a[0], (CardSlot)a[1], (bool)a[2], (PlayableCard)a[3]);
-                case Trigger.AttackEnded: return OnAttackEnded();
-                case Trigger.SlotTargetedForAttack: return OnSlotTargetedForAttack((CardSlot)a[0], (PlayableCard)a[1]);
                 case Trigger.CardGettingAttacked: return OnCardGettingAttacked((PlayableCard)a[0]);
                 case Trigger.OtherCardAssignedToSlot: return OnOtherCardAssignedToSlot((PlayableCard)a[0]);
-                case Trigger.Sacrifice: return OnSacrifice();
                 default: return Empty();
             }
         }
@@ -144,7 +109,7 @@ namespace DiskCardGame
             }
         }
 
-        public List<TriggerReceiver> GetAllReceivers() => GetComponents<TriggerReceiver>().Where(r => r).OrderByDescending(r => r.Priority).ToList();
+        public List<TriggerReceiver> GetAllReceivers() => GetComponents<TriggerReceiver>().Where(r => r).ToList();
 
         public bool RespondsToTrigger(Trigger trigger, params object[] args) => GetAllReceivers().Any(r => r.RespondsToTrigger(trigger, args));
 
@@ -220,7 +185,6 @@ namespace DiskCardGame
         /// <summary>Marks the sigil as learned (rulebook dialogue only).</summary>
         protected IEnumerator LearnAbility(float startDelay = 0f)
         {
-            AbilitiesUtil.LearnedAbilities.Add(Ability);
             yield return new WaitForSeconds(startDelay);
         }
     }
@@ -237,7 +201,6 @@ namespace DiskCardGame
 
     public static class AbilitiesUtil
     {
-        public static readonly HashSet<Ability> LearnedAbilities = new HashSet<Ability>();
         private static List<AbilityInfo> allAbilities;
 
         /// <summary>Power levels of the vanilla sigils that are not worth 1 (negative ones are drawbacks).</summary>
@@ -249,10 +212,7 @@ namespace DiskCardGame
 
         /// <summary>Every sigil's info: the vanilla ones, then those added by mods.</summary>
         public static List<AbilityInfo> AllAbilities
-        {
-            get => allAbilities ??= Enum.GetValues(typeof(Ability)).Cast<Ability>().Where(a => a != Ability.None && a != Ability.NUM_ABILITIES).Select(VanillaInfo).ToList();
-            set => allAbilities = value;
-        }
+            => allAbilities ??= Enum.GetValues(typeof(Ability)).Cast<Ability>().Where(a => a != Ability.None && a != Ability.NUM_ABILITIES).Select(VanillaInfo).ToList();
 
         private static AbilityInfo VanillaInfo(Ability ability)
         {

@@ -7,7 +7,6 @@ using System.IO;
 namespace UnityEngine
 {
     public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
 
     public class Texture : Object
     {
@@ -19,7 +18,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
         /// <summary>Reads width and height from the PNG header; false when the bytes are no PNG.</summary>
         public bool LoadImage(byte[] data)
@@ -30,25 +28,13 @@ namespace UnityEngine
             height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
             return true;
         }
-
-        public void Apply() { }
-    }
-
-    public class RenderTexture : Texture
-    {
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
     }
 
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-            => new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture?.name };
     }
 
     public class Shader : Object
@@ -80,13 +66,9 @@ namespace UnityEngine
             foreach (var kv in source.properties) properties[kv.Key] = kv.Value;
         }
 
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-
         public bool HasProperty(string property) => properties.ContainsKey(property);
         public Texture GetTexture(string property) => properties.TryGetValue(property, out object v) ? v as Texture : null;
         public void SetTexture(string property, Texture value) => properties[property] = value;
-        public Color GetColor(string property) => properties.TryGetValue(property, out object v) && v is Color c ? c : Color.white;
-        public void SetColor(string property, Color value) => properties[property] = value;
     }
 
     /// <summary>A stand-in bundle: any named asset loads as a blank object of the asked type.</summary>
@@ -119,7 +101,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute { }
 }

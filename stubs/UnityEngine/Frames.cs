@@ -24,16 +24,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly float until;
-        public WaitForSecondsRealtime(float seconds) { until = Time.time + seconds; }
-        public override bool keepWaiting => Time.time < until;
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public sealed class WaitUntil : CustomYieldInstruction
     {
@@ -42,18 +33,10 @@ namespace UnityEngine
         public override bool keepWaiting => !predicate();
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal readonly IEnumerator root;
         internal float wakeTime;
         internal Coroutine waitingOn;
         internal bool done;
@@ -61,7 +44,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            root = routine;
             stack.Push(routine);
         }
     }
@@ -69,7 +51,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     /// <summary>The frame loop. The host (the example, the tests) calls RunUntilIdle.</summary>
@@ -98,14 +79,11 @@ namespace UnityEngine
             running.Remove(co);
         }
 
-        internal static void Stop(IEnumerator routine) => running.Where(c => c.root == routine).ToList().ForEach(Stop);
-
         internal static void StopAll(MonoBehaviour owner) => running.Where(c => c.owner == (object)owner).ToList().ForEach(Stop);
 
         /// <summary>Runs one frame: each coroutine whose wait is over goes on to its next yield.</summary>
         public static void Step()
         {
-            Time.frameCount++;
             Time.time += FrameTime;
             if (running.Count > 0 && running.All(c => c.waitingOn == null && c.wakeTime > Time.time))
                 Time.time = running.Min(c => c.wakeTime);
@@ -154,7 +132,6 @@ namespace UnityEngine
                 {
                     case null:
                     case WaitForEndOfFrame _:
-                    case WaitForFixedUpdate _:
                         return;
                     case WaitForSeconds w:
                         co.wakeTime = Time.time + w.seconds;

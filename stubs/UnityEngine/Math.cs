@@ -24,10 +24,6 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 down => new Vector3(0, -1, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
-        public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 forward => new Vector3(0, 0, 1);
         public static Vector3 back => new Vector3(0, 0, -1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -40,14 +36,7 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
         public override string ToString() => $"({x}, {y}, {z})";
-    }
-
-    public struct Vector4
-    {
-        public float x, y, z, w;
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 
     public struct Quaternion
@@ -55,10 +44,8 @@ namespace UnityEngine
         public float x, y, z, w;
         private Vector3 euler;
         public static Quaternion identity => new Quaternion { w = 1 };
-        public Vector3 eulerAngles => euler;
         public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
         public static Quaternion Euler(Vector3 e) => new Quaternion { euler = e, w = 1 };
-        public static Quaternion operator *(Quaternion a, Quaternion b) => Euler(a.euler + b.euler);
     }
 
     public struct Rect
@@ -72,7 +59,6 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1);
-        public static Color red => new Color(1, 0, 0);
         public static Color HSVToRGB(float h, float s, float v)
         {
             h = (h % 1f + 1f) % 1f * 6f;
@@ -88,7 +74,6 @@ namespace UnityEngine
                 default: return new Color(v, p, q);
             }
         }
-        public static Color Lerp(Color a, Color b, float t) { t = Mathf.Clamp01(t); return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t); }
         public static bool operator ==(Color a, Color b) => a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
         public static bool operator !=(Color a, Color b) => !(a == b);
         public override bool Equals(object o) => o is Color c && this == c;
@@ -98,24 +83,15 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
         public static int Max(int a, int b) => Math.Max(a, b);
         public static float Max(float a, float b) => Math.Max(a, b);
         public static int Min(int a, int b) => Math.Min(a, b);
         public static float Min(float a, float b) => Math.Min(a, b);
-        public static int Abs(int a) => Math.Abs(a);
-        public static float Abs(float a) => Math.Abs(a);
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static float Floor(float f) => (float)Math.Floor(f);
-        public static float Round(float f) => (float)Math.Round(f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float Sin(float f) => (float)Math.Sin(f);
-        public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Sqrt(float f) => (float)Math.Sqrt(f);
-        public static float Pow(float f, float p) => (float)Math.Pow(f, p);
     }
 
     /// <summary>Seeded random numbers: InitState makes runs repeatable.</summary>

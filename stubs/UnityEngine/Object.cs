@@ -40,6 +40,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
+        /// <summary>Destroys the object at once, whatever the delay.</summary>
         public static void Destroy(Object obj, float delay)
         {
             if (obj is null || obj.destroyed) return;
@@ -51,26 +52,6 @@ namespace UnityEngine
             destroyed = true;
             lock (live) live.Remove(this);
         }
-
-        public static T Instantiate<T>(T original) where T : Object => (T)original.CloneObject();
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            T copy = Instantiate(original);
-            if (copy is GameObject go) go.transform.SetParent(parent);
-            else if (copy is Component c) c.transform.SetParent(parent);
-            return copy;
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original);
-            Transform t = copy is GameObject go ? go.transform : (copy as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
-        }
-
-        protected virtual Object CloneObject() => (Object)MemberwiseClone();
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
@@ -103,9 +84,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public string tag { get; set; }
-        public int layer { get; set; }
 
         public GameObject() : this("GameObject") { }
 
@@ -115,11 +93,6 @@ namespace UnityEngine
             transform = new Transform();
             transform.Attach(this);
             components.Add(transform);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
         }
 
         public void SetActive(bool value) => active = value;
@@ -139,12 +112,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
@@ -155,16 +122,6 @@ namespace UnityEngine
             foreach (Transform child in transform.Children)
                 found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
             return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
         }
 
         internal void RemoveComponent(Component c) => components.Remove(c);
@@ -178,23 +135,6 @@ namespace UnityEngine
             transform.SetParent(null);
             base.DestroyNow();
         }
-
-        protected override Object CloneObject()
-        {
-            var copy = new GameObject(name);
-            copy.transform.position = transform.position;
-            copy.transform.rotation = transform.rotation;
-            copy.transform.localScale = transform.localScale;
-            foreach (Component c in components.Where(c => !(c is Transform)))
-            {
-                var cc = (Component)c.ShallowCopy();
-                cc.Attach(copy);
-                copy.components.Add(cc);
-            }
-            return copy;
-        }
-
-        public static GameObject Find(string name) => FindObjectsOfType<GameObject>().FirstOrDefault(g => g.name == name);
     }
 
     public class Component : Object
@@ -203,7 +143,6 @@ namespace UnityEngine
 
         public GameObject gameObject => owner;
         public Transform transform => owner?.transform;
-        public string tag { get => owner.tag; set => owner.tag = value; }
 
         internal void Attach(GameObject go)
         {
@@ -211,15 +150,11 @@ namespace UnityEngine
             name = go.name;
         }
 
-        internal object ShallowCopy() => MemberwiseClone();
-
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => owner.TryGetComponent(out component);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
         internal override void DestroyNow()
         {
@@ -243,23 +178,12 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) => Frames.Stop(routine);
 
-        public void StopCoroutine(IEnumerator routine) => Frames.Stop(routine);
-
-        public void Invoke(string method, float time) => StartCoroutine(InvokeLater(method, time));
-
-        private IEnumerator InvokeLater(string method, float time)
-        {
-            yield return new WaitForSeconds(time);
-            SendMessageTo(this, method);
-        }
     }
 
-    /// <summary>Plays a GameObject's animations; here it only records the triggers it was given.</summary>
+    /// <summary>Plays a GameObject's animations; nothing is animated here.</summary>
     public class Animator : Behaviour
     {
-        public readonly List<string> Triggers = new List<string>();
-
-        public void SetTrigger(string name) => Triggers.Add(name);
+        public void SetTrigger(string name) { }
     }
 
     public class ScriptableObject : Object
@@ -270,7 +194,5 @@ namespace UnityEngine
             SendMessageTo(o, "Awake");
             return o;
         }
-
-        public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type, true);
     }
 }
