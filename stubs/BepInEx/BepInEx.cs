@@ -59,9 +59,6 @@ namespace BepInEx.Logging
     {
         public string SourceName { get; }
 
-        /// <summary>Raised for every line written, with its level and text.</summary>
-        public static event Action<string, string, string> LogWritten;
-
         public ManualLogSource(string sourceName) { SourceName = sourceName; }
 
         public void LogInfo(object data) => Write("Info", data);
@@ -71,7 +68,6 @@ namespace BepInEx.Logging
         private void Write(string level, object data)
         {
             Console.WriteLine($"[{level,-7}:{SourceName}] {data}");
-            LogWritten?.Invoke(SourceName, level, data?.ToString());
         }
     }
 }

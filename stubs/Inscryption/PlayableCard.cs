@@ -122,7 +122,7 @@ namespace DiskCardGame
         public List<CardModificationInfo> TemporaryMods => temporaryMods;
 
         public int Attack => Math.Max(0, Info.Attack + temporaryMods.Sum(m => m.attackAdjustment) + GetPassiveAttackBuffs() + StatIconValue(0));
-        public int MaxHealth => Math.Max(0, Info.Health + temporaryMods.Sum(m => m.healthAdjustment) + GetPassiveHealthBuffs() + StatIconValue(1));
+        public int MaxHealth => Math.Max(0, Info.Health + temporaryMods.Sum(m => m.healthAdjustment) + StatIconValue(1));
 
         /// <summary>The power (0) or health (1) that the card's stat icon gives it now.</summary>
         private int StatIconValue(int stat)
@@ -184,8 +184,6 @@ namespace DiskCardGame
         public void OnStatsChanged() => RenderCard();
 
         public int GetPassiveAttackBuffs() => 0;
-
-        public int GetPassiveHealthBuffs() => 0;
 
         /// <summary>The slots this card attacks, none while it has no slot: the one across from it; with
         /// SplitStrike the two beside that one instead; with TriStrike all three (those that exist).</summary>

@@ -38,8 +38,6 @@ namespace InscryptionAPI.Card
 
         public static readonly List<FullAbility> NewAbilities = new List<FullAbility>();
 
-        public static List<FullAbility> AllAbilities => BaseGameAbilities.Concat(NewAbilities).ToList();
-
         /// <summary>Registers a sigil: it gets a new Ability value, and cards carrying it get the behaviour.</summary>
         public static FullAbility Add(string guid, AbilityInfo info, Type behavior, Texture tex)
         {
@@ -68,8 +66,6 @@ namespace InscryptionAPI.Card
         /// <summary>Power this sigil adds to (or takes from) the target while both are on the board.</summary>
         public virtual int GetPassiveAttackBuff(PlayableCard target) => 0;
 
-        public virtual int GetPassiveHealthBuff(PlayableCard target) => 0;
-
         [HarmonyPatch(typeof(PlayableCard), nameof(PlayableCard.GetPassiveAttackBuffs))]
         private static class PassiveAttackPatch
         {
@@ -79,18 +75,6 @@ namespace InscryptionAPI.Card
                 foreach (PlayableCard card in Singleton<BoardManager>.Instance.CardsOnBoard)
                     foreach (ExtendedAbilityBehaviour b in card.GetComponents<ExtendedAbilityBehaviour>())
                         __result += b.GetPassiveAttackBuff(__instance);
-            }
-        }
-
-        [HarmonyPatch(typeof(PlayableCard), nameof(PlayableCard.GetPassiveHealthBuffs))]
-        private static class PassiveHealthPatch
-        {
-            private static void Postfix(PlayableCard __instance, ref int __result)
-            {
-                if (!__instance.OnBoard) return;
-                foreach (PlayableCard card in Singleton<BoardManager>.Instance.CardsOnBoard)
-                    foreach (ExtendedAbilityBehaviour b in card.GetComponents<ExtendedAbilityBehaviour>())
-                        __result += b.GetPassiveHealthBuff(__instance);
             }
         }
     }

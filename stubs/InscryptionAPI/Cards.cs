@@ -59,8 +59,6 @@ namespace InscryptionAPI.Card
             return info;
         }
 
-        public static string GetExtendedProperty(this PlayableCard card, string propertyName) => card.Info.GetExtendedProperty(propertyName);
-
         /// <summary>Gives the card a new portrait that glows with the emission.</summary>
         public static void SetPortrait(this CardInfo info, Texture2D portrait, Texture2D emission)
         {

@@ -32,7 +32,7 @@ namespace InscryptionAPI.Card
         {
             private static void Postfix(PlayableCard __instance, CardInfo info)
             {
-                FullStatIcon icon = NewStatIcons.FirstOrDefault(i => i.Id == info?.specialStatIcon);
+                FullStatIcon icon = NewStatIcons.FirstOrDefault(i => i.Id == info?.SpecialStatIcon);
                 if (icon != null && !__instance.GetComponent(icon.VariableStatBehavior))
                     __instance.gameObject.AddComponent(icon.VariableStatBehavior);
             }
