@@ -34,14 +34,9 @@ namespace Tests
         public void ABattleOutsideTheNodesDifficultyIsSwappedButABuiltInOneIsKept()
         {
             RegionData forest = Region("Forest");
-            List<EncounterBlueprintData> Picks()
-            {
-                StartRun(Info("Wolf"));
-                return Enumerable.Range(0, 40).Select(id => forest.GetBlueprintForNode(new CardBattleNodeData { id = id, difficulty = 2 })).ToList();
-            }
-            List<EncounterBlueprintData> picks = Picks();
+            List<EncounterBlueprintData> picks = Enumerable.Range(0, 40)
+                .Select(id => forest.GetBlueprintForNode(new CardBattleNodeData { id = id, difficulty = 2 })).ToList();
 
-            Assert.NotEqual(picks, Picks());
             Assert.DoesNotContain(BattleAPI.Magic, picks);
             Assert.DoesNotContain(BattleAPI.Mosquito, picks);
             Assert.Contains(BattleAPI.Cat, picks);

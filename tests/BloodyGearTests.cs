@@ -8,7 +8,6 @@ namespace Tests
     {
         public BloodyGearTests(LoadedGame game) : base(game) { }
 
-        private static System.Collections.Generic.List<PlayableCard> Hand => Singleton<PlayerHand>.Instance.CardsInHand;
 
         [Fact]
         public void AWolfStruckAndKilledByTheHolderComesBackAsFleshWithItsBloodTribesAndSigils()
@@ -17,7 +16,7 @@ namespace Tests
             PlayableCard wolf = Place(Info("Wolf", 3, 2, Ability.Flying), OpponentSlot(0));
             wolf.AddTemporaryMod(new CardModificationInfo(Ability.Reach));
 
-            Run(Singleton<CombatPhaseManager>.Instance.DoCombatPhase(true));
+            Run(Combat.DoCombatPhase(true));
 
             Assert.Equal(1, SmallSigilManager.GetStacks(wolf, SmallSigilType.BloodSigil));
             PlayableCard flesh = Assert.Single(Hand);
@@ -34,7 +33,7 @@ namespace Tests
             PlayableCard struck = Place(Info("Wolf", 0, 3), OpponentSlot(0));
             PlayableCard unstruck = Place(Info("Wolf", 0, 3), OpponentSlot(1));
 
-            Run(Singleton<CombatPhaseManager>.Instance.DoCombatPhase(true));
+            Run(Combat.DoCombatPhase(true));
             Run(unstruck.Die(false));
             Assert.Empty(Hand);
             Run(struck.Die(false));

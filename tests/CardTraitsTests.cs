@@ -11,7 +11,6 @@ namespace Tests
     {
         public CardTraitsTests(LoadedGame game) : base(game) { }
 
-        private static TextDisplayer Text => Singleton<TextDisplayer>.Instance;
 
         private static CardInfo Traits(CardInfo info, string traits, string line = null)
         {
@@ -58,7 +57,7 @@ namespace Tests
             PlayableCard wolf = Place(Info("Wolf", 1, 3), OpponentSlot(1));
             PlayableCard bee = Place(Info("Bee", 1, 3), OpponentSlot(0));
 
-            Assert.Equal(new[] { "Bees!" }, Text.Shown);
+            Assert.Equal(new[] { "Bees!" }, Shown);
             Assert.Equal((1, 3, 3), (bee.Health, ownBee.Health, wolf.Health));
             Assert.True(CardLoader.GetCardByName("Beehive").HasPelreVex(PelreVexs.Bee));
         }
@@ -69,12 +68,12 @@ namespace Tests
             Place(Traits(Info("Squirrel"), PelreVexs.GreedyCard, "Mine!"), PlayerSlot(0));
 
             Draw(6);
-            Assert.Equal(5, Singleton<PlayerHand>.Instance.CardsInHand.Count);
-            Assert.Equal(new[] { "Mine!" }, Text.Shown);
+            Assert.Equal(5, Hand.Count);
+            Assert.Equal(new[] { "Mine!" }, Shown);
 
-            Run(Singleton<TurnManager>.Instance.CleanupPhase());
+            Run(Turns.CleanupPhase());
             Draw(5);
-            Assert.Equal(10, Singleton<PlayerHand>.Instance.CardsInHand.Count);
+            Assert.Equal(10, Hand.Count);
         }
 
         private static void Draw(int times)
@@ -133,7 +132,7 @@ namespace Tests
             Run(CardTraitDialogueManager.TryTrigger(card, "TEST_OTHER"));
             Run(CardTraitDialogueManager.TryTrigger(silent));
 
-            Assert.Equal(new[] { "Hello.", "Hello." }, Text.Shown);
+            Assert.Equal(new[] { "Hello.", "Hello." }, Shown);
         }
 
         [Fact]

@@ -71,9 +71,9 @@ namespace Tests
             PlayableCard cub = Place(Info("WolfCub"), PlayerSlot(0));
             PlayableCard enemyCub = Place(Info("WolfCub"), OpponentSlot(0));
 
-            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(true));
-            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(true));
-            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(false));
+            Run(Turns.DoUpkeepPhase(true));
+            Run(Turns.DoUpkeepPhase(true));
+            Run(Turns.DoUpkeepPhase(false));
 
             Assert.Equal(("WolfCub", 2, 2), (cub.Info.name, cub.Attack, cub.Health));
             Assert.Contains(Ability.Evolve, cub.Status.hiddenAbilities);
@@ -86,7 +86,7 @@ namespace Tests
         {
             PlayableCard cub = Place(Info("WolfCub"), PlayerSlot(0));
 
-            Run(Singleton<TurnManager>.Instance.DoUpkeepPhase(true));
+            Run(Turns.DoUpkeepPhase(true));
 
             Assert.Equal("Wolf", cub.Info.name);
         }
@@ -131,7 +131,7 @@ namespace Tests
             Activate(DoubleTrialChallenge);
             var totem = new TotemItemData();
 
-            ((Part1Opponent)Singleton<TurnManager>.Instance.Opponent).AssembleTotem(totem);
+            ((Part1Opponent)Opponent).AssembleTotem(totem);
 
             Assert.Equal(Ability.DoubleStrike, totem.bottom.effectParams.ability);
             Assert.Equal(new[] { DoubleTrialChallengeType }, Activations);
@@ -165,19 +165,18 @@ namespace Tests
         public void ElephantBossesFillEveryEmptySlotAndQueueSlotWithSharpElephantsOnTheBosssSecondTurn()
         {
             Activate(ElephantModeChallenge);
-            TurnManager turns = Singleton<TurnManager>.Instance;
-            turns.Opponent = turns.gameObject.AddComponent<Part1BossOpponent>();
+            Turns.Opponent = Turns.gameObject.AddComponent<Part1BossOpponent>();
             Place(Info("Wolf"), OpponentSlot(0));
 
-            Run(turns.OpponentTurn());
+            Run(Turns.OpponentTurn());
             Assert.All(Board.OpponentSlotsCopy.Skip(1), s => Assert.Null(s.Card));
-            Run(turns.OpponentTurn());
+            Run(Turns.OpponentTurn());
 
             static bool SharpElephant(PlayableCard c) => c.Info.name == "GALROVIA_Elephant" && c.TemporaryMods.Any(m => m.abilities.Contains(Ability.Sharp));
             Assert.Equal("Wolf", OpponentSlot(0).Card.Info.name);
             Assert.All(Board.OpponentSlotsCopy.Skip(1), s => Assert.True(SharpElephant(s.Card)));
-            Assert.Equal(Board.OpponentSlotsCopy, turns.Opponent.QueuedSlots);
-            Assert.All(turns.Opponent.Queue, c => Assert.True(SharpElephant(c)));
+            Assert.Equal(Board.OpponentSlotsCopy, Turns.Opponent.QueuedSlots);
+            Assert.All(Turns.Opponent.Queue, c => Assert.True(SharpElephant(c)));
         }
 
         [Fact]

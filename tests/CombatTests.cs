@@ -11,7 +11,6 @@ namespace Tests
     {
         public CombatTests(LoadedGame game) : base(game) { }
 
-        private static LifeManager Life => Singleton<LifeManager>.Instance;
 
         private static int Attacks(PlayableCard card) => card.Anim.Played.Count(p => p == "Attack");
 
@@ -130,7 +129,7 @@ namespace Tests
             Assert.False(copy.HasAbility(Ability.DrawCopy));
 
             Place(Info("Porcupine", -1, -1, Ability.DrawCopy), PlayerSlot(0));
-            Assert.Equal("Porcupine", Assert.Single(Singleton<PlayerHand>.Instance.CardsInHand).Info.name);
+            Assert.Equal("Porcupine", Assert.Single(Hand).Info.name);
         }
 
         [Fact]
@@ -142,7 +141,7 @@ namespace Tests
             info.Mods.Add(new CardModificationInfo(2, 2));
             PlayableCard strafer = Place(info, PlayerSlot(0));
 
-            Run(Singleton<TurnManager>.Instance.DoTurnEnd(true));
+            Run(Turns.DoTurnEnd(true));
 
             Assert.Same(strafer, PlayerSlot(1).Card);
             PlayableCard squirrel = PlayerSlot(0).Card;

@@ -50,7 +50,7 @@ namespace Tests
             Place(Info("Squirrel", 3, 5, Sigil("Split")), PlayerSlot(0)).AddTemporaryMod(new CardModificationInfo(4, 4));
             Place(Info("Wolf", 9, 9), OpponentSlot(0));
 
-            Run(Singleton<CombatPhaseManager>.Instance.DoCombatPhase(false));
+            Run(Combat.DoCombatPhase(false));
 
             Assert.Null(PlayerSlot(0).Card);
             foreach (int i in new[] { 1, 3 })
@@ -83,12 +83,12 @@ namespace Tests
             PlayableCard ally = Place(Info("Squirrel", 1, 3), PlayerSlot(1));
             PlayableCard enemy = Place(Info("Wolf", 3, 1), OpponentSlot(2));
 
-            Run(Singleton<CombatPhaseManager>.Instance.DoCombatPhase(true));
+            Run(Combat.DoCombatPhase(true));
 
             Assert.Equal(3, ally.Attack);
             Assert.Equal(1, enemy.Attack);
             Assert.Equal(2, holder.Attack);
-            Assert.Equal(2 + 3, Singleton<LifeManager>.Instance.OpponentDamage);
+            Assert.Equal(2 + 3, Life.OpponentDamage);
         }
     }
 
@@ -103,8 +103,8 @@ namespace Tests
             Place(Info("Squirrel", 1, 4, Ability.Sharp, Ability.Brittle), OpponentSlot(0));
             Place(Info("Squirrel", 0, 1), OpponentSlot(1));
 
-            Run(Singleton<CombatPhaseManager>.Instance.DoCombatPhase(true));
-            Run(Singleton<CombatPhaseManager>.Instance.DoCombatPhase(true));
+            Run(Combat.DoCombatPhase(true));
+            Run(Combat.DoCombatPhase(true));
 
             Assert.Null(OpponentSlot(0).Card);
             Assert.Equal((3, 7), (maw.Attack, maw.MaxHealth));

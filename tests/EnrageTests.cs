@@ -13,9 +13,8 @@ namespace Tests
     {
         public EnrageTests(LoadedGame game) : base(game) { }
 
-        private static TurnManager Turns => Singleton<TurnManager>.Instance;
 
-        private static IEnumerable<string> HandNames => Singleton<PlayerHand>.Instance.CardsInHand.Select(c => c.Info.name);
+        private static IEnumerable<string> HandNames => Hand.Select(c => c.Info.name);
 
         private static CardInfo WithIcon(SpecialStatIcon icon)
         {

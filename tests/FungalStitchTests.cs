@@ -27,7 +27,7 @@ namespace Tests
                 Singleton<SpecialNodeHandler>.Instance.StartSpecialNodeSequence(new CustomSpecialNodeData(FungalStitchNode.Node)));
             for (int frame = 0; frame < 100000 && !Frames.Idle; frame++)
             {
-                List<SelectableCard> hand = Singleton<PlayerHand>.Instance.CardsInHand.OfType<SelectableCard>().ToList();
+                List<SelectableCard> hand = Hand.OfType<SelectableCard>().ToList();
                 foreach (SelectableCard card in hand.Where(c => c.OnCardSelected != null && clicked.Add(c)))
                 {
                     if (hand.Count == 1) firstShown.Add(card.Info);
@@ -67,7 +67,7 @@ namespace Tests
         {
             EnterClicking(Cards.Take(5).Concat(Cards.Take(2)));
 
-            Assert.Contains("Not enough! We need more!", Singleton<TextDisplayer>.Instance.Shown);
+            Assert.Contains("Not enough! We need more!", Shown);
             Assert.Equal(Cards.Take(5).Concat(Cards.Take(2)), Deck.Select(c => c.name));
         }
 

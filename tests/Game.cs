@@ -60,6 +60,12 @@ namespace Tests
 
         protected static Opponent Opponent => Singleton<TurnManager>.Instance.Opponent;
 
+        protected static TurnManager Turns => Singleton<TurnManager>.Instance;
+
+        protected static LifeManager Life => Singleton<LifeManager>.Instance;
+
+        protected static List<PlayableCard> Hand => Singleton<PlayerHand>.Instance.CardsInHand;
+
         protected static CardSlot PlayerSlot(int i) => Board.PlayerSlotsCopy[i];
 
         protected static CardSlot OpponentSlot(int i) => Board.OpponentSlotsCopy[i];

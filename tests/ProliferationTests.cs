@@ -12,19 +12,18 @@ namespace Tests
         {
             PlayableCard card = Place(Info("Wolf", 3, 4, Sigil("Proliferation")), PlayerSlot(0));
             Run(card.TakeDamage(1, null));
-            CardInfo copy = Assert.Single(Singleton<PlayerHand>.Instance.CardsInHand).Info;
+            CardInfo copy = Assert.Single(Hand).Info;
             Assert.Equal(("Wolf", 1, 1, 2, 0), (copy.name, copy.Attack, copy.Health, copy.BonesCost, copy.BloodCost));
 
-            Opponent opponent = Singleton<TurnManager>.Instance.Opponent;
             PlayableCard enemy = Place(Info("Wolf", 3, 4, Sigil("Proliferation")), OpponentSlot(0));
             Run(enemy.TakeDamage(1, null));
             PlayableCard queued = Board.GetCardQueuedForSlot(OpponentSlot(0));
             Assert.Equal(("Wolf", 1, 1), (queued.Info.name, queued.Attack, queued.Health));
 
             for (int i = 1; i < 4; i++)
-                Run(opponent.QueueCard(Info("Squirrel"), OpponentSlot(i)));
+                Run(Opponent.QueueCard(Info("Squirrel"), OpponentSlot(i)));
             Run(enemy.TakeDamage(1, null));
-            Assert.Equal(4, opponent.Queue.Count);
+            Assert.Equal(4, Opponent.Queue.Count);
             Assert.Equal((2, 2), (queued.Attack, queued.Health));
         }
     }

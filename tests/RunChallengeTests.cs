@@ -33,7 +33,7 @@ namespace Tests
         private static PlayableCard ToHand(CardInfo info)
         {
             Run(Singleton<CardSpawner>.Instance.SpawnCardToHand(info));
-            return Singleton<PlayerHand>.Instance.CardsInHand.Last();
+            return Hand.Last();
         }
 
         private static CardSlot SlotWith<T>() where T : SlotModificationBehaviour => Board.PlayerSlotsCopy.Single(s => s.GetComponent<T>() != null);
@@ -163,7 +163,7 @@ namespace Tests
             Run(Combat.DoCombatPhase(false));
             // 2 overkill kills the Bee in hand: a bone for its death and one from Collect Bones, beside the board squirrel's.
             Assert.False(bee);
-            Assert.Equal(new[] { sturdy }, Singleton<PlayerHand>.Instance.CardsInHand);
+            Assert.Equal(new[] { sturdy }, Hand);
             Assert.Equal(3, Singleton<ResourcesManager>.Instance.PlayerBones);
 
             Place(Info("Squirrel"), PlayerSlot(0));
@@ -201,7 +201,7 @@ namespace Tests
             Run(Combat.DoCombatPhase(true));
 
             Assert.Equal(9, Opponent.Queue.Single().Health);
-            Assert.Equal(4, Singleton<LifeManager>.Instance.OpponentDamage);
+            Assert.Equal(4, Life.OpponentDamage);
         }
 
         [Fact]
@@ -256,7 +256,7 @@ namespace Tests
 
             Run(Combat.DoCombatPhase(true));
 
-            Assert.Equal((5, 0), (Singleton<LifeManager>.Instance.Balance, RunState.Run.currency));
+            Assert.Equal((5, 0), (Life.Balance, RunState.Run.currency));
             Assert.NotEqual(View.Scales, Singleton<ViewManager>.Instance.CurrentView);
         }
 
@@ -267,7 +267,7 @@ namespace Tests
 
             Run(Combat.DoCombatPhase(true));
 
-            Assert.Equal((5, 2), (Singleton<LifeManager>.Instance.Balance, RunState.Run.currency));
+            Assert.Equal((5, 2), (Life.Balance, RunState.Run.currency));
             Assert.Equal(View.Scales, Singleton<ViewManager>.Instance.CurrentView);
         }
     }

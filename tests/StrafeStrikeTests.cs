@@ -14,7 +14,7 @@ namespace Tests
             PlayableCard second = Place(Info("Squirrel", 0, 5), OpponentSlot(1));
             PlayableCard striker = Place(Info("Squirrel", 2, 1, Sigil("Strafe Strike"), Ability.Strafe), PlayerSlot(0));
 
-            Run(Singleton<TurnManager>.Instance.DoTurnEnd(true));
+            Run(Turns.DoTurnEnd(true));
 
             Assert.Same(striker, PlayerSlot(1).Card);
             Assert.Equal((5, 3), (first.Health, second.Health));

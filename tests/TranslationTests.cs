@@ -14,7 +14,7 @@ namespace Tests
 
         private static AscensionChallengeInfo Challenge(string title) => ChallengeManager.NewChallenges.Single(c => c.Challenge.title == title).Challenge;
 
-        private static AscensionChallengeDisplayer Shown(string title)
+        private static AscensionChallengeDisplayer Displayed(string title)
         {
             Singleton<AscensionChallengeScreen>.Instance.ShowChallenge(Challenge(title));
             return Singleton<AscensionChallengeScreen>.Instance.displayer;
@@ -42,8 +42,8 @@ namespace Tests
                 broken.DisplayedNameLocalized,
                 AbilitiesUtil.GetInfo(Sigil("Bloody Gear")).LocalizedRulebookName,
                 AbilitiesUtil.GetInfo(Sigil("Random")).LocalizedRulebookDescription,
-                Singleton<TextDisplayer>.Instance.Shown.Last(),
-                Shown("No Growth").TitleText
+                Shown.Last(),
+                Displayed("No Growth").TitleText
             };
         }
 
@@ -60,13 +60,13 @@ namespace Tests
         [Fact]
         public void TheIncompatibilityNoteIsRewrittenForBothChineseLanguagesOnly()
         {
-            Assert.Equal("Incompatible with: No Survivors", ((ChallengeDisplayerPlus)Shown("Fire of Famine")).IncompatibilityText);
+            Assert.Equal("Incompatible with: No Survivors", ((ChallengeDisplayerPlus)Displayed("Fire of Famine")).IncompatibilityText);
 
             Localization.CurrentLanguage = (Language)10;
-            Assert.Equal("与以下挑战互斥：无人之地", ((ChallengeDisplayerPlus)Shown("Fire of Famine")).IncompatibilityText);
+            Assert.Equal("与以下挑战互斥：无人之地", ((ChallengeDisplayerPlus)Displayed("Fire of Famine")).IncompatibilityText);
 
             Localization.CurrentLanguage = (Language)11;
-            Assert.Equal("與以下挑戰互斥：No Survivors", ((ChallengeDisplayerPlus)Shown("Fire of Famine")).IncompatibilityText);
+            Assert.Equal("與以下挑戰互斥：No Survivors", ((ChallengeDisplayerPlus)Displayed("Fire of Famine")).IncompatibilityText);
         }
     }
 }

@@ -14,9 +14,8 @@ namespace DiskCardGame
         public CardSlot opposingSlot;
         public int Index { get; internal set; }
         public bool IsPlayerSlot { get; internal set; }
-        public bool Shown { get; private set; } = true;
-
-        public void SetShown(bool shown) => Shown = shown;
+        /// <summary>Shows or hides the slot; nothing here draws it.</summary>
+        public void SetShown(bool shown) { }
     }
 
     public enum View { Default, DefaultCentered, Board, BoardAlternate1, Hand, Deck, Consumables, Sacrifice, MapDefault, Scales, Candles, OpponentQueue, CardMergeSlots }

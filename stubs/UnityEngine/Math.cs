@@ -42,10 +42,9 @@ namespace UnityEngine
     public struct Quaternion
     {
         public float x, y, z, w;
-        private Vector3 euler;
         public static Quaternion identity => new Quaternion { w = 1 };
-        public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
-        public static Quaternion Euler(Vector3 e) => new Quaternion { euler = e, w = 1 };
+        /// <summary>Nothing here turns, so every rotation is the identity.</summary>
+        public static Quaternion Euler(float x, float y, float z) => identity;
     }
 
     public struct Rect
