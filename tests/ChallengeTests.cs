@@ -162,7 +162,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ElephantBossesFillEveryEmptySlotAndQueueSlotWithSharpElephantsOnTheBosssSecondTurn()
+        public void ElephantBossesFillEveryEmptySlotAndQueueSlotWithReachElephantsOnTheBosssSecondTurn()
         {
             Activate(ElephantModeChallenge);
             Turns.Opponent = Turns.gameObject.AddComponent<Part1BossOpponent>();
@@ -172,11 +172,11 @@ namespace Tests
             Assert.All(Board.OpponentSlotsCopy.Skip(1), s => Assert.Null(s.Card));
             Run(Turns.OpponentTurn());
 
-            static bool SharpElephant(PlayableCard c) => c.Info.name == "GALROVIA_Elephant" && c.TemporaryMods.Any(m => m.abilities.Contains(Ability.Sharp));
+            static bool ReachElephant(PlayableCard c) => c.Info.name == "GALROVIA_Elephant" && c.TemporaryMods.Any(m => m.abilities.Contains(Ability.Reach));
             Assert.Equal("Wolf", OpponentSlot(0).Card.Info.name);
-            Assert.All(Board.OpponentSlotsCopy.Skip(1), s => Assert.True(SharpElephant(s.Card)));
+            Assert.All(Board.OpponentSlotsCopy.Skip(1), s => Assert.True(ReachElephant(s.Card)));
             Assert.Equal(Board.OpponentSlotsCopy, Turns.Opponent.QueuedSlots);
-            Assert.All(Turns.Opponent.Queue, c => Assert.True(SharpElephant(c)));
+            Assert.All(Turns.Opponent.Queue, c => Assert.True(ReachElephant(c)));
         }
 
         [Fact]

@@ -39,12 +39,18 @@ namespace Tests
             PlayableCard left = Place(Info("Wolf", 0, 9), OpponentSlot(0));
             PlayableCard right = Place(Info("Wolf", 0, 9), OpponentSlot(2));
             ExtraAttackState.AddTemporary(card, 1);
+            ExtraAttackState.AddStored(card, 1);
 
             Run(Combat.DoCombatPhase(true));
             Assert.Equal((8, 7), (left.Health, right.Health));
+            Assert.Equal(ViewLockState.Unlocked, Singleton<ViewManager>.Instance.Controller.LockState);
+
+            // The stored extra attack counts from the next round, once.
+            Run(Combat.DoCombatPhase(true));
+            Assert.Equal((7, 5), (left.Health, right.Health));
 
             Run(Combat.DoCombatPhase(true));
-            Assert.Equal((7, 6), (left.Health, right.Health));
+            Assert.Equal((6, 4), (left.Health, right.Health));
         }
 
         [Fact]

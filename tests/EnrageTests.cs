@@ -78,6 +78,7 @@ namespace Tests
         public void WaterMusicRaisesAResurfacingAllyAndLowersAResurfacingEnemy()
         {
             Place(Info("Squirrel", 0, 1, Sigil("Water Music")), PlayerSlot(0));
+            Run(Singleton<CardSpawner>.Instance.SpawnCardToHand(Info("Squirrel", 0, 1, Sigil("Water Music"))));
             PlayableCard ally = Place(Info("Squirrel", 1, 1, Ability.Submerge), PlayerSlot(1));
             PlayableCard enemy = Place(Info("Squirrel", 2, 1, Ability.Submerge), OpponentSlot(2));
 

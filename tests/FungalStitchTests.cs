@@ -16,12 +16,12 @@ namespace Tests
 
         private static List<CardInfo> Deck => RunState.Run.playerDeck.Cards;
 
-        /// <summary>Enters the node and clicks each card as it is shown; returns the first card shown in each
+        /// <summary>Enters the node and clicks each card as it is shown; returns the last card clicked in each
         /// round (the pick) and then the card handed over.</summary>
         private static List<CardInfo> EnterClicking(IEnumerable<string> deck)
         {
             foreach (string name in deck) RunState.Run.playerDeck.AddCard(CardLoader.Clone(CardLoader.GetCardByName(name)));
-            var firstShown = new List<CardInfo>();
+            var picks = new List<CardInfo>();
             var clicked = new HashSet<SelectableCard>();
             Singleton<GlobalTriggerHandler>.Instance.StartCoroutine(
                 Singleton<SpecialNodeHandler>.Instance.StartSpecialNodeSequence(new CustomSpecialNodeData(FungalStitchNode.Node)));
@@ -30,14 +30,14 @@ namespace Tests
                 List<SelectableCard> hand = Hand.OfType<SelectableCard>().ToList();
                 foreach (SelectableCard card in hand.Where(c => c.OnCardSelected != null && clicked.Add(c)))
                 {
-                    if (hand.Count == 1) firstShown.Add(card.Info);
+                    if (hand.Count == 1) picks.Add(card.Info); else picks[^1] = card.Info;
                     card.OnCardSelected(card);
                 }
                 Frames.Step();
             }
             Assert.True(Frames.Idle);
             Assert.Empty(Frames.Errors);
-            return firstShown;
+            return picks;
         }
 
         [Fact]

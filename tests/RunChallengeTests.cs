@@ -171,6 +171,9 @@ namespace Tests
 
             Assert.Equal(3, sturdy.Health);
             Assert.Equal(new[] { "Surprised? My overkill damage can reach your hand now. Be careful with your first card." }, Shown);
+            // A card killed in hand by anything else dies on the first player slot: a Split card splits beside it.
+            Run(ToHand(Info("Squirrel", 2, 2, Sigil("Split"))).Die(false, OpponentSlot(0).Card));
+            Assert.Equal("Skeleton", PlayerSlot(3).Card.Info.name);
         }
 
         [Fact]

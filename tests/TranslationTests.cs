@@ -20,6 +20,10 @@ namespace Tests
             return Singleton<AscensionChallengeScreen>.Instance.displayer;
         }
 
+        private const string Untouchable = "When [creature] is on the board, it cannot be hit, and it cannot hit enemies.";
+
+        private const string Gluttony = "When [creature] kills another creature, a random opposing creature gains 5 Gluttony.";
+
         /// <summary>Card, broken card, sigil, sigil text, dialogue line and challenge, as the game shows them.</summary>
         private static string[] Texts()
         {
@@ -43,18 +47,21 @@ namespace Tests
                 AbilitiesUtil.GetInfo(Sigil("Bloody Gear")).LocalizedRulebookName,
                 AbilitiesUtil.GetInfo(Sigil("Random")).LocalizedRulebookDescription,
                 Shown.Last(),
-                Displayed("No Growth").TitleText
+                Displayed("No Growth").TitleText,
+                Localization.Translate(Untouchable),
+                Localization.Translate(Gluttony)
             };
         }
 
         [Fact]
         public void InSimplifiedChineseTheRegisteredTextsShowInChineseAndInEnglishUnchanged()
         {
-            Assert.Equal(new[] { "Broken Pelt", "Broken Wolf", "Bloody Gear", "When [creature] attacks, its target is random.", "You pick!", "No Growth" }, Texts());
+            Assert.Equal(new[] { "Broken Pelt", "Broken Wolf", "Bloody Gear", "When [creature] attacks, its target is random.", "You pick!", "No Growth", Untouchable, Gluttony }, Texts());
 
             Localization.CurrentLanguage = Language.ChineseSimplified;
 
-            Assert.Equal(new[] { "残破皮毛", "残破Wolf", "猩红齿", "[creature]的攻击目标是随机的", "你来选择！", "禁止成长" }, Texts());
+            Assert.Equal(new[] { "残破皮毛", "残破Wolf", "猩红齿", "[creature]的攻击目标是随机的", "你来选择！", "禁止成长",
+                "当[creature]在场时，它不会受到敌方造物的攻击，同样它也不会对敌方造物造成伤害", "当[creature]击杀一个造物时，一个随机敌方造物获得1点暴食，共5次" }, Texts());
         }
 
         [Fact]

@@ -112,10 +112,10 @@ namespace GALROVIA
             }
 
             List<CardModificationInfo> keptModifications = new List<CardModificationInfo>();
-            foreach (CardModificationInfo mod in card.AllCardModificationInfos())
+            foreach (CardModificationInfo mod in card.Info.Mods)
             {
-                // Non-copyable mods are left out. Each kept mod is cloned so that the new CardInfo
-                // does not share mod objects with the old one.
+                // Temporary mods stay on the card, and non-copyable mods are left out. Each kept mod
+                // is cloned so that the new CardInfo does not share mod objects with the old one.
                 if (mod == null || mod.nonCopyable)
                 {
                     continue;

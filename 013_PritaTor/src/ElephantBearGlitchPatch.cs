@@ -134,7 +134,7 @@ namespace PritaTor
 
             CardModificationInfo reachMod =
                 new CardModificationInfo(
-                    Ability.Sharp);
+                    Ability.Reach);
 
             // Marking the mod fromTotem makes the card render it like a totem-granted ability.
             reachMod.fromTotem = true;

@@ -272,12 +272,11 @@ namespace DiskCardGame
 
         public void SetCardbackSubmerged() => Anim.SetCardbackSubmerged();
 
-        /// <summary>The card turns into another: its info becomes the new one, its temporary mods are left behind.</summary>
+        /// <summary>The card turns into another: its info becomes the new one, its temporary mods stay.</summary>
         public IEnumerator TransformIntoCard(CardInfo evolvedInfo)
         {
             Anim.PlayTransformAnimation();
             SetInfo(evolvedInfo);
-            temporaryMods.Clear();
             yield return new WaitForSeconds(0.15f);
         }
 

@@ -33,10 +33,10 @@ namespace DiskCardGame
 
         /// <summary>Picks the battle for a node by the save's seed and the node, among those whose prerequisites
         /// are met; the node's difficulty does not narrow the choice.</summary>
-        public EncounterBlueprintData GetBlueprintForNode(CardBattleNodeData nodeData)
+        public EncounterBlueprintData GetBlueprintForNode(CardBattleNodeData node)
         {
             List<EncounterBlueprintData> possible = encounters.Where(e => e != null && e.PrerequisitesMet()).ToList();
-            return possible.Count == 0 ? null : possible[SeededRandom.Range(0, possible.Count, SaveManager.SaveFile.GetCurrentRandomSeed() + nodeData.id)];
+            return possible.Count == 0 ? null : possible[SeededRandom.Range(0, possible.Count, SaveManager.SaveFile.GetCurrentRandomSeed() + node.id)];
         }
     }
 
@@ -55,7 +55,7 @@ namespace DiskCardGame
 
         public static RegionProgression Instance => instance ??= new RegionProgression
         {
-            regions = new List<RegionData> { Region("Forest", 6, "Wolf", "Squirrel"), Region("Wetlands", 1, "Skink"), Region("alpine", 1, "Elk") },
+            regions = new List<RegionData> { Region("Forest", 6, "Wolf", "Squirrel"), Region("Wetlands", 1, "Skink"), Region("Alpine", 1, "Elk") },
             ascensionFinalRegion = Region("AscensionFinal", 1, "Mole"),
             ascensionFinalBossRegion = Region("AscensionFinalBoss", 1, "Mole")
         };

@@ -22,8 +22,8 @@ namespace InscryptionAPI.Encounters
         public static CardBlueprint NewCardBlueprint(string cardName, int minDifficulty = 0, int maxDifficulty = 20)
             => new CardBlueprint { cardName = cardName, minDifficulty = minDifficulty, maxDifficulty = maxDifficulty };
 
-        /// <summary>One turn: the cards given (a null one leaves no card).</summary>
-        public static List<CardBlueprint> CreateTurn(params CardBlueprint[] cards) => cards.Where(c => c != null).ToList();
+        /// <summary>One turn: the cards given.</summary>
+        public static List<CardBlueprint> CreateTurn(params CardBlueprint[] cards) => cards.ToList();
 
         /// <summary>One turn of these cards, each at every difficulty.</summary>
         public static List<CardBlueprint> CreateTurn(params string[] cardNames) => cardNames.Select(n => NewCardBlueprint(n)).ToList();

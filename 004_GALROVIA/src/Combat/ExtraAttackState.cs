@@ -139,14 +139,13 @@ namespace GALROVIA.Combat
                 return 0;
             }
 
-            // Stored is counted but not reset, so it is returned again on every later call; only
-            // Temporary is consumed.
+            // Only Temporary is used now; Stored becomes the next round's Temporary.
             int total =
-                extra.Temporary +
-                extra.Stored;
+                extra.Temporary;
 
-            // With Temporary 1 and Stored 2 this returns 3 and leaves Temporary 0, Stored 2.
-            extra.Temporary = 0;
+            // With Temporary 1 and Stored 2 this returns 1 and leaves Temporary 2, Stored 0.
+            extra.Temporary = extra.Stored;
+            extra.Stored = 0;
 
             return total;
         }

@@ -240,7 +240,7 @@ namespace GALROVIA.Combat
             AttackContext.Clear();
 
             Singleton<ViewManager>.Instance.Controller.LockState =
-                ViewLockState.Locked;
+                ViewLockState.Unlocked;
         }
     }
 }

@@ -70,7 +70,7 @@ namespace EvleTia
                 Language.ChineseSimplified);
             SimplifiedChineseLanguagePackPlugin.Translate("GALROVIA", null,
                 "When [creature] kills another creature, a random opposing creature gains 5 Gluttony.",
-                "当[creature]击杀一个造物时，一个友方获得1点暴食，共5次",
+                "当[creature]击杀一个造物时，一个随机敌方造物获得1点暴食，共5次",
                 Language.ChineseSimplified);
             SimplifiedChineseLanguagePackPlugin.Translate("GALROVIA", null,
                 "When [creature] kills a creature, it gains 2 Gluttony.",
@@ -177,7 +177,7 @@ namespace EvleTia
                 Language.ChineseSimplified);
             SimplifiedChineseLanguagePackPlugin.Translate("GALROVIA", null,
                 "When [creature] is on the board, it cannot be hit, and it cannot hit enemies.",
-                "当[creature]在场时，它不会受到敌方造物的攻击，同样它对敌方造物造成伤害",
+                "当[creature]在场时，它不会受到敌方造物的攻击，同样它也不会对敌方造物造成伤害",
                 Language.ChineseSimplified);
             // This entry and the two at lines 356 and 360 describe board spaces rather than cards.
             // Their English text has no "[creature]" placeholder, so the Chinese text carries none

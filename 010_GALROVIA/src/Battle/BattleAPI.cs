@@ -138,7 +138,7 @@ namespace GALROVIA.Battle
                     // 白骨鸥（骨架平民单卡入口）
                     EncounterManager.CreateTurn("GALROVIA_BONEGULL"),
 
-                    EncounterManager.CreateTurn((CardBlueprint)null),
+                    new List<CardBlueprint>(),
 
                     EncounterManager.CreateTurn("Mole"),
                     EncounterManager.CreateTurn("GALROVIA_BONEGULL"),
@@ -167,7 +167,7 @@ namespace GALROVIA.Battle
                         Card("GALROVIA_STAG_BEETLE", MEDIUM_MIN, HIGH_MAX)
                     ),
 
-                    EncounterManager.CreateTurn((CardBlueprint)null),
+                    new List<CardBlueprint>(),
 
                     EncounterManager.CreateTurn
                     (
@@ -412,8 +412,7 @@ namespace GALROVIA.Battle
             if (regions == null)
                 return regions;
 
-            // Regions are matched by exact, case-sensitive name; note the third one is looked up
-            // as lowercase "alpine".
+            // Regions are matched by exact, case-sensitive name.
             RegionData forest = regions.Find(x => x != null && x.name == "Forest");
             if (forest != null)
             {
@@ -473,7 +472,7 @@ namespace GALROVIA.Battle
             }
 
             // If a region is missing, its battles are simply not added and no error is raised.
-            RegionData alpine = regions.Find(x => x != null && x.name == "alpine");
+            RegionData alpine = regions.Find(x => x != null && x.name == "Alpine");
             if (alpine != null)
             {
                 if (alpine.encounters == null)

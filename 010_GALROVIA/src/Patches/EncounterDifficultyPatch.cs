@@ -16,11 +16,11 @@ namespace GALROVIA.Patches
         /// from nothing.
         /// </summary>
         [HarmonyPostfix]
-        public static void Postfix(CardBattleNodeData nodeData, ref EncounterBlueprintData __result, RegionData __instance)
+        public static void Postfix(CardBattleNodeData node, ref EncounterBlueprintData __result, RegionData __instance)
         {
-            if (__result != null && nodeData != null && __instance != null)
+            if (__result != null && node != null && __instance != null)
             {
-                int currentNodeDifficulty = nodeData.difficulty;
+                int currentNodeDifficulty = node.difficulty;
                 int globalDifficulty = RunState.Run.DifficultyModifier;
 
                 // 只有当我们的遭遇战不适合当前节点时才重新选择

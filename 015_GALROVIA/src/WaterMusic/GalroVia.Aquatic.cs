@@ -66,12 +66,13 @@ public class WaterMusicBehaviour : ExtendedAbilityBehaviour
 
     public bool IsValid()
     {
-        return Card != null && !Card.Dead;
+        return Card != null && !Card.Dead && Card.OnBoard;
     }
 
     public void OnCreatureResurface(PlayableCard creature)
     {
-        // A registered behaviour may belong to a card that has died but whose object still exists.
+        // A registered behaviour may belong to a card that has died but whose object still exists,
+        // or to one held in hand.
         if (!IsValid())
             return;
 

@@ -239,7 +239,7 @@ namespace GALROVIA.Node
 
         /// <summary>
         /// Shows a shuffled set of unused deck cards one by one and waits for a click after each.
-        /// The first card in hand is then taken as the pick.
+        /// The card clicked last is then taken as the pick.
         /// </summary>
         private IEnumerator SelectCardRound(
         int numberOfChoices,
@@ -308,10 +308,9 @@ namespace GALROVIA.Node
                 yield return new WaitUntil(CurrentCardSelected);
             }
 
-            // The pick is read as the first card held in hand, not from the card stored by the
-            // click handler.
+            // The pick is the offered card whose info the click handler stored.
             SelectableCard selectedCard =
-                (SelectableCard)Singleton<PlayerHand>.Instance.CardsInHand[0];
+                spawnedCards.Find(card => card.Info == currentSelectedCard);
 
             // Center -> off screen right
             Vector3 offScreenPosition = new Vector3(2.5f, 0.2f, -5.4f);

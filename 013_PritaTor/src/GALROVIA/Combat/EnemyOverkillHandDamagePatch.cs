@@ -158,17 +158,23 @@ namespace GALROVIA.Combat
             slotField.SetValue(__instance, board.PlayerSlotsCopy[0]);
         }
 
-        public static void Postfix(
+        /// <summary>
+        /// Die is a coroutine, so the slot is cleared only after the death it returns has run.
+        /// </summary>
+        public static IEnumerator Postfix(
+            IEnumerator __result,
             PlayableCard __instance,
             CardSlot __state)
         {
+            yield return __result;
+
             if (__instance == null || slotField == null)
-                return;
+                yield break;
 
             PlayerHand hand = Singleton<PlayerHand>.Instance;
 
             if (hand == null)
-                return;
+                yield break;
 
             // Only cards still in the hand get the slot cleared, so a card that left the hand
             // during Die keeps the slot it has.
