@@ -8,7 +8,6 @@ namespace Tests
     {
         public BloodyGearTests(LoadedGame game) : base(game) { }
 
-
         [Fact]
         public void AWolfStruckAndKilledByTheHolderComesBackAsFleshWithItsBloodTribesAndSigils()
         {

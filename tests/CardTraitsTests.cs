@@ -11,13 +11,6 @@ namespace Tests
     {
         public CardTraitsTests(LoadedGame game) : base(game) { }
 
-
-        private static CardInfo Traits(CardInfo info, string traits, string line = null)
-        {
-            info.SetExtendedProperty("PelreVexs", traits);
-            return info.SetExtendedProperty("PelreVexDialogue", line);
-        }
-
         [Fact]
         public void ALethalHitOnAShieldedCardLeavesOneHealthAndUsesAStack()
         {

@@ -4,7 +4,6 @@ using DiskCardGame;
 using GALROVIA.Dialogue;
 using InscryptionAPI.Ascension;
 using PritaTor;
-using UnityEngine;
 using Xunit;
 using static PritaTor.ChallengeRegistry;
 
@@ -118,8 +117,8 @@ namespace Tests
             StartRun(Info("Wolf"), uncuttable, Info("Bee"));
 
             Assert.Equal(new[] { true, false, true, true, true },
-                AscensionSaveData.Data.currentRun.playerDeck.Cards.Select(c => c.HasAbility(Sigil("Random"))));
-            Place(AscensionSaveData.Data.currentRun.playerDeck.Cards[0], PlayerSlot(0));
+                Deck.Select(c => c.HasAbility(Sigil("Random"))));
+            Place(Deck[0], PlayerSlot(0));
             List<PlayableCard> targets = Board.OpponentSlotsCopy.Select(s => Place(Info("Squirrel", 0, 99), s)).ToList();
             for (int i = 0; i < 4; i++) Run(Combat.DoCombatPhase(true));
             Assert.Contains(targets.Skip(1), t => t.Health < 99);

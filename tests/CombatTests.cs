@@ -11,7 +11,6 @@ namespace Tests
     {
         public CombatTests(LoadedGame game) : base(game) { }
 
-
         private static int Attacks(PlayableCard card) => card.Anim.Played.Count(p => p == "Attack");
 
         [Fact]

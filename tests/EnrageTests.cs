@@ -4,7 +4,6 @@ using DiskCardGame;
 using GALROVIA;
 using GALROVIA.CardTraits;
 using GALROVIA.Enrage;
-using InscryptionAPI.Card;
 using Xunit;
 
 namespace Tests
@@ -12,7 +11,6 @@ namespace Tests
     public class EnrageTests : GameTest
     {
         public EnrageTests(LoadedGame game) : base(game) { }
-
 
         private static IEnumerable<string> HandNames => Hand.Select(c => c.Info.name);
 
@@ -78,7 +76,7 @@ namespace Tests
         public void WaterMusicRaisesAResurfacingAllyAndLowersAResurfacingEnemy()
         {
             Place(Info("Squirrel", 0, 1, Sigil("Water Music")), PlayerSlot(0));
-            Run(Singleton<CardSpawner>.Instance.SpawnCardToHand(Info("Squirrel", 0, 1, Sigil("Water Music"))));
+            ToHand(Info("Squirrel", 0, 1, Sigil("Water Music")));
             PlayableCard ally = Place(Info("Squirrel", 1, 1, Ability.Submerge), PlayerSlot(1));
             PlayableCard enemy = Place(Info("Squirrel", 2, 1, Ability.Submerge), OpponentSlot(2));
 
@@ -112,7 +110,7 @@ namespace Tests
         [Fact]
         public void WithTheBloodBoleteArmorTraitMoltingGivesALifeShieldStackInstead()
         {
-            CardInfo info = Info("Squirrel", 0, 5, Sigil("Molting")).SetExtendedProperty("PelreVexs", "GALROVIA_BLOOD_BOLETE_ARMOR");
+            CardInfo info = Traits(Info("Squirrel", 0, 5, Sigil("Molting")), PelreVexs.BloodBoleteArmor);
             PlayableCard card = Place(info, PlayerSlot(0));
 
             Run(Turns.DoTurnEnd(true));
@@ -212,7 +210,7 @@ namespace Tests
         [Fact]
         public void TwistedGrowthGrowsMoreAtTheEndOfATurnInWhichItKilled()
         {
-            CardInfo info = Info("Squirrel", 1, 1, Sigil("Twisted Growth")).SetExtendedProperty("PelreVexs", PelreVexs.BeeHunter);
+            CardInfo info = Traits(Info("Squirrel", 1, 1, Sigil("Twisted Growth")), PelreVexs.BeeHunter);
             PlayableCard card = Place(info, PlayerSlot(0));
 
             Run(Turns.EndPlayerTurn());

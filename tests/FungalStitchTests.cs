@@ -14,13 +14,11 @@ namespace Tests
 
         private static readonly string[] Cards = { "Wolf", "Adder", "Alpha", "Bull", "Raven", "Mole", "Elk" };
 
-        private static List<CardInfo> Deck => RunState.Run.playerDeck.Cards;
-
         /// <summary>Enters the node and clicks each card as it is shown; returns the last card clicked in each
         /// round (the pick) and then the card handed over.</summary>
         private static List<CardInfo> EnterClicking(IEnumerable<string> deck)
         {
-            foreach (string name in deck) RunState.Run.playerDeck.AddCard(CardLoader.Clone(CardLoader.GetCardByName(name)));
+            foreach (string name in deck) RunState.Run.playerDeck.AddCard(Info(name));
             var picks = new List<CardInfo>();
             var clicked = new HashSet<SelectableCard>();
             Singleton<GlobalTriggerHandler>.Instance.StartCoroutine(

@@ -8,6 +8,7 @@ using System.Linq;
 using BepInEx;
 using BepInEx.Bootstrap;
 using DiskCardGame;
+using InscryptionAPI.Card;
 using UnityEngine;
 using Xunit;
 
@@ -66,6 +67,9 @@ namespace Tests
 
         protected static List<PlayableCard> Hand => Singleton<PlayerHand>.Instance.CardsInHand;
 
+        /// <summary>The run's deck.</summary>
+        protected static List<CardInfo> Deck => RunState.Run.playerDeck.Cards;
+
         protected static CardSlot PlayerSlot(int i) => Board.PlayerSlotsCopy[i];
 
         protected static CardSlot OpponentSlot(int i) => Board.OpponentSlotsCopy[i];
@@ -78,6 +82,36 @@ namespace Tests
             if (health >= 0) info.baseHealth = health;
             info.abilities.AddRange(sigils);
             return info;
+        }
+
+        /// <summary>The card with these card traits and this trait dialogue line.</summary>
+        protected static CardInfo Traits(CardInfo info, string traits, string line = null)
+        {
+            info.SetExtendedProperty("PelreVexs", traits);
+            return info.SetExtendedProperty("PelreVexDialogue", line);
+        }
+
+        /// <summary>Draws the card into the player's hand.</summary>
+        protected static PlayableCard ToHand(CardInfo info)
+        {
+            Run(Singleton<CardSpawner>.Instance.SpawnCardToHand(info));
+            return Hand.Last();
+        }
+
+        /// <summary>What the trader offers for the pelt while these are the only cards in the game.</summary>
+        protected static List<CardInfo> Offers(string pelt, params CardInfo[] cards)
+        {
+            CardInfo peltCard = CardLoader.GetCardByName(pelt);
+            List<CardInfo> all = CardLoader.AllData;
+            CardLoader.AllData = cards.ToList();
+            try
+            {
+                return Singleton<TradePeltsSequencer>.Instance.GetTradeCardInfos(peltCard);
+            }
+            finally
+            {
+                CardLoader.AllData = all;
+            }
         }
 
         /// <summary>Plays a card into the slot, as a card resolving on the board.</summary>

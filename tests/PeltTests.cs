@@ -54,22 +54,6 @@ namespace Tests
 
         private static (int, int, int, bool, string) Terms(PeltManager.PeltData p) => (p.BuyPrice, p.baseSellPrice, p.weight, p.isSoldByTrapper, p.peltTierName);
 
-        /// <summary>What the trader offers for the pelt while these are the only cards in the game.</summary>
-        private static List<CardInfo> Offers(string pelt, params CardInfo[] cards)
-        {
-            CardInfo peltCard = CardLoader.GetCardByName(pelt);
-            List<CardInfo> all = CardLoader.AllData;
-            CardLoader.AllData = cards.ToList();
-            try
-            {
-                return Singleton<TradePeltsSequencer>.Instance.GetTradeCardInfos(peltCard);
-            }
-            finally
-            {
-                CardLoader.AllData = all;
-            }
-        }
-
         [Fact]
         public void TheBrokenPeltOffersCardsBrokenOnceByOneWeakness()
         {

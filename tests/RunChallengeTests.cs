@@ -30,12 +30,6 @@ namespace Tests
 
         private static void EnterNode(SpecialNodeData node) => Run(Singleton<SpecialNodeHandler>.Instance.StartSpecialNodeSequence(node));
 
-        private static PlayableCard ToHand(CardInfo info)
-        {
-            Run(Singleton<CardSpawner>.Instance.SpawnCardToHand(info));
-            return Hand.Last();
-        }
-
         private static CardSlot SlotWith<T>() where T : SlotModificationBehaviour => Board.PlayerSlotsCopy.Single(s => s.GetComponent<T>() != null);
 
         [Fact]
@@ -216,13 +210,13 @@ namespace Tests
 
             // Seed 0 rolls 0.73, past 0.5: the Wolf is eaten before it is warmed.
             EnterNode(new CardStatBoostNodeData());
-            Assert.Equal(new[] { "Bee", "PeltHare", "PeltHare" }, RunState.Run.playerDeck.Cards.Select(c => c.name));
+            Assert.Equal(new[] { "Bee", "PeltHare", "PeltHare" }, Deck.Select(c => c.name));
             Assert.Equal(new[] { "StatBoostIntro", "StatBoostChooseCard", "StatBoostCardEaten" }, Shown);
             Assert.Equal(1, Seed);
 
             // Seed 1 rolls 0.25: the Bee is kept and warmed twice.
             EnterNode(new CardStatBoostNodeData());
-            Assert.Equal(3, RunState.Run.playerDeck.Cards[0].Attack);
+            Assert.Equal(3, Deck[0].Attack);
             Assert.Equal(2, Seed);
             Assert.Equal(new[] { FireOfFamineChallengeType, FireOfFamineChallengeType }, Activations);
         }
@@ -235,7 +229,7 @@ namespace Tests
 
             EnterNode(new CardStatBoostNodeData());
 
-            Assert.Equal(5, RunState.Run.playerDeck.Cards[0].Attack);
+            Assert.Equal(5, Deck[0].Attack);
             Assert.Equal(0, Seed);
         }
 

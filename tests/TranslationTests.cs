@@ -27,18 +27,7 @@ namespace Tests
         /// <summary>Card, broken card, sigil, sigil text, dialogue line and challenge, as the game shows them.</summary>
         private static string[] Texts()
         {
-            CardInfo wolf = Info("Wolf");
-            var all = CardLoader.AllData;
-            CardLoader.AllData = new[] { wolf }.ToList();
-            CardInfo broken;
-            try
-            {
-                broken = Singleton<TradePeltsSequencer>.Instance.GetTradeCardInfos(all.Single(c => c.name == "GALROVIA_BROKEN_PELT")).Single();
-            }
-            finally
-            {
-                CardLoader.AllData = all;
-            }
+            CardInfo broken = Offers("GALROVIA_BROKEN_PELT", Info("Wolf")).Single();
             Run(Singleton<TextDisplayer>.Instance.ShowUntilInput("You pick!"));
             return new[]
             {

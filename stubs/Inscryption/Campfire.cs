@@ -54,9 +54,8 @@ namespace DiskCardGame
                 yield return Line("StatBoostNoValidCards");
                 yield break;
             }
-            selectionSlot.Card = new GameObject(chosenCard.name).AddComponent<SelectableCard>();
+            selectionSlot.Card = PlayableCard.Create<SelectableCard>(chosenCard);
             selectionSlot.Card.transform.SetParent(selectionSlot.transform);
-            selectionSlot.Card.SetInfo(chosenCard);
             Singleton<ViewManager>.Instance.SwitchToView(View.Default);
             yield return new WaitForSeconds(0.25f);
 

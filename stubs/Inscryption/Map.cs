@@ -22,14 +22,7 @@ namespace DiskCardGame
 
         public class WithinRegionIndexRange : SelectionCondition
         {
-            public int minIndex;
-            public int maxIndex;
-
-            public WithinRegionIndexRange(int minIndex, int maxIndex)
-            {
-                this.minIndex = minIndex;
-                this.maxIndex = maxIndex;
-            }
+            public WithinRegionIndexRange(int minIndex, int maxIndex) { }
         }
     }
 

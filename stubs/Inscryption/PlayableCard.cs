@@ -229,7 +229,6 @@ namespace DiskCardGame
             shieldLayersLost++;
             if (!HasShield()) Status.hiddenAbilities.Add(Ability.DeathShield);
             OnStatsChanged();
-            UpdateFaceUpOnBoardEffects();
             yield break;
         }
 

@@ -116,8 +116,7 @@ namespace DiskCardGame
             EvolveParams evolve = Card.Info.evolveParams;
             if (evolve == null || numTurnsInPlay < evolve.turnsToEvolve) yield break;
             yield return PreSuccessfulTriggerSequence();
-            Card.Anim.PlayTransformAnimation();
-            Card.SetInfo((CardInfo)evolve.evolution.Clone());
+            yield return Card.TransformIntoCard((CardInfo)evolve.evolution.Clone());
         }
     }
 }

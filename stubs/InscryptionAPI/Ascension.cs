@@ -25,8 +25,7 @@ namespace InscryptionAPI.Ascension
             StarterDeckInfo info = ScriptableObject.CreateInstance<StarterDeckInfo>();
             info.name = guid + "_" + title;
             info.title = title;
-            Texture2D icon = TextureHelper.GetImageAsTexture(iconTexturePath);
-            if (icon != null) info.iconSprite = TextureHelper.ConvertTexture(icon);
+            info.iconSprite = TextureHelper.ConvertTexture(TextureHelper.GetImageAsTexture(iconTexturePath));
             var deck = new FullStarterDeck { Info = info, UnlockLevel = unlockLevel, CardNames = cardNames.ToList() };
             NewDecks.Add(deck);
             return deck;

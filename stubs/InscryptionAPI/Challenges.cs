@@ -48,8 +48,8 @@ namespace InscryptionAPI.Ascension
         {
             var type = (AscensionChallenge)(Enum.GetValues(typeof(AscensionChallenge)).Cast<int>().Max() + 1 + NewChallenges.Count);
             AscensionChallengeInfo info = NewInfo(type, title, description, pointValue);
-            info.iconSprite = Sprite(iconTexture);
-            info.activatedSprite = Sprite(activatedTexture);
+            info.iconSprite = TextureHelper.ConvertTexture(iconTexture);
+            info.activatedSprite = TextureHelper.ConvertTexture(activatedTexture);
             NewChallenges.Add(new FullChallenge { Challenge = info, MaxStacks = maxStacks });
             return info;
         }
@@ -69,7 +69,5 @@ namespace InscryptionAPI.Ascension
             info.pointValue = pointValue;
             return info;
         }
-
-        private static Sprite Sprite(Texture2D texture) => texture == null ? null : TextureHelper.ConvertTexture(texture);
     }
 }

@@ -18,7 +18,7 @@ namespace InscryptionAPI.Helpers
         public static Texture2D GetImageAsTexture(string pathCoreName, FilterMode filterMode = FilterMode.Point)
         {
             string path = Directory.GetFiles(Paths.PluginPath, Path.GetFileName(pathCoreName), SearchOption.AllDirectories).FirstOrDefault();
-            return path == null ? null : Load(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path), filterMode);
+            return path == null ? null : Load(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path));
         }
 
         /// <summary>The image embedded in the assembly under this file name as a texture, or null when there is none.</summary>
@@ -28,12 +28,12 @@ namespace InscryptionAPI.Helpers
             if (resource == null) return null;
             using var bytes = new MemoryStream();
             target.GetManifestResourceStream(resource).CopyTo(bytes);
-            return Load(bytes.ToArray(), Path.GetFileNameWithoutExtension(pathCoreName), filterMode);
+            return Load(bytes.ToArray(), Path.GetFileNameWithoutExtension(pathCoreName));
         }
 
-        internal static Texture2D Load(byte[] bytes, string name, FilterMode filterMode)
+        internal static Texture2D Load(byte[] bytes, string name)
         {
-            var tex = new Texture2D(2, 2) { name = name, filterMode = filterMode };
+            var tex = new Texture2D(2, 2) { name = name };
             return tex.LoadImage(bytes) ? tex : null;
         }
 
@@ -46,7 +46,7 @@ namespace InscryptionAPI.Helpers
         internal static void RegisterEmission(Texture portrait, Texture emission) => emissions[portrait] = emission;
 
         public static Sprite ConvertTexture(Texture2D texture, Vector2? pivot = null)
-            => Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), pivot ?? new Vector2(0.5f, 0.5f));
+            => texture == null ? null : Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), pivot ?? new Vector2(0.5f, 0.5f));
 
         /// <summary>A card shows the emission registered for its portrait.</summary>
         [HarmonyPatch(typeof(DiskCardGame.Card), nameof(DiskCardGame.Card.RenderCard))]

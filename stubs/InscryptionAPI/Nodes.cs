@@ -18,10 +18,8 @@ namespace InscryptionAPI.Nodes
         {
             public string guid;
             public string name;
-            public GenerationType generationType;
             public Type nodeSequencerType;
             public List<Texture2D> nodeAnimation;
-            public List<NodeData.SelectionCondition> generationPrerequisites;
         }
 
         public static readonly List<FullNode> NewNodes = new List<FullNode>();
@@ -32,10 +30,8 @@ namespace InscryptionAPI.Nodes
             {
                 guid = guid,
                 name = name,
-                generationType = generationType,
                 nodeSequencerType = nodeSequencerType,
-                nodeAnimation = nodeAnimation,
-                generationPrerequisites = generationPrerequisites
+                nodeAnimation = nodeAnimation
             };
             NewNodes.Add(node);
             return node;
@@ -52,17 +48,12 @@ namespace InscryptionAPI.Nodes
             }
         }
 
-        /// <summary>Runs the node's sequencer (kept from an earlier visit unless it was destroyed), then returns to the map.</summary>
+        /// <summary>Runs the node's sequencer, then returns to the map.</summary>
         private static IEnumerator RunNode(CustomSpecialNodeData node)
         {
-            Type type = node.Node.nodeSequencerType;
-            var sequencer = UnityEngine.Object.FindObjectsOfType<CustomCardChoiceNodeSequencer>().FirstOrDefault(s => s.GetType() == type);
-            if (!sequencer)
-            {
-                var go = new GameObject(node.Node.guid);
-                go.transform.SetParent(GameScene.Root);
-                sequencer = (CustomCardChoiceNodeSequencer)go.AddComponent(type);
-            }
+            var go = new GameObject(node.Node.guid);
+            go.transform.SetParent(GameScene.Root);
+            var sequencer = (CustomCardChoiceNodeSequencer)go.AddComponent(node.Node.nodeSequencerType);
             yield return sequencer.DoCustomSequence(node);
             if (sequencer.ShouldDestroyOnEnd(node)) UnityEngine.Object.Destroy(sequencer.gameObject);
             if (!sequencer.ShouldNotReturnToMapOnEnd(node)) Singleton<ViewManager>.Instance.SwitchToView(View.MapDefault);

@@ -19,18 +19,14 @@ namespace InscryptionAPI.Slots
         {
             public ModificationType ModificationType { get; internal set; }
             public Type SlotBehaviour { get; internal set; }
-            public Texture2D Texture { get; internal set; }
             public string RulebookName { get; internal set; }
-            public string RulebookDescription { get; internal set; }
-            public Texture2D RulebookSprite { get; internal set; }
-            public ModificationMetaCategory[] MetaCategories { get; internal set; }
         }
 
         public static readonly List<Info> AllModificationInfos = new List<Info>();
 
         public static ModificationType New(string modGuid, string modificationName, Type behaviour, Texture2D slotTexture)
         {
-            var info = new Info { ModificationType = (ModificationType)(AllModificationInfos.Count + 1), SlotBehaviour = behaviour, Texture = slotTexture };
+            var info = new Info { ModificationType = (ModificationType)(AllModificationInfos.Count + 1), SlotBehaviour = behaviour };
             AllModificationInfos.Add(info);
             return info.ModificationType;
         }
@@ -39,9 +35,6 @@ namespace InscryptionAPI.Slots
         {
             Info info = AllModificationInfos.First(i => i.ModificationType == type);
             info.RulebookName = rulebookName;
-            info.RulebookDescription = rulebookDescription;
-            info.RulebookSprite = rulebookSprite;
-            info.MetaCategories = categories;
             return type;
         }
     }
@@ -55,7 +48,6 @@ namespace InscryptionAPI.Slots
             foreach (SlotModificationBehaviour old in slot.GetComponents<SlotModificationBehaviour>()) UnityEngine.Object.Destroy(old);
             Type behaviour = SlotModificationManager.AllModificationInfos.FirstOrDefault(i => i.ModificationType == modType)?.SlotBehaviour;
             if (behaviour == null) yield break;
-            GlobalTriggerHandler.NonCardReceivers.RemoveAll(r => !r);
             GlobalTriggerHandler.NonCardReceivers.Add((SlotModificationBehaviour)slot.gameObject.AddComponent(behaviour));
         }
     }

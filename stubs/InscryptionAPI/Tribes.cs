@@ -9,7 +9,6 @@ namespace InscryptionAPI.Card
         public class TribeInfo
         {
             public Tribe tribe;
-            public string guid;
             public string name;
         }
 
@@ -18,7 +17,7 @@ namespace InscryptionAPI.Card
         public static Tribe Add(string guid, string name)
         {
             var tribe = (Tribe)((int)Tribe.NUM_TRIBES + 1 + NewTribes.Count);
-            NewTribes.Add(new TribeInfo { tribe = tribe, guid = guid, name = name });
+            NewTribes.Add(new TribeInfo { tribe = tribe, name = name });
             return tribe;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Transform: position, rotation, scale and the parent/child tree.
+// Stand-in for UnityEngine.Transform: position, rotation and the parent/child tree.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,12 +10,9 @@ namespace UnityEngine
 
         public Vector3 position { get; set; }
         public Quaternion rotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = Vector3.one;
         internal List<Transform> Children => children;
 
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
-
-        public void SetParent(Transform newParent, bool worldPositionStays)
+        public void SetParent(Transform newParent)
         {
             parentTransform?.children.Remove(this);
             parentTransform = newParent;
