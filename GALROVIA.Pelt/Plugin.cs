@@ -42,16 +42,16 @@ namespace GALROVIA.Pelt
             {
                 // Each appearance ID is stored on its behaviour class so cards can refer to it
                 // after registration.
-                var equinoxFile = CardAppearanceBehaviourManager.Add(PluginGuid, "RainbowEmission", typeof(RainbowEmission));
-                RainbowEmission.ID = equinoxFile.Id;
-                var temporalFile = CardAppearanceBehaviourManager.Add(PluginGuid, "SacredSilver", typeof(SacredSilver));
-                SacredSilver.ID = temporalFile.Id;
-                var OldCityBackground = CardAppearanceBehaviourManager.Add(PluginGuid, "GalroVia_Eerie_Forest_Background", typeof(GalroViaEerieForestBackground));
-                GalroViaEerieForestBackground.ID = OldCityBackground.Id;
-				var OldIceBackground = CardAppearanceBehaviourManager.Add(PluginGuid, "GalroVia_Plant_Background", typeof(GalroViaPlantBackground));
-                GalroViaPlantBackground.ID = OldIceBackground.Id;
-				var OldForestBackground = CardAppearanceBehaviourManager.Add(PluginGuid, "GalroVia_Myth_Background", typeof(GalroViaMythBackground));
-                GalroViaMythBackground.ID = OldForestBackground.Id;
+                var rainbowEmission = CardAppearanceBehaviourManager.Add(PluginGuid, "RainbowEmission", typeof(RainbowEmission));
+                RainbowEmission.ID = rainbowEmission.Id;
+                var sacredSilver = CardAppearanceBehaviourManager.Add(PluginGuid, "SacredSilver", typeof(SacredSilver));
+                SacredSilver.ID = sacredSilver.Id;
+                var eerieForestBackground = CardAppearanceBehaviourManager.Add(PluginGuid, "GalroVia_Eerie_Forest_Background", typeof(GalroViaEerieForestBackground));
+                GalroViaEerieForestBackground.ID = eerieForestBackground.Id;
+				var plantBackground = CardAppearanceBehaviourManager.Add(PluginGuid, "GalroVia_Plant_Background", typeof(GalroViaPlantBackground));
+                GalroViaPlantBackground.ID = plantBackground.Id;
+				var mythBackground = CardAppearanceBehaviourManager.Add(PluginGuid, "GalroVia_Myth_Background", typeof(GalroViaMythBackground));
+                GalroViaMythBackground.ID = mythBackground.Id;
                 // Pelts are registered before patching; one exception aborts all later steps,
                 // including PatchAll.
                 RegisterBrokenPelt();
