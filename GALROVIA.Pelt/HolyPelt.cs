@@ -34,7 +34,7 @@ namespace GALROVIA.Pelt
 
 			// Buy price 11 here must match the fallback returned by GetHolyPeltPrice.
 			PeltManager.PeltData data = PeltManager.New(
-				_namespace: "GALROVIA.Pelt",
+				_namespace: Plugin.PluginGuid,
 				replacedCard: peltCard,
 				baseCardSelector: baseCardSelector,
 				buyPrice: 11,
@@ -47,7 +47,7 @@ namespace GALROVIA.Pelt
 
 			// Pelt-specific trader dialogue.
 			DialogueManager.GenerateTraderPeltsEvent(
-				peltId: "GALROVIA.Pelt",
+				peltId: Plugin.PluginGuid,
 				data: data,
 				dialogue: new List<CustomLine>
 				{

@@ -114,7 +114,6 @@ namespace GALROVIA.Pelt
             );
 
             data.SetModifyCardChoiceAtTrader(ModifyBrokenCard);
-            data.SetModifyCardChoiceAtTrader(ModifyBrokenCard);
 
             Log.LogInfo("[TorraLin] Registered GALROVIA_BROKEN_PELT.");
         }
