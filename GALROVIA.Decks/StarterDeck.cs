@@ -5,7 +5,7 @@ using InscryptionAPI.Card;
 
 /// <summary>
 /// Registers the extra starter decks with InscryptionAPI's StarterDeckManager; each call takes an
-/// ID, title, texture file name, card name list and a gain value.
+/// ID, title, texture file name, card name list and an unlock level.
 /// </summary>
 public static class StarterDeck
 {
@@ -21,7 +21,7 @@ public static class StarterDeck
 						"Hive Will", // Title
 						"GALROVIA_HiveDeck.png", // Texture name
 						new string[]{"Beehive","GALROVIA_BEE_WORKER","GALROVIA_BEE_QUEEN"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//POISON
 		StarterDeckManager.New(
@@ -29,7 +29,7 @@ public static class StarterDeck
 						"Poison", // Title
 						"GALROVIA_Poison.png", // Texture name
 						new string[]{"Skink","GALROVIA_DART_FROG","Adder"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//STRAFE
 		StarterDeckManager.New(
@@ -37,7 +37,7 @@ public static class StarterDeck
 						"Strafe", // Title
 						"GALROVIA_Strafe.png", // Texture name
 						new string[]{"ElkCub","GALROVIA_ANTELOPE","Bull"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//CAT
 		StarterDeckManager.New(
@@ -45,7 +45,7 @@ public static class StarterDeck
 						"Cat", // Title
 						"GALROVIA_Cat.png", // Texture name
 						new string[]{"Cat","GALROVIA_LYNX","GALROVIA_CAT_OF_ULTHAR"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//BONES
 		StarterDeckManager.New(
@@ -53,7 +53,7 @@ public static class StarterDeck
 						"Bones", // Title
 						"GALROVIA_Bones.png", // Texture name
 						new string[]{"GALROVIA_FILES","GALROVIA_BONEGULL","Lammergeier"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//ATTACK
 		StarterDeckManager.New(
@@ -61,7 +61,7 @@ public static class StarterDeck
 						"Attack", // Title
 						"GALROVIA_Attack.png", // Texture name
 						new string[]{"Mantis","GALROVIA_STAG_BEETLE","GALROVIA_MANTIS_SHRIMP"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//SHIELD
 		StarterDeckManager.New(
@@ -69,7 +69,7 @@ public static class StarterDeck
 						"Shield", // Title
 						"GALROVIA_Shield.png", // Texture name
 						new string[]{"GALROVIA_HONEY_BADGER","GALROVIA_SNAIL","GALROVIA_TRICERATOPS"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//PURE
 		StarterDeckManager.New(
@@ -77,7 +77,7 @@ public static class StarterDeck
 						"Pure", // Title
 						"GALROVIA_Pure.png", // Texture name
 						new string[]{"GALROVIA_PURE_PELT","GALROVIA_PURE_PELT","GALROVIA_PURE_PELT"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 		//RUNNING
 		StarterDeckManager.New(
@@ -85,7 +85,7 @@ public static class StarterDeck
 						"Running", // Title
 						"GALROVIA_Running.png", // Texture name
 						new string[]{"SquirrelBall","GALROVIA_OSTRICH","GALROVIA_CHEETAH"}, // Card list
-						0 // Gain
+						0 // Unlock level
 					);
 	}
 }
