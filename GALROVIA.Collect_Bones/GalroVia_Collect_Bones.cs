@@ -33,7 +33,7 @@ namespace GALROVIA.Collect_Bones
             // Sprite.Create.
             if (pxTex != null)
             {
-                info.pixelIcon = Sprite.Create(pxTex, new Rect(0f, 0f, (float)pxTex.width, (float)pxTex.height), new Vector2(0.5f, 0.5f));
+                info.pixelIcon = Sprite.Create(pxTex, new Rect(0f, 0f, pxTex.width, pxTex.height), new Vector2(0.5f, 0.5f));
             }
 
             // rulebookDescription is set through reflection as a non-public instance field; if the
