@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GALROVIA.CardTraits
 {
-    public class BeeHunterTrait : PelreVexBehaviour
+    public class BeeHunterTrait : CardTraitBehaviour
     {
         /// <summary>
         /// Fires only for opponent cards that carry the bee tag.
@@ -13,7 +13,7 @@ namespace GALROVIA.CardTraits
         {
             return otherCard != null &&
                    otherCard.OpponentCard &&
-                   otherCard.HasPelreVex("GALROVIA_BEE");
+                   otherCard.HasCardTrait("GALROVIA_BEE");
         }
 
         /// <summary>

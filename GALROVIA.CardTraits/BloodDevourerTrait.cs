@@ -6,7 +6,7 @@ namespace GALROVIA.CardTraits
     /// <summary>
     /// Holds only the trait id; its behaviour is not defined in this class.
     /// </summary>
-    public class BloodDevourerTrait : PelreVexBehaviour
+    public class BloodDevourerTrait : CardTraitBehaviour
     {
         public const string Trait = "GALROVIA_BLOOD_DEVOURER";
     }

@@ -18,7 +18,7 @@ namespace GALROVIA.CardTraits
 
             __result.RemoveAll(card =>
                 card != null &&
-                card.HasPelreVex(PelreVexs.PitifulSacrifice)
+                card.HasCardTrait(CardTraitIds.PitifulSacrifice)
             );
         }
     }

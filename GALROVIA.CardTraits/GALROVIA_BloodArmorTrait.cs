@@ -28,7 +28,7 @@ namespace GALROVIA.CardTraits
             if (killer.Dead || !killer.OnBoard)
                 return;
 
-            if (!killer.HasPelreVex(PelreVexs.BloodArmor))
+            if (!killer.HasCardTrait(CardTraitIds.BloodArmor))
                 return;
 
             BloodArmorTrait component =
@@ -65,7 +65,7 @@ namespace GALROVIA.CardTraits
             if (card == null || card.Dead || !card.OnBoard)
                 return;
 
-            if (!card.HasPelreVex(PelreVexs.BloodArmor))
+            if (!card.HasCardTrait(CardTraitIds.BloodArmor))
                 return;
 
             // Each call counts exactly one kill, so the loop below runs at most once per call.

@@ -29,7 +29,7 @@ namespace GALROVIA.CardTraits
             if (healed <= 0)
                 return;
 
-            if (!__instance.HasPelreVex("GALROVIA_HEALING_ARMOR"))
+            if (!__instance.HasCardTrait("GALROVIA_HEALING_ARMOR"))
                 return;
 
             // The component is added on demand, so healing still counts on cards that did not get
@@ -69,7 +69,7 @@ namespace GALROVIA.CardTraits
             if (card == null || card.Dead || !card.OnBoard)
                 return;
 
-            if (!card.HasPelreVex(PelreVexs.HealingArmor))
+            if (!card.HasCardTrait(CardTraitIds.HealingArmor))
                 return;
 
             // Example: heals of 3 and then 1 give a total of 4, which means 2 stacks and nothing

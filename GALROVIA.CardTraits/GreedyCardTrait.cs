@@ -12,7 +12,7 @@ namespace GALROVIA.CardTraits
 /// 配置示例：
 /// PelreVexs = GALROVIA_GREEDY_CARD
 /// </summary>
-public class GreedyCardTrait : PelreVexBehaviour
+public class GreedyCardTrait : CardTraitBehaviour
 {
     /// <summary>
     /// Counts side deck draws made while this card is on the player's board. The count is reset in

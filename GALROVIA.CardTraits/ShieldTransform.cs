@@ -195,7 +195,7 @@ namespace GALROVIA
 
             // Traits are injected before the stat and render refresh so that the redraw shows
             // them.
-            GALROVIA.CardTraits.PelreVexInjector.AddTraitBehaviours(card);
+            GALROVIA.CardTraits.CardTraitInjector.AddTraitBehaviours(card);
             card.OnStatsChanged();
             card.RenderCard();
             // This call re-enters ShieldTransformPatch.Postfix. The Transforming set makes that

@@ -35,7 +35,7 @@ namespace GALROVIA.CardTraits
             {
                 card.SetExtendedProperty(
                     "PelreVexs",
-                    PelreVexs.Bee
+                    CardTraitIds.Bee
                 );
 
                 return;
@@ -45,7 +45,7 @@ namespace GALROVIA.CardTraits
             bool hasBeeTag = currentTraits
                 .Split(',')
                 .Select(x => x.Trim())
-                .Any(x => x == PelreVexs.Bee);
+                .Any(x => x == CardTraitIds.Bee);
 
             // Appending keeps the existing traits, so calling this again leaves the property
             // unchanged.
@@ -53,7 +53,7 @@ namespace GALROVIA.CardTraits
             {
                 card.SetExtendedProperty(
                     "PelreVexs",
-                    currentTraits + "," + PelreVexs.Bee
+                    currentTraits + "," + CardTraitIds.Bee
                 );
             }
         }

@@ -45,20 +45,20 @@ namespace Tests
         [Fact]
         public void ABeeHunterSpeaksThenStrikesAnOpponentBeeThatResolves()
         {
-            Place(Traits(Info("Squirrel", 2, 1), PelreVexs.BeeHunter, "Bees!"), PlayerSlot(0));
+            Place(Traits(Info("Squirrel", 2, 1), CardTraitIds.BeeHunter, "Bees!"), PlayerSlot(0));
             PlayableCard ownBee = Place(Info("Bee", 1, 3), PlayerSlot(1));
             PlayableCard wolf = Place(Info("Wolf", 1, 3), OpponentSlot(1));
             PlayableCard bee = Place(Info("Bee", 1, 3), OpponentSlot(0));
 
             Assert.Equal(new[] { "Bees!" }, Shown);
             Assert.Equal((1, 3, 3), (bee.Health, ownBee.Health, wolf.Health));
-            Assert.True(CardLoader.GetCardByName("Beehive").HasPelreVex(PelreVexs.Bee));
+            Assert.True(CardLoader.GetCardByName("Beehive").HasCardTrait(CardTraitIds.Bee));
         }
 
         [Fact]
         public void AGreedyCardCancelsTheSixthSideDeckDrawUntilCleanup()
         {
-            Place(Traits(Info("Squirrel"), PelreVexs.GreedyCard, "Mine!"), PlayerSlot(0));
+            Place(Traits(Info("Squirrel"), CardTraitIds.GreedyCard, "Mine!"), PlayerSlot(0));
 
             Draw(6);
             Assert.Equal(5, Hand.Count);
@@ -81,7 +81,7 @@ namespace Tests
         [Fact]
         public void EverySecondKillGivesOnePlatedArmor()
         {
-            PlayableCard armored = Place(Traits(Info("Squirrel", 1, 1), PelreVexs.BloodArmor), PlayerSlot(0));
+            PlayableCard armored = Place(Traits(Info("Squirrel", 1, 1), CardTraitIds.BloodArmor), PlayerSlot(0));
 
             Run(Place(Info("Squirrel"), OpponentSlot(0)).TakeDamage(1, armored));
             Assert.DoesNotContain(armored.TemporaryMods, m => m.abilities.Contains(Ability.PlatedArmor));
@@ -92,7 +92,7 @@ namespace Tests
         [Fact]
         public void EveryTwoPointsActuallyHealedGiveALifeShieldStack()
         {
-            PlayableCard card = Place(Traits(Info("Squirrel", 0, 6), PelreVexs.HealingArmor), PlayerSlot(0));
+            PlayableCard card = Place(Traits(Info("Squirrel", 0, 6), CardTraitIds.HealingArmor), PlayerSlot(0));
             card.Status.damageTaken = 5;
 
             card.HealDamage(3);
@@ -108,7 +108,7 @@ namespace Tests
         public void PitifulSacrificesAreLeftOutAtTheSacrificeStone()
         {
             CardInfo cat = Info("Cat");
-            RunState.Run.playerDeck.AddCard(Traits(Info("Cat"), PelreVexs.PitifulSacrifice));
+            RunState.Run.playerDeck.AddCard(Traits(Info("Cat"), CardTraitIds.PitifulSacrifice));
             RunState.Run.playerDeck.AddCard(cat);
 
             Assert.Equal(new[] { cat }, Singleton<CardMergeSequencer>.Instance.GetValidCardsForSacrifice());
@@ -131,7 +131,7 @@ namespace Tests
         [Fact]
         public void TheShieldFormDecidesWhichCardItIsKeepingTraitsAndCopyableMods()
         {
-            CardInfo info = Traits(Info("Squirrel", 0, 3), PelreVexs.HealingArmor)
+            CardInfo info = Traits(Info("Squirrel", 0, 3), CardTraitIds.HealingArmor)
                 .SetExtendedProperty("GALROVIA.ShieldTransform.Normal", "Squirrel")
                 .SetExtendedProperty("GALROVIA.ShieldTransform.OneShield", "Porcupine");
             info.Mods.Add(new CardModificationInfo(1, 0));
@@ -142,7 +142,7 @@ namespace Tests
             card.gameObject.AddComponent<GALROVIA_LifeShield>().AddShield(1);
             Assert.True(Frames.RunUntilIdle());
             Assert.Equal("Porcupine", card.Info.name);
-            Assert.Equal(PelreVexs.HealingArmor, card.Info.GetExtendedProperty("PelreVexs"));
+            Assert.Equal(CardTraitIds.HealingArmor, card.Info.GetExtendedProperty("PelreVexs"));
             Assert.Equal((3, 2), (card.Attack, card.Health));
 
             Run(card.TakeDamage(9, null));

@@ -110,7 +110,7 @@ namespace Tests
         [Fact]
         public void WithTheBloodBoleteArmorTraitMoltingGivesALifeShieldStackInstead()
         {
-            CardInfo info = Traits(Info("Squirrel", 0, 5, Sigil("Molting")), PelreVexs.BloodBoleteArmor);
+            CardInfo info = Traits(Info("Squirrel", 0, 5, Sigil("Molting")), CardTraitIds.BloodBoleteArmor);
             PlayableCard card = Place(info, PlayerSlot(0));
 
             Run(Turns.DoTurnEnd(true));
@@ -210,7 +210,7 @@ namespace Tests
         [Fact]
         public void TwistedGrowthGrowsMoreAtTheEndOfATurnInWhichItKilled()
         {
-            CardInfo info = Traits(Info("Squirrel", 1, 1, Sigil("Twisted Growth")), PelreVexs.BeeHunter);
+            CardInfo info = Traits(Info("Squirrel", 1, 1, Sigil("Twisted Growth")), CardTraitIds.BeeHunter);
             PlayableCard card = Place(info, PlayerSlot(0));
 
             Run(Turns.EndPlayerTurn());

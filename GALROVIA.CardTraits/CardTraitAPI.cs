@@ -10,14 +10,14 @@ namespace GALROVIA.CardTraits
 /// Traits are stored as one comma separated extended property, for example "GALROVIA_BEE,
 /// GALROVIA_BLOOD_ARMOR".
 /// </summary>
-public static class PelreVexAPI
+public static class CardTraitAPI
 {
     private const string TraitProperty = "PelreVexs";
 
     /// <summary>
     /// 检查 CardInfo 是否拥有某个 PelreVex。
     /// </summary>
-    public static bool HasPelreVex(
+    public static bool HasCardTrait(
         this CardInfo info,
         string trait)
     {
@@ -46,14 +46,14 @@ public static class PelreVexAPI
     /// <summary>
     /// 检查实际卡牌对象是否拥有某个 PelreVex。
     /// </summary>
-    public static bool HasPelreVex(
+    public static bool HasCardTrait(
         this PlayableCard card,
         string trait)
     {
         if (card == null || card.Info == null)
             return false;
 
-        return card.Info.HasPelreVex(trait);
+        return card.Info.HasCardTrait(trait);
     }
 
     public static string GetTraitDialogueID(this CardInfo info)

@@ -6,14 +6,14 @@ namespace GALROVIA.CardTraits
 /// <summary>
 /// GALROVIA 卡牌特性用的行为基类。
 /// </summary>
-public class PelreVexBehaviour : SpecialCardBehaviour
+public class CardTraitBehaviour : SpecialCardBehaviour
 {
     /// <summary>
     /// Checks the card's PelreVexs property, not its components.
     /// </summary>
     protected bool HasTrait(string trait)
     {
-        return PlayableCard.HasPelreVex(trait);
+        return PlayableCard.HasCardTrait(trait);
     }
 
     protected void TriggerTraitDialogue()

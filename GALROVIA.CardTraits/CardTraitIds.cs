@@ -7,7 +7,7 @@ namespace GALROVIA.CardTraits
     // Trait 定义
     // ==========================
 
-    public static class PelreVexs
+    public static class CardTraitIds
     {
         // 蜜蜂族标签
         public const string Bee =
