@@ -13,7 +13,7 @@ namespace GALROVIA.CardTraits
         {
             return otherCard != null &&
                    otherCard.OpponentCard &&
-                   otherCard.HasCardTrait("GALROVIA_BEE");
+                   otherCard.HasCardTrait(CardTraitIds.Bee);
         }
 
         /// <summary>
@@ -23,7 +23,7 @@ namespace GALROVIA.CardTraits
         public override IEnumerator OnOtherCardResolve(PlayableCard otherCard)
         {
             // 先播放自己的台词
-            yield return CardTraitDialogueManager.TryTrigger(PlayableCard, "GALROVIA_BEE_HUNTER");
+            yield return CardTraitDialogueManager.TryTrigger(PlayableCard, CardTraitIds.BeeHunter);
 
             // 用自己的攻击力伤害该蜜蜂
             yield return otherCard.TakeDamage(

@@ -44,9 +44,7 @@ public static class CardTraitInjector
         if (string.IsNullOrWhiteSpace(traits))
             return;
 
-        string[] split = traits.Split(',');
-
-        foreach (string rawTrait in split)
+        foreach (string rawTrait in traits.Split(','))
         {
             // Matching is exact after trimming; unknown names and empty entries are ignored.
             string traitName = rawTrait.Trim();

@@ -29,7 +29,7 @@ namespace GALROVIA.CardTraits
             if (healed <= 0)
                 return;
 
-            if (!__instance.HasCardTrait("GALROVIA_HEALING_ARMOR"))
+            if (!__instance.HasCardTrait(CardTraitIds.HealingArmor))
                 return;
 
             // The component is added on demand, so healing still counts on cards that did not get

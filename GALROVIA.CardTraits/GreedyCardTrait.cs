@@ -40,7 +40,7 @@ public class GreedyCardTrait : CardTraitBehaviour
 
     public IEnumerator PlayDialogue()
     {
-        yield return CardTraitDialogueManager.TryTrigger(OwnerCard, "GALROVIA_GREEDY_CARD");
+        yield return CardTraitDialogueManager.TryTrigger(OwnerCard, CardTraitIds.GreedyCard);
     }
 }
 }
