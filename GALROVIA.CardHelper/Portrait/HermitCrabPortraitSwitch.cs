@@ -245,11 +245,9 @@ namespace GALROVIA.CardHelper.Portrait
                 PortraitCoroutines.Remove(card);
             }
 
-            Coroutine newCoroutine =
+            PortraitCoroutines[card] =
                 card.StartCoroutine(
                     UpdatePortrait(card, armored));
-
-            PortraitCoroutines[card] = newCoroutine;
         }
 
         private static IEnumerator UpdatePortrait(
