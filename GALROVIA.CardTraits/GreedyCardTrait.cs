@@ -12,7 +12,7 @@ namespace GALROVIA.CardTraits
 /// 配置示例：
 /// PelreVexs = GALROVIA_GREEDY_CARD
 /// </summary>
-public class GreedyCardTrait : PelreVexBehaviour
+public class GreedyCardTrait : CardTraitBehaviour
 {
     /// <summary>
     /// Counts side deck draws made while this card is on the player's board. The count is reset in
@@ -40,7 +40,7 @@ public class GreedyCardTrait : PelreVexBehaviour
 
     public IEnumerator PlayDialogue()
     {
-        yield return CardTraitDialogueManager.TryTrigger(OwnerCard, "GALROVIA_GREEDY_CARD");
+        yield return CardTraitDialogueManager.TryTrigger(OwnerCard, CardTraitIds.GreedyCard);
     }
 }
 }
