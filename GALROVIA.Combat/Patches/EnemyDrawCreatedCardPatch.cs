@@ -398,15 +398,15 @@ namespace GALROVIA.Patches
                     {
                         // An ability is added to the trigger handler only if no base or temporary
                         // mod negates it.
-                        bool hasBase = spawned.Info.Mods.Exists(
+                        bool negatedByMod = spawned.Info.Mods.Exists(
                             x => x.negateAbilities.Contains(ability)
                         );
 
-                        bool hasTemp = spawned.TemporaryMods.Exists(
+                        bool negatedByTempMod = spawned.TemporaryMods.Exists(
                             x => x.negateAbilities.Contains(ability)
                         );
 
-                        if (!hasBase && !hasTemp)
+                        if (!negatedByMod && !negatedByTempMod)
                             spawned.TriggerHandler.AddAbility(ability);
                     }
                 }
