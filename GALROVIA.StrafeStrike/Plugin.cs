@@ -41,7 +41,7 @@ namespace GALROVIA.StrafeStrike
             info.canStack = false;
 
             var tex = TextureHelper.GetImageAsTexture("GalroVia_Strafe_Strike.png");
-            var pix = TextureHelper.GetImageAsTexture("GalroVia_Strafe_Strike_px.png") as Texture2D;
+            var pix = TextureHelper.GetImageAsTexture("GalroVia_Strafe_Strike_px.png");
             if (pix != null)
                 info.pixelIcon = Sprite.Create(pix, new Rect(0, 0, pix.width, pix.height), new Vector2(0.5f, 0.5f));
 
