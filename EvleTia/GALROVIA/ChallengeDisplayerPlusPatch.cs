@@ -21,14 +21,14 @@ namespace GALROVIA
             // case-sensitive prefix is shown as is.
             if (!incompatibility.StartsWith(prefix)) return;
 
-            var abilityList = incompatibility.Substring(prefix.Length);
+            var challengeList = incompatibility.Substring(prefix.Length);
 
-            // Only language values 10 and 11 get a rewrite; any other language keeps the English
-            // note.
-            if (Localization.CurrentLanguage == (Language)10)
-                incompatibility = $"与以下挑战互斥：{abilityList}";
-            else if (Localization.CurrentLanguage == (Language)11)
-                incompatibility = $"與以下挑戰互斥：{abilityList}";
+            // Only Simplified and Traditional Chinese get a rewrite; any other language keeps the
+            // English note.
+            if (Localization.CurrentLanguage == Language.ChineseSimplified)
+                incompatibility = $"与以下挑战互斥：{challengeList}";
+            else if (Localization.CurrentLanguage == Language.ChineseTraditional)
+                incompatibility = $"與以下挑戰互斥：{challengeList}";
         }
     }
 }
