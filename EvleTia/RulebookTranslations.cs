@@ -94,7 +94,7 @@ namespace EvleTia
                 "When [creature] dies, it gives 4 Poison to a random enemy.",
                 "当[creature]死亡时，给予一个随机敌人4点剧毒",
                 Language.ChineseSimplified);
-            // From here to line 91 are the descriptions of the stacking status effects: Blaze,
+            // The next three entries are the descriptions of the stacking status effects: Blaze,
             // Poison and Gluttony. Each threshold is written into both languages, such as every 2
             // Blaze dealing 1 damage or every 4 Poison killing the bearer. If a number changes in
             // the English text, the Chinese text needs the same change, or the two rulebooks will
@@ -179,7 +179,7 @@ namespace EvleTia
                 "When [creature] is on the board, it cannot be hit, and it cannot hit enemies.",
                 "当[creature]在场时，它不会受到敌方造物的攻击，同样它也不会对敌方造物造成伤害",
                 Language.ChineseSimplified);
-            // This entry and the two at lines 356 and 360 describe board spaces rather than cards.
+            // This entry and the two "Creatures on this space" ones describe spaces, not cards.
             // Their English text has no "[creature]" placeholder, so the Chinese text carries none
             // either.
             SimplifiedChineseLanguagePackPlugin.Translate("GALROVIA", null,
@@ -258,7 +258,7 @@ namespace EvleTia
                 "When [creature] deals damage, the struck creature gains 2 Slow.",
                 "当[creature]造成造成伤害时，施加2层缓慢",
                 Language.ChineseSimplified);
-            // Slow is a stacking status like Blaze and Poison. Line 228 applies 2 Slow per hit and
+            // Slow is a stacking status like Blaze and Poison. The entry above gives 2 Slow per hit;
             // this rule acts at every 3 Slow. Two hits therefore reach the threshold once, with 1
             // Slow left over.
             SimplifiedChineseLanguagePackPlugin.Translate("GALROVIA", null,
@@ -269,7 +269,7 @@ namespace EvleTia
                 "At the start of the turn, if [creature] took no damage during the last enemy turn, it restores 2 Health.",
                 "回合开始时，若[creature]在上一个敌方回合没有受伤，则恢复2点生命",
                 Language.ChineseSimplified);
-            // This entry and those up to line 288 describe the puppet mechanics: binding, placing
+            // This entry and the ones after it describe the puppet mechanics: binding, placing
             // and transforming Puppets. They refer to each other by the terms "Puppet" and
             // "Puppeteer". Keeping those terms consistent in both languages keeps the related
             // rules readable together.
@@ -325,7 +325,7 @@ namespace EvleTia
                 "When an ally is about to die, [creature] dies in its place.",
                 "当其他卡即将死亡，[creature]将代替其死亡",
                 Language.ChineseSimplified);
-            // Speed works on thresholds. Line 296 adds 2 Speed when the card is played and 2 more
+            // Speed works on thresholds. The second entry below adds 2 Speed on play and 2 more
             // at the end of each turn. That reaches 3 Speed, and so one attack, after the first
             // end of turn, with 1 Speed carried over.
             SimplifiedChineseLanguagePackPlugin.Translate("GALROVIA", null,
@@ -443,7 +443,7 @@ namespace EvleTia
                 "当[creature]攻击时，每有一层身披坚甲则额外攻击一次",
                 Language.ChineseSimplified);
             // The English key names DeathShield, while the Chinese text uses the same term that
-            // line 400 uses for Armor. Only the English string has to match for the lookup to
+            // the entry above uses for Armor. Only the English string must match for the lookup to
             // succeed.
             SimplifiedChineseLanguagePackPlugin.Translate("GALROVIA", null,
                 "Whenever [creature] loses 1 stack of DeathShield, it gains 2 Power.",
