@@ -35,12 +35,12 @@ public class SplitBehaviour : ExtendedAbilityBehaviour
 		int originalAttack = card.Attack;
 		// Health comes from the base card info, not current health, so damage taken before death
 		// does not shrink the splits.
-		int originalMaxHealth = card.Info.Health;
+		int baseHealth = card.Info.Health;
 
 		// Floors half of attack and half of base health; health never drops below 1. Attack 3 and
 		// base health 5 give 1/2, and base health 1 gives 1/1.
 		int splitAttack = Mathf.Max(0, Mathf.FloorToInt(originalAttack / 2f));
-		int splitHealth = Mathf.Max(1, Mathf.FloorToInt(originalMaxHealth / 2f));
+		int splitHealth = Mathf.Max(1, Mathf.FloorToInt(baseHealth / 2f));
 
 		string leftCardName = card.Info.GetExtendedProperty(LEFT_PROPERTY);
 		if (string.IsNullOrEmpty(leftCardName)) leftCardName = DEFAULT_LEFT_CARD;
