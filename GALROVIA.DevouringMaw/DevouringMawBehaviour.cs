@@ -61,9 +61,9 @@ public class DevouringMawBehaviour : AbilityBehaviour
         }
         // The temporary mods are read by reflection; if the field is missing, only base and
         // permanent abilities are inherited.
-        var field = AccessTools.Field(typeof(PlayableCard), "temporaryMods");
-        if (field != null) {
-            var temporaryMods = field.GetValue(card) as List<CardModificationInfo>;
+        var temporaryModsField = AccessTools.Field(typeof(PlayableCard), "temporaryMods");
+        if (temporaryModsField != null) {
+            var temporaryMods = temporaryModsField.GetValue(card) as List<CardModificationInfo>;
             if (temporaryMods != null) {
                 foreach (CardModificationInfo tempModInfo in temporaryMods) {
                     if (tempModInfo == null || tempModInfo.abilities == null) continue;
