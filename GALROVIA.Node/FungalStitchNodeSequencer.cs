@@ -54,8 +54,7 @@ namespace GALROVIA.Node
             finalCardSelected = false;
 
             // The seed comes from the save file, so shuffles repeat for the same save state.
-            int seed = SaveManager.SaveFile.GetCurrentRandomSeed();
-            stitchRandom = new System.Random(seed);
+            stitchRandom = new System.Random(SaveManager.SaveFile.GetCurrentRandomSeed());
 
             Singleton<TableRuleBook>.Instance.SetOnBoard(true);
 
@@ -560,21 +559,21 @@ namespace GALROVIA.Node
 
             // The private field is polled once per frame, since the drawn card's object only
             // exists once the draw has started.
-            GameObject obj = GetPrivateField<GameObject>(
+            GameObject drawnCardObject = GetPrivateField<GameObject>(
                 Singleton<PlayerHand>.Instance,
                 "_cardInHandBeingDrawn"
             );
 
-            while (obj == null)
+            while (drawnCardObject == null)
             {
                 yield return null;
-                obj = GetPrivateField<GameObject>(
+                drawnCardObject = GetPrivateField<GameObject>(
                     Singleton<PlayerHand>.Instance,
                     "_cardInHandBeingDrawn"
                 );
             }
 
-            SelectableCard card = obj.GetComponent<SelectableCard>();
+            SelectableCard card = drawnCardObject.GetComponent<SelectableCard>();
             card.OnCardSelected = OnCardFinalSelected;
 
             Vector3 pos = new Vector3(-3f, 5.3f, -6.4f);

@@ -58,9 +58,9 @@ namespace GALROVIA.Patches
                 return;
 
             var previousNodes = mapData.nodeData.FindAll(n => n.gridY == targetY - 1);
-            var graveNodes = mapData.nodeData.FindAll(n => n.gridY == bossY);
+            var bossNodes = mapData.nodeData.FindAll(n => n.gridY == bossY);
 
-            if (previousNodes.Count == 0 || graveNodes.Count == 0)
+            if (previousNodes.Count == 0 || bossNodes.Count == 0)
                 return;
 
             // Missing connection lists are created so the Add calls below cannot throw.
@@ -171,7 +171,7 @@ namespace GALROVIA.Patches
 
             foreach (NodeData node in newNodes)
             {
-                foreach (NodeData boss in graveNodes)
+                foreach (NodeData boss in bossNodes)
                 {
                     if (!node.connectedNodes.Contains(boss))
                         node.connectedNodes.Add(boss);
