@@ -27,10 +27,10 @@ public static class BloodyGearAPI
         info.opponentUsable = false;
 
         Texture tex = TextureHelper.GetImageAsTexture("GalroVia_Bloody_Gear.png", FilterMode.Point);
-        FieldInfo rulebookDescription = typeof(AbilityInfo).GetField("rulebookDescription", BindingFlags.Instance | BindingFlags.NonPublic);
-        if (rulebookDescription != null)
+        FieldInfo rulebookDescriptionField = typeof(AbilityInfo).GetField("rulebookDescription", BindingFlags.Instance | BindingFlags.NonPublic);
+        if (rulebookDescriptionField != null)
         {
-            rulebookDescription.SetValue(info, "When [creature] deals damage, give the struck creature 1 Blood. When it dies, create a Flesh in your hand.");
+            rulebookDescriptionField.SetValue(info, "When [creature] deals damage, give the struck creature 1 Blood. When it dies, create a Flesh in your hand.");
         }
 
         ability = AbilityManager.Add("GALROVIA", info, typeof(BloodyGearBehaviour), tex);
