@@ -36,12 +36,12 @@ public static class CampfireChallengesPatch
 	{
 		// The stat boost coroutine compiles to a nested state machine; its MoveNext holds the body
 		// to transpile, and nothing is patched if no such type is found.
-		Type type = (from t in typeof(CardStatBoostSequencer).GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)
+		Type stateMachineType = (from t in typeof(CardStatBoostSequencer).GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)
 		where t.Name.Contains("<StatBoostSequence>") && t.GetMethod("MoveNext", BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic) != null
 		select t).FirstOrDefault();
-		if (type != null)
+		if (stateMachineType != null)
 		{
-			MethodInfo method = type.GetMethod("MoveNext", BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic);
+			MethodInfo method = stateMachineType.GetMethod("MoveNext", BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic);
 			harmony.Patch(method, null, null, new HarmonyMethod(typeof(CampfireChallengesPatch), "StatBoostSequence_Transpiler"));
 		}
 		PatchCampfireNodeEntry(harmony);
@@ -50,7 +50,7 @@ public static class CampfireChallengesPatch
 	private static void PatchCampfireNodeEntry(Harmony harmony)
 	{
 		MethodInfo method = AccessTools.Method(typeof(SpecialNodeHandler), "StartSpecialNodeSequence", new Type[1] { typeof(SpecialNodeData) });
-		if (!(method == null))
+		if (method != null)
 		{
 			harmony.Patch(method, null, new HarmonyMethod(typeof(CampfireChallengesPatch), "SpecialNodeEntry_Postfix"));
 		}
@@ -137,31 +137,31 @@ public static class CampfireChallengesPatch
 		Type type = stateMachine.GetType();
 		// Compiler-named state machine fields; if any is not found the roll is skipped and the
 		// vanilla flow continues.
-		FieldInfo field = type.GetField("<>4__this", InstanceFlags);
-		FieldInfo field2 = type.GetField("<destroyedCard>5__2", InstanceFlags);
-		FieldInfo field3 = type.GetField("<>2__current", InstanceFlags);
-		FieldInfo field4 = type.GetField("<>1__state", InstanceFlags);
-		if (field == null || field2 == null || field3 == null || field4 == null)
+		FieldInfo thisField = type.GetField("<>4__this", InstanceFlags);
+		FieldInfo destroyedCardField = type.GetField("<destroyedCard>5__2", InstanceFlags);
+		FieldInfo currentField = type.GetField("<>2__current", InstanceFlags);
+		FieldInfo stateField = type.GetField("<>1__state", InstanceFlags);
+		if (thisField == null || destroyedCardField == null || currentField == null || stateField == null)
 		{
 			return false;
 		}
-		CardStatBoostSequencer cardStatBoostSequencer = field.GetValue(stateMachine) as CardStatBoostSequencer;
+		CardStatBoostSequencer cardStatBoostSequencer = thisField.GetValue(stateMachine) as CardStatBoostSequencer;
 		if (cardStatBoostSequencer == null)
 		{
 			return false;
 		}
-		FieldInfo field5 = AccessTools.Field(typeof(CardStatBoostSequencer), "selectionSlot");
-		if (field5 == null)
+		FieldInfo selectionSlotField = AccessTools.Field(typeof(CardStatBoostSequencer), "selectionSlot");
+		if (selectionSlotField == null)
 		{
 			return false;
 		}
-		SelectCardFromDeckSlot selectCardFromDeckSlot = field5.GetValue(cardStatBoostSequencer) as SelectCardFromDeckSlot;
-		if (selectCardFromDeckSlot == null || selectCardFromDeckSlot.Card == null || ((Card)selectCardFromDeckSlot.Card).Info == null)
+		SelectCardFromDeckSlot selectCardFromDeckSlot = selectionSlotField.GetValue(cardStatBoostSequencer) as SelectCardFromDeckSlot;
+		if (selectCardFromDeckSlot == null || selectCardFromDeckSlot.Card == null || selectCardFromDeckSlot.Card.Info == null)
 		{
 			return false;
 		}
 		// Destroy chance is the roll above this threshold: 50% in ascension, 22.5% otherwise.
-		float num = (SaveFile.IsAscension ? 0.5f : 0.775f);
+		float destroyThreshold = (SaveFile.IsAscension ? 0.5f : 0.775f);
 		SaveFile saveFile = SaveManager.SaveFile;
 		if (saveFile == null)
 		{
@@ -169,31 +169,31 @@ public static class CampfireChallengesPatch
 		}
 		// The seed is advanced and saved before the result is used, so reloading gives a fresh
 		// roll rather than the same one.
-		float num2 = SeededRandom.Value(saveFile.GetCurrentRandomSeed());
-		FieldInfo field6 = AccessTools.Field(typeof(SaveFile), "randomSeed");
-		if (field6 == null)
+		float roll = SeededRandom.Value(saveFile.GetCurrentRandomSeed());
+		FieldInfo randomSeedField = AccessTools.Field(typeof(SaveFile), "randomSeed");
+		if (randomSeedField == null)
 		{
 			Debug.LogError("[CampfireChallengesPatch] 找不到 SaveFile.randomSeed，无法推进随机种子。");
 			return false;
 		}
-		int num3 = (int)field6.GetValue(saveFile);
-		field6.SetValue(saveFile, num3 + 1);
+		int randomSeed = (int)randomSeedField.GetValue(saveFile);
+		randomSeedField.SetValue(saveFile, randomSeed + 1);
 		SaveManager.SaveToFile(true);
-		if (num2 <= num)
+		if (roll <= destroyThreshold)
 		{
 			return false;
 		}
-		CardInfo info = ((Card)selectCardFromDeckSlot.Card).Info;
+		CardInfo info = selectCardFromDeckSlot.Card.Info;
 		// Stored into destroyedCard so the later states of the coroutine treat the card as
 		// destroyed.
-		field2.SetValue(stateMachine, info);
-		((Card)selectCardFromDeckSlot.Card).Anim.PlayDeathAnimation(true);
+		destroyedCardField.SetValue(stateMachine, info);
+		selectCardFromDeckSlot.Card.Anim.PlayDeathAnimation(true);
 		RunState.Run.playerDeck.RemoveCard(info);
 		SaveManager.SaveToFile(true);
-		field3.SetValue(stateMachine, new WaitForSeconds(1f));
+		currentField.SetValue(stateMachine, new WaitForSeconds(1f));
 		// Resumes MoveNext in state 15 after the one second wait; this number must match the
 		// compiled state machine.
-		field4.SetValue(stateMachine, 15);
+		stateField.SetValue(stateMachine, 15);
 		return true;
 	}
 
@@ -226,12 +226,12 @@ public static class CampfireChallengesPatch
 				break;
 			}
 		}
-		FieldInfo field = AccessTools.Field(typeof(RunState), "survivorsDead");
-		if (field != null && customDeadCheck != null)
+		FieldInfo survivorsDeadField = AccessTools.Field(typeof(RunState), "survivorsDead");
+		if (survivorsDeadField != null && customDeadCheck != null)
 		{
 			for (int j = 0; j < codes.Count; j++)
 			{
-				if (codes[j].opcode != OpCodes.Ldfld || !(codes[j].operand is FieldInfo fieldInfo) || fieldInfo != field)
+				if (codes[j].opcode != OpCodes.Ldfld || !(codes[j].operand is FieldInfo fieldInfo) || fieldInfo != survivorsDeadField)
 				{
 					continue;
 				}
@@ -261,8 +261,8 @@ public static class CampfireChallengesPatch
 				{
 					continue;
 				}
-				FieldInfo fieldInfo2 = codes[l].operand as FieldInfo;
-				if (fieldInfo2 == null || !(fieldInfo2.Name == "<numBuffsGiven>5__4"))
+				FieldInfo storedField = codes[l].operand as FieldInfo;
+				if (storedField == null || !(storedField.Name == "<numBuffsGiven>5__4"))
 				{
 					continue;
 				}
@@ -275,7 +275,7 @@ public static class CampfireChallengesPatch
 				// back to the vanilla flow.
 				System.Reflection.Emit.Label label = generator.DefineLabel();
 				codes[index].labels.Add(label);
-				List<CodeInstruction> list = new List<CodeInstruction>
+				List<CodeInstruction> riskCheck = new List<CodeInstruction>
 				{
 					new CodeInstruction(OpCodes.Ldarg_0),
 					new CodeInstruction(OpCodes.Call, initialRiskCheck),
@@ -283,7 +283,7 @@ public static class CampfireChallengesPatch
 					new CodeInstruction(OpCodes.Ldc_I4_1),
 					new CodeInstruction(OpCodes.Ret)
 				};
-				codes.InsertRange(index, list);
+				codes.InsertRange(index, riskCheck);
 				break;
 			}
 		}
@@ -294,8 +294,8 @@ public static class CampfireChallengesPatch
 	{
 		// Looks back up to 8 instructions for the string argument, since the event id is loaded a
 		// few instructions before the call.
-		int num = Math.Max(0, callIndex - 8);
-		for (int i = num; i < callIndex; i++)
+		int windowStart = Math.Max(0, callIndex - 8);
+		for (int i = windowStart; i < callIndex; i++)
 		{
 			if (codes[i].opcode == OpCodes.Ldstr && codes[i].operand is string text && text == eventId)
 			{
