@@ -153,9 +153,8 @@ namespace PritaTor
         /// </summary>
         public static void Register()
         {
-            // Add returns a base type, which is cast to AscensionChallengeInfo here. The final
-            // number argument is the points value.
-            NoGrowthChallenge = (AscensionChallengeInfo)ChallengeManager.Add(
+            // The final number argument is the points value.
+            NoGrowthChallenge = ChallengeManager.Add(
                 "GALROVIA.Challenge",
                 NoGrowthName,
                 NoGrowthDescription,
@@ -168,7 +167,7 @@ namespace PritaTor
                     FilterMode.Point)
             );
 
-            NoWoodcarverChallenge = (AscensionChallengeInfo)ChallengeManager.Add(
+            NoWoodcarverChallenge = ChallengeManager.Add(
                 "GALROVIA.Challenge",
                 NoWoodcarverName,
                 NoWoodcarverDescription,
@@ -183,7 +182,7 @@ namespace PritaTor
 
             // Dizzy Starters is worth only 5 points, as is Money Shortage, the lowest positive
             // value among these challenges.
-            DizzyStartersChallenge = (AscensionChallengeInfo)ChallengeManager.Add(
+            DizzyStartersChallenge = ChallengeManager.Add(
                 "GALROVIA.Challenge",
                 DizzyStartersName,
                 DizzyStartersDescription,
@@ -197,7 +196,7 @@ namespace PritaTor
             );
 
             // Double Trial and Elephant Bosses carry the highest value here, 50 points each.
-            DoubleTrialChallenge = (AscensionChallengeInfo)ChallengeManager.Add(
+            DoubleTrialChallenge = ChallengeManager.Add(
                 "GALROVIA.Challenge",
                 DoubleTrialName,
                 DoubleTrialDescription,

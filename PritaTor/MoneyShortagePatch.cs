@@ -31,9 +31,9 @@ namespace PritaTor
             {
                 // The target is a patch class from InscryptionAPI, found by name so that a missing
                 // type is logged instead of throwing.
-                Type managerType = AccessTools.TypeByName("InscryptionAPI.Triggers.DoCombatPhasePatches");
+                Type patchesType = AccessTools.TypeByName("InscryptionAPI.Triggers.DoCombatPhasePatches");
 
-                if (managerType == null)
+                if (patchesType == null)
                 {
                     Debug.LogError("[MoneyShortagePatch] 找不到 DoCombatPhasePatches");
                     return;
@@ -42,7 +42,7 @@ namespace PritaTor
                 // 查找编译器生成的 NegativeDamageSupport 嵌套状态机类
                 Type stateMachineType = null;
 
-                foreach (Type nestedType in managerType.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
+                foreach (Type nestedType in patchesType.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
                 {
                     // The compiler names a coroutine state machine after its method, so the match
                     // is on the "<NegativeDamageSupport>" part of the name.

@@ -55,10 +55,8 @@ namespace PritaTor
             {
                 // Data may be null here, and the catch turns that into inactive rather than an
                 // exception inside MoveNext.
-                bool active = AscensionSaveData.Data.ChallengeIsActive(
+                return AscensionSaveData.Data.ChallengeIsActive(
                     ChallengeRegistry.NeverStarvationChallengeType);
-
-                return active;
             }
             catch (System.Exception exception)
             {

@@ -104,16 +104,12 @@ namespace GALROVIA.Combat
                 yield return new WaitForSeconds(0.3f);
             }
 
-            // The reference is kept because Deal can destroy the card's GameObject before the
-            // dialogue runs.
-            PlayableCard dialogueCard = card;
-
             yield return HandDamageResolver.Deal(card, damage, attacker);
 
             yield return GALROVIA.Dialogue.SigilDialogueAPI.ShowFirstTime(
                 "EnemyOverkillHandDamage",
                 "Surprised? My overkill damage can reach your hand now. Be careful with your first card.",
-                dialogueCard);
+                card);
         }
     }
 

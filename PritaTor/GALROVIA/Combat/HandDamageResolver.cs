@@ -36,22 +36,22 @@ namespace GALROVIA.Combat
                 yield return new WaitForSeconds(1f);
             }
             
-            BoardManager b = Singleton<BoardManager>.Instance;
+            BoardManager board = Singleton<BoardManager>.Instance;
             // One bone is granted on the first player slot because the hand card has no slot of
             // its own.
-            if (Singleton<ResourcesManager>.Instance != null && b != null && b.PlayerSlotsCopy.Count > 0)
-                yield return Singleton<ResourcesManager>.Instance.AddBones(1, b.PlayerSlotsCopy[0]);
+            if (Singleton<ResourcesManager>.Instance != null && board != null && board.PlayerSlotsCopy.Count > 0)
+                yield return Singleton<ResourcesManager>.Instance.AddBones(1, board.PlayerSlotsCopy[0]);
             
             if (card.TriggerHandler.RespondsToTrigger(Trigger.Die, false, attacker))
                 yield return card.TriggerHandler.OnTrigger(Trigger.Die, false, attacker);
                 
-            // Uses b.PlayerSlotsCopy[0], so it relies on the board and its first slot being
+            // Uses board.PlayerSlotsCopy[0], so it relies on the board and its first slot being
             // present.
             if (Singleton<GlobalTriggerHandler>.Instance != null)
                 yield return Singleton<GlobalTriggerHandler>.Instance.TriggerAll(
                     Trigger.OtherCardDie,
                     false,
-                    new object[] { card, b.PlayerSlotsCopy[0], true, attacker });
+                    new object[] { card, board.PlayerSlotsCopy[0], true, attacker });
                 
             if (Singleton<PlayerHand>.Instance != null)
                 Singleton<PlayerHand>.Instance.CardsInHand.Remove(card);
