@@ -29,7 +29,7 @@ public static class ArmorStrikeAPI
         info.opponentUsable = false;
         info.canStack = false;
 
-        Texture incomplete =
+        Texture icon =
             TextureHelper.GetImageAsTexture(
                 "GalroVia_ArmorStrike.png",
                 FilterMode.Point
@@ -58,7 +58,7 @@ public static class ArmorStrikeAPI
             "GALROVIA",
             info,
             typeof(ArmorStrikeBehaviour),
-            incomplete
+            icon
         );
 
         // Stays default until Init has run; the behaviour reads this value.

@@ -88,16 +88,16 @@ namespace GALROVIA.FatalBargain
         /// </summary>
         static MethodBase TargetMethod()
         {
-            Type sm = typeof(CardDrawPiles)
+            Type stateMachineType = typeof(CardDrawPiles)
                 .GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(t => t.Name.StartsWith("<DrawPhaseSequence>", StringComparison.Ordinal));
 
-            if (sm == null)
+            if (stateMachineType == null)
             {
                 return null;
             }
 
-            return AccessTools.Method(sm, "MoveNext");
+            return AccessTools.Method(stateMachineType, "MoveNext");
         }
         
         private static CardDrawPiles GetOwner(object stateMachine)

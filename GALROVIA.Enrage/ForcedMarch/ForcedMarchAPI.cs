@@ -25,10 +25,10 @@ public static class ForcedMarchAPI
         ab.canStack = false;
 
         Texture icon = TextureHelper.GetImageAsTexture("GalroVia_Forced_March.png", FilterMode.Point);
-        Texture2D pxIconPx = TextureHelper.GetImageAsTexture("GalroVia_Forced_March_px.png", FilterMode.Point);
-        if (pxIconPx != null)
+        Texture2D pxIcon = TextureHelper.GetImageAsTexture("GalroVia_Forced_March_px.png", FilterMode.Point);
+        if (pxIcon != null)
         {
-            ab.pixelIcon = Sprite.Create(pxIconPx, new Rect(0f, 0f, (float)pxIconPx.width, (float)pxIconPx.height), new Vector2(0.5f, 0.5f));
+            ab.pixelIcon = Sprite.Create(pxIcon, new Rect(0f, 0f, (float)pxIcon.width, (float)pxIcon.height), new Vector2(0.5f, 0.5f));
         }
 
         FieldInfo rulebookField = typeof(AbilityInfo).GetField("rulebookDescription", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
