@@ -52,7 +52,7 @@ namespace GALROVIA.Enrage
             {
                 info.pixelIcon = Sprite.Create(
                     pixelTex,
-                    new Rect(0f, 0f, (float)pixelTex.width, (float)pixelTex.height),
+                    new Rect(0f, 0f, pixelTex.width, pixelTex.height),
                     new Vector2(0.5f, 0.5f)
                 );
             }
@@ -121,8 +121,7 @@ namespace GALROVIA.Enrage
             info.rulebookName = "Imitator";
             info.rulebookDescription =
                 "This creature's attack is equal to the attack of the creature that attacked most recently while it was on the board.";
-            Texture2D tex = TextureHelper.GetImageAsTexture("imitator.png", FilterMode.Point);
-            info.iconGraphic = tex;
+            info.iconGraphic = TextureHelper.GetImageAsTexture("imitator.png", FilterMode.Point);
             info.metaCategories = new List<AbilityMetaCategory>
             {
                 AbilityMetaCategory.Part1Rulebook
@@ -361,8 +360,7 @@ namespace GALROVIA.Enrage
             info.rulebookName = "Sage";
             info.rulebookDescription =
                 "This creature's Power is equal to the number of sigils on all creatures on the board.";
-            Texture2D tex = TextureHelper.GetImageAsTexture("sage.png", FilterMode.Point);
-            info.iconGraphic = tex;
+            info.iconGraphic = TextureHelper.GetImageAsTexture("sage.png", FilterMode.Point);
             info.metaCategories = new List<AbilityMetaCategory>
             {
                 AbilityMetaCategory.Part1Rulebook

@@ -28,7 +28,7 @@ public static class ForcedMarchAPI
         Texture2D pxIcon = TextureHelper.GetImageAsTexture("GalroVia_Forced_March_px.png", FilterMode.Point);
         if (pxIcon != null)
         {
-            ab.pixelIcon = Sprite.Create(pxIcon, new Rect(0f, 0f, (float)pxIcon.width, (float)pxIcon.height), new Vector2(0.5f, 0.5f));
+            ab.pixelIcon = Sprite.Create(pxIcon, new Rect(0f, 0f, pxIcon.width, pxIcon.height), new Vector2(0.5f, 0.5f));
         }
 
         FieldInfo rulebookField = typeof(AbilityInfo).GetField("rulebookDescription", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);

@@ -34,7 +34,7 @@ public static class LightningAPI
         Texture2D pxIcon = TextureHelper.GetImageAsTexture("GALROVIA_Lightning_px.png", FilterMode.Point);
         if (pxIcon != null)
         {
-            ab.pixelIcon = Sprite.Create(pxIcon, new Rect(0f, 0f, (float)pxIcon.width, (float)pxIcon.height), new Vector2(0.5f, 0.5f));
+            ab.pixelIcon = Sprite.Create(pxIcon, new Rect(0f, 0f, pxIcon.width, pxIcon.height), new Vector2(0.5f, 0.5f));
         }
 
         FieldInfo rulebookField = typeof(AbilityInfo).GetField("rulebookDescription", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -87,7 +87,6 @@ public class LightningBehaviour : Strafe
                     break;
                 }
 
-                CardSlot oldSlot = currentSlot;
                 yield return MoveToSlot(next, true);
                 currentSlot = next;
                 moved = true;
@@ -104,7 +103,6 @@ public class LightningBehaviour : Strafe
                     break;
                 }
 
-                CardSlot oldSlot = currentSlot;
                 yield return MoveToSlot(next, true);
                 currentSlot = next;
                 moved = true;

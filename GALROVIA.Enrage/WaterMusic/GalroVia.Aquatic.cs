@@ -116,7 +116,7 @@ public static class WaterMusicResurfacePatch
 
         // Iterate over a snapshot because a buff can cause a card to die or be destroyed, which
         // removes entries from the live list while looping.
-        WaterMusicBehaviour[] activeCopy = new List<WaterMusicBehaviour>(WaterMusicBehaviour.ActiveWaterMusic).ToArray();
+        WaterMusicBehaviour[] activeCopy = WaterMusicBehaviour.ActiveWaterMusic.ToArray();
         foreach (WaterMusicBehaviour behaviour in activeCopy)
         {
             if (behaviour == null)
