@@ -15,7 +15,7 @@ public static class CardTraitAPI
     private const string TraitProperty = "PelreVexs";
 
     /// <summary>
-    /// 检查 CardInfo 是否拥有某个 PelreVex。
+    /// 检查 CardInfo 是否拥有某个特性。
     /// </summary>
     public static bool HasCardTrait(
         this CardInfo info,
@@ -44,7 +44,7 @@ public static class CardTraitAPI
     }
 
     /// <summary>
-    /// 检查实际卡牌对象是否拥有某个 PelreVex。
+    /// 检查实际卡牌对象是否拥有某个特性。
     /// </summary>
     public static bool HasCardTrait(
         this PlayableCard card,

@@ -30,7 +30,7 @@ namespace GALROVIA.CardTraits
 
             string currentTraits = card.GetExtendedProperty("PelreVexs");
 
-            // 当前没有任何 PelreVex。
+            // 当前没有任何特性。
             if (string.IsNullOrWhiteSpace(currentTraits))
             {
                 card.SetExtendedProperty(
