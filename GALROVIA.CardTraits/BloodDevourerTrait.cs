@@ -8,6 +8,6 @@ namespace GALROVIA.CardTraits
     /// </summary>
     public class BloodDevourerTrait : CardTraitBehaviour
     {
-        public const string Trait = "GALROVIA_BLOOD_DEVOURER";
+        public const string Trait = CardTraitIds.BloodDevourer;
     }
 }

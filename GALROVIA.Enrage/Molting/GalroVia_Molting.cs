@@ -148,7 +148,7 @@ public class MoltingBehaviour : ExtendedAbilityBehaviour, InscryptionAPI.Trigger
                 molting = false;
                 // Cards carrying this trait get one point on an GALROVIA_LifeShield component,
                 // added if absent, instead of the Armored sigil.
-                if (GALROVIA.CardTraits.CardTraitAPI.HasCardTrait(Card, "GALROVIA_BLOOD_BOLETE_ARMOR"))
+                if (GALROVIA.CardTraits.CardTraitAPI.HasCardTrait(Card, GALROVIA.CardTraits.CardTraitIds.BloodBoleteArmor))
                 {
                     var shield = Card.GetComponent<GALROVIA_LifeShield>();
                     if (shield == null)
